@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Large panel variant that only updates the completion tick.
+/// </summary>
+public class DailyTaskPanelBig : DailyTaskPanel {
+
+    public void UpdateInfo(int day)
+    {
+        // complete tick
+        if (DailyTaskManager.Manager.GetDaysCompleted2() > (day))
+        {
+            CompleteTick.SetActive(true);
+        }
+        else
+        {
+            CompleteTick.SetActive(false);
+        }
+    }
+}
