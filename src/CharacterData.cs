@@ -63,7 +63,7 @@ public class CharacterData
 	/// Costume 0 uses UnlockKey alone, and other costumes append their number; for example, costume
 	/// 2 of Boy reads "SkinBoyUnlocked2". IsFree covers only costume 0.
 	/// </summary>
-	public bool IsUnlocked(int costume)
+	public bool IsUnlocked(int costume = 0)
 	{
 		string text = costume.ToString();
 		if (costume == 0)

@@ -1,0 +1,229 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The scene that Unity would load: the objects the game finds with FindObjectOfType or reaches through
+/// inspector fields. Inspector references are blank placeholders; inspector numbers keep the code's defaults.
+/// </summary>
+public static class GameScene
+{
+	// The scene's objects, as the game's scene holds them (one GameObject each, active at Awake).
+	static readonly string[] SceneComponents =
+	{
+		"csGranRun", "NMenuManager", "GamePlayer", "GameCoinManager", "BoostHelicopter", "BMXCharaceBikeManager",
+		"DailyTaskManager", "DailyEventManager", "InGameFacebookFriends", "InputManager", "AudioManager",
+		"GameAudioController", "ConsentForm", "AwardPopdown", "BMXResourceManager", "CytarenSdk", "SochoSdk",
+		"MenuMain", "MenuMain2", "MenuPlay", "MenuResurrection", "MenuShop", "MenuFreeCoinGem", "MenuHighScore",
+		"MenuMysteryCard", "MenuMysteryCardPopup", "MenuDaredevilPopup", "MenuSantaPopup", "MenuSkeletonPopup",
+		"MenuCowboyPopup", "MenuDailyTask", "DailyTaskMissedStreak", "DailyEventPopup", "MenuDeath",
+		"MenuCharacterSelect", "MenuMissions", "MenuOptions", "MenuPause", "MenuNotEnoughGems", "MenuMotoPopup",
+		"MenuMissionsComplete", "MenuMonthlyPopup", "MenuCardCharacterUnlock", "MenuAwards", "MenuWeeklyHunt",
+	};
+
+	static readonly Dictionary<Type, Component> scene = new Dictionary<Type, Component>();
+
+	public static readonly Assembly Game = Assembly.Load("Assembly-CSharp");
+
+	public static Type T(string name)
+	{
+		return Game.GetType(name) ?? typeof(GameObject).Assembly.GetType(name);
+	}
+
+	/// <summary>Builds the scene and runs its Awakes, as Unity's scene load does.</summary>
+	public static void Build()
+	{
+		EngineLoop.Reset();
+		PluginInterface.Reset();
+		scene.Clear();
+		EngineLoop.BeginScene();
+		var camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		scene[T("csSmoothFollow")] = camera.AddComponent(T("csSmoothFollow"));
+		foreach (string name in SceneComponents)
+		{
+			Type type = T(name);
+			if (type == null || scene.ContainsKey(type))
+			{
+				continue;
+			}
+			scene[type] = new GameObject(name).AddComponent(type);
+		}
+		foreach (Component c in scene.Values.ToList())
+		{
+			Fill(c, c.gameObject, 0);
+		}
+		Configure();
+		EngineLoop.EndScene();
+	}
+
+	/// <summary>Scene settings that a job needs beyond the code's defaults.</summary>
+	static void Configure()
+	{
+		// The consent form's panel is hidden in the scene until the form is shown.
+		((GameObject)Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
+	}
+
+	static object Member(object owner, string field)
+	{
+		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	public static Component Get(string typeName)
+	{
+		Type type = T(typeName);
+		return type != null && scene.TryGetValue(type, out Component c) ? c : null;
+	}
+
+	static bool IsInspectorField(FieldInfo f)
+	{
+		if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsDefined(typeof(HideInInspector)))
+		{
+			return false;
+		}
+		return f.IsPublic || f.IsDefined(typeof(SerializeField));
+	}
+
+	static IEnumerable<FieldInfo> Fields(Type type)
+	{
+		for (Type t = type; t != null && t != typeof(object) && !(t.Namespace ?? "").StartsWith("UnityEngine"); t = t.BaseType)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (IsInspectorField(f))
+				{
+					yield return f;
+				}
+			}
+		}
+	}
+
+	static bool IsUnityType(Type t)
+	{
+		return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || typeof(UnityEngine.Object).IsAssignableFrom(t);
+	}
+
+	/// <summary>A plain class of the game's that the inspector edits inline.</summary>
+	static bool IsSerializable(Type type)
+	{
+		return type.IsClass && type.Assembly == Game && type.IsDefined(typeof(SerializableAttribute)) && type.GetConstructor(Type.EmptyTypes) != null;
+	}
+
+	static int ArrayLength(object owner, FieldInfo f)
+	{
+		// Label arrays are filled from the menu's own string table.
+		FieldInfo strs = owner.GetType().GetField("strs", BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		if (f.Name == "texts" && strs != null && strs.GetValue(owner) is string[] s)
+		{
+			return s.Length;
+		}
+		return 4;
+	}
+
+	/// <summary>Fills the empty inspector references of a component with blank placeholders.</summary>
+	static void Fill(object owner, GameObject ownerGo, int depth)
+	{
+		if (depth > 3)
+		{
+			return;
+		}
+		foreach (FieldInfo f in Fields(owner.GetType()))
+		{
+			Type type = f.FieldType;
+			object value = f.GetValue(owner);
+			if (IsUnityType(type))
+			{
+				if (value is UnityEngine.Object o && o)
+				{
+					continue;
+				}
+				f.SetValue(owner, Reference(type, f.Name, ownerGo, depth, IsPrefab(owner, f)));
+			}
+			else if (type.IsArray && IsUnityType(type.GetElementType()))
+			{
+				if (value is Array a && a.Length > 0)
+				{
+					continue;
+				}
+				Type e = type.GetElementType();
+				Array array = Array.CreateInstance(e, ArrayLength(owner, f));
+				for (int i = 0; i < array.Length; i++)
+				{
+					array.SetValue(Reference(e, f.Name + i, ownerGo, depth, IsPrefab(owner, f)), i);
+				}
+				f.SetValue(owner, array);
+			}
+			else if (type.IsArray && IsSerializable(type.GetElementType()))
+			{
+				if (value is Array a && a.Length > 0)
+				{
+					continue;
+				}
+				Array array = Array.CreateInstance(type.GetElementType(), ArrayLength(owner, f));
+				for (int i = 0; i < array.Length; i++)
+				{
+					array.SetValue(Activator.CreateInstance(type.GetElementType()), i);
+					Fill(array.GetValue(i), ownerGo, depth + 1);
+				}
+				f.SetValue(owner, array);
+			}
+			else if (IsSerializable(type))
+			{
+				if (value == null)
+				{
+					value = Activator.CreateInstance(type);
+					f.SetValue(owner, value);
+				}
+				if (value != null)
+				{
+					Fill(value, ownerGo, depth + 1);
+				}
+			}
+		}
+	}
+
+	/// <summary>Prefabs are assets, not scene objects: the prefab fields and the track's obstacle and power-up sets.</summary>
+	static bool IsPrefab(object owner, FieldInfo f)
+	{
+		return f.Name.Contains("Prefab") || owner.GetType().Name == "GranRunObstacles" || owner.GetType().Name == "Powerups";
+	}
+
+	static object Reference(Type type, string name, GameObject parent, int depth, bool prefab)
+	{
+		if (scene.TryGetValue(type, out Component existing))
+		{
+			return existing;
+		}
+		if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+		{
+			return Resources.Load(name, type);
+		}
+		GameObject go = prefab ? EngineLoop.CreatePrefab(name) : new GameObject(name);
+		if (!prefab)
+		{
+			go.transform.parent = parent.transform;
+		}
+		if (type == typeof(GameObject))
+		{
+			return go;
+		}
+		if (type == typeof(Transform))
+		{
+			return go.transform;
+		}
+		if (type.IsAbstract)
+		{
+			type = type == typeof(Collider) ? typeof(BoxCollider) : type == typeof(Renderer) ? typeof(MeshRenderer) : type;
+		}
+		Component c = go.AddComponent(type);
+		if (c != null && type.Assembly != typeof(GameObject).Assembly)
+		{
+			Fill(c, go, depth + 1);
+		}
+		return c;
+	}
+}
