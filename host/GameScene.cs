@@ -39,6 +39,7 @@ public static class GameScene
 		EngineLoop.Reset();
 		PluginInterface.Reset();
 		scene.Clear();
+		Resources.OnPlaceholder = Dress;
 		EngineLoop.BeginScene();
 		var camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
@@ -61,11 +62,44 @@ public static class GameScene
 		EngineLoop.EndScene();
 	}
 
+	/// <summary>
+	/// The blank prefabs that Resources gives for the art get the components the code expects on them: riders
+	/// and bikes are animated, a rider carries its helmet and jetpack, and a bike has two renderers.
+	/// </summary>
+	static void Dress(string path, UnityEngine.Object asset)
+	{
+		if (!(asset is GameObject go))
+		{
+			return;
+		}
+		if (path.StartsWith("Characters/") || path.StartsWith("Bikes/") || path.StartsWith("Gliders/"))
+		{
+			go.AddComponent<Animation>();
+		}
+		if (path.StartsWith("Characters/"))
+		{
+			go.AddComponent(T("HelmetController"));
+			go.AddComponent(T("JetpackController"));
+		}
+		if (path.StartsWith("Bikes/"))
+		{
+			new GameObject("Frame").AddComponent<MeshRenderer>().transform.parent = go.transform;
+			new GameObject("Wheels").AddComponent<MeshRenderer>().transform.parent = go.transform;
+		}
+	}
+
 	/// <summary>Scene settings that a job needs beyond the code's defaults.</summary>
 	static void Configure()
 	{
 		// The consent form's panel is hidden in the scene until the form is shown.
 		((GameObject)Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
+		// Music plays under every menu but the pause menu, whose low-pass filter marks the pause.
+		foreach (Component c in scene.Values.Where(c => T("IMenu").IsInstanceOfType(c)))
+		{
+			bool pause = c.GetType().Name == "MenuPause";
+			c.GetType().GetField("ShouldPlayMusic").SetValue(c, !pause);
+			c.GetType().GetField("RequiresAudioFilter").SetValue(c, pause);
+		}
 	}
 
 	static object Member(object owner, string field)

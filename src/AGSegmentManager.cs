@@ -17,7 +17,7 @@ public static class AGSegmentManager
 		{
 			if (GameData.TileForceSpawnList.Count > 0)
 			{
-				AVTile forced = AVTileLoader.GetTileOfType(GameData.TileForceSpawnList[0]);
+				AVTile forced = GetTileOfType(GameData.TileForceSpawnList[0]);
 				GameData.TileForceSpawnList.RemoveAt(0);
 				GameData.TileSpawnList.Add(forced != null ? forced.Copy() : AVTile.StraightEmpty);
 				continue;
@@ -34,6 +34,30 @@ public static class AGSegmentManager
 				GameData.TileSpawnList.Add(AVTileLoader.Tiles.TryGetValue(name, out tile) ? tile.Copy() : AVTile.StraightEmpty);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The first tile of the type in the current sub-theme's segments, else in any segment, or null.
+	/// </summary>
+	private static AVTile GetTileOfType(enCellType type)
+	{
+		AVTile found = null;
+		foreach (AVSegmentLoader.Segment segment in AVSegmentLoader.Segments)
+		{
+			foreach (string name in segment.Tiles)
+			{
+				AVTile tile;
+				if (AVTileLoader.Tiles.TryGetValue(name, out tile) && tile.Type == type)
+				{
+					if (segment.SubThemes.Contains(GameData.CurrentSubTheme))
+					{
+						return tile;
+					}
+					found = found ?? tile;
+				}
+			}
+		}
+		return found;
 	}
 
 	/// <summary>

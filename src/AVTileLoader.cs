@@ -25,21 +25,6 @@ public static class AVTileLoader
 		}
 	}
 
-	/// <summary>
-	/// The first tile of the given type, or null.
-	/// </summary>
-	public static AVTile GetTileOfType(enCellType type)
-	{
-		foreach (AVTile tile in Tiles.Values)
-		{
-			if (tile.Type == type)
-			{
-				return tile;
-			}
-		}
-		return null;
-	}
-
 	public static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
 	{
 		Converters = { new StringEnumConverter(), new Vector3Converter() },

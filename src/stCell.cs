@@ -224,9 +224,9 @@ public class stCell
 	}
 
 	/// <summary>
-	/// Fits the model's ground boxes to this cell's type: flat ground; a slope down for a hill; and,
-	/// for a mega ramp, a ramp tagged "MegaRamp" over the flat ground. A pooled model keeps its boxes
-	/// and gets them refitted.
+	/// Fits the model's ground boxes to this cell's type: flat ground; a slope down tagged "Hill" for
+	/// a hill; and, for a mega ramp, a ramp tagged "MegaRamp" over the flat ground. A pooled model
+	/// keeps its boxes and gets them refitted.
 	/// </summary>
 	private void SetGround(AVManagedGameObject model)
 	{
@@ -244,15 +244,10 @@ public class stCell
 		}
 		GameObject ground = model.CellGround[0];
 		GameObject ramp = model.CellGround[1];
-		if (CellType == enCellType.Hill_Down)
-		{
-			SetSlope(ground.transform, new Vector3(0f, 0f, -GroundLength * 0.5f), new Vector3(0f, -HillDrop, GroundLength * 0.5f));
-		}
-		else
-		{
-			SetSlope(ground.transform, new Vector3(0f, 0f, -GroundLength * 0.5f), new Vector3(0f, 0f, GroundLength * 0.5f));
-		}
-		ground.tag = "Untagged";
+		bool hill = CellType == enCellType.Hill_Down;
+		SetSlope(ground.transform, new Vector3(0f, 0f, -GroundLength * 0.5f), new Vector3(0f, hill ? -HillDrop : 0f, GroundLength * 0.5f));
+		// The rider keeps to a slope tagged "Hill" (BaseGamePlayer.ShouldInstaDrop).
+		ground.tag = hill ? "Hill" : "Untagged";
 		ramp.SetActive(CellType == enCellType.Mega_Ramp);
 		if (CellType == enCellType.Mega_Ramp)
 		{
