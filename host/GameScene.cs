@@ -93,6 +93,26 @@ public static class GameScene
 	{
 		// The consent form's panel is hidden in the scene until the form is shown.
 		((GameObject)Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
+		// The obstacle prefabs get a plain box on a child, where the crash code looks for it: a rider runs into the
+		// solid ones, jumps the low ones, slides under the duck ones (layer 15), rides ramps (layer 9), springs and rails.
+		object obstacles = Member(Get("csGranRun"), "Obstacles");
+		foreach (FieldInfo f in obstacles.GetType().GetFields())
+		{
+			GameObject prefab = (GameObject)f.GetValue(obstacles);
+			GameObject box = new GameObject(f.Name + "Box");
+			box.AddComponent<BoxCollider>();
+			box.transform.parent = prefab.transform;
+			bool low = f.Name.StartsWith("SceneryTrafficCalming") || f.Name == "SceneryFenceJump";
+			box.transform.localPosition = new Vector3(0f, low ? 0.3f : 0.5f, 0f);
+			box.transform.localScale = new Vector3(1f, low ? 0.6f : f.Name.Contains("Duck") ? 2f : 1f, 1f);
+			box.layer = f.Name.Contains("Duck") ? 15 : f.Name.StartsWith("SceneryRamp") ? 9 : 0;
+			box.tag = f.Name.StartsWith("Grind") ? "Grind" : f.Name == "SpringPlatform" ? "Spring" : f.Name.StartsWith("SceneryRamp") ? "Ramp" : "Untagged";
+			prefab.tag = f.Name.StartsWith("SceneryPipe") ? "Pipe" : "Untagged";
+		}
+		// The daily word's letter prefab carries the material that shows its letter.
+		Component letter = new GameObject("Letter").AddComponent(T("LetterMaterial"));
+		letter.GetType().GetField("letterMat").SetValue(letter, new Material(Shader.Find("Unlit/Texture")));
+		letter.transform.parent = ((GameObject)Member(Get("DailyTaskManager"), "LetterPrefab")).transform;
 		// Music plays under every menu but the pause menu, whose low-pass filter marks the pause.
 		foreach (Component c in scene.Values.Where(c => T("IMenu").IsInstanceOfType(c)))
 		{
