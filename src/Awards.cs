@@ -49,6 +49,8 @@ public class Awards
 		set
 		{
 			level = value;
+			// The next tier's alert flag is read afresh, under its own key.
+			loadedAlert = false;
 			// Saved at once, so a collected tier survives a restart.
 			PlayerPrefs.SetInt(Name+"level" , level);
 		}

@@ -77,6 +77,7 @@ public class DailyEventManager : MonoBehaviour
                 // Flips between 0 and 1, so consecutive Sundays alternate SundaySale and
                 // SuperSunday.
                 currentSunday = (currentSunday + 1) % 2;
+                prevSundayDay = DateTime.Now.Day;
             }
 
             Debug.Log("CURRENT SUNDAY " + DateTime.Now.Day + " " + prevSundayDay + " " + currentSunday);

@@ -416,5 +416,6 @@ public class DailyTaskManager : MonoBehaviour {
         PlayerPrefs.SetInt("NumLetters", m_WordLetterIndex);
         PlayerPrefs.SetString("StartingDate", DateOfStartingTaskStreak.ToString());
         PlayerPrefs.SetString("LastWordDate", DateOfMostRecentTaskComplete.ToString());
+        PlayerPrefs.SetString("TimeOfLastCheck", TimeOfLastCheck.ToString());
     }
 }

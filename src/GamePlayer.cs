@@ -159,7 +159,7 @@ public class GamePlayer : BaseGamePlayer
 			CheckAudio();
 		}
 
-		if( currentPlayerState != PlayerState.GameEnd ) 
+		if( currentPlayerState != PlayerState.Dead ) 
 		{
 			Mission.UpdateCurrentTile();
 
@@ -379,7 +379,7 @@ public class GamePlayer : BaseGamePlayer
 			GameData.PlayerRunSpeed *= tutorialMult;
 
 			// Distance
-			if( !DebuggingCamera && currentPlayerState != PlayerState.GameEnd )
+			if( !DebuggingCamera && currentPlayerState != PlayerState.Dead )
 			{ 
 				// Distance advances with run speed; while stumbling it advances 1.3 times slower.
 				PlayerTimer += dTime * PlayerUpdateTimeMultiplier * (m_Stumble <= 0 ? GameData.PlayerRunSpeed : GameData.PlayerRunSpeed / 1.3f );

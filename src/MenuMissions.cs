@@ -7,6 +7,11 @@ public class MenuMissions : IMenu
 {
 	public tk2dUIItem BackButton;
 
+	/// <summary>
+	/// Opens the daily task screen in place of this one, as that screen's missions button does the reverse.
+	/// </summary>
+	public tk2dUIItem DailyTaskButton;
+
 	public tk2dTextMesh MultiplierText;
 
 	public MissionTabObject MissionTab1;
@@ -18,6 +23,7 @@ public class MenuMissions : IMenu
 	private void Start()
 	{
 		BackButton.OnClick += BackButtonOnClick;
+		DailyTaskButton.OnClick += DailyTaskButtonOnClick;
 	}
 
 	public override void Show()
@@ -35,6 +41,13 @@ public class MenuMissions : IMenu
 	{
 		GameAudioController.PlayMenuBack();
 		NMenuManager.Manager.PopMenu();
+	}
+
+	private void DailyTaskButtonOnClick()
+	{
+		GameAudioController.PlayMenuForward();
+		NMenuManager.Manager.PopMenu();
+		NMenuManager.Manager.DisplayDailyTaskMenu();
 	}
 
 	public override void OnBackButtonPressed()

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shown over the current menu (not pushed on the stack) when a gem price is not covered. It
-/// offers the shop's gem section, and closes; a caller that got its gems sets GotEnoughGems to close
-/// it.
+/// offers the shop's gem section (and stays up until that shop closes), and closes; a caller that got
+/// its gems sets GotEnoughGems to close it.
 /// </summary>
 public class MenuNotEnoughGems : IMenu
 {
@@ -17,6 +17,11 @@ public class MenuNotEnoughGems : IMenu
 	/// The gems the caller asked for, shown on the panel.
 	/// </summary>
 	public int GemsNeeded;
+
+	/// <summary>
+	/// The shop opened by GetGemsButton, while it is on the stack.
+	/// </summary>
+	private MenuShop m_Shop;
 
 	public bool GotEnoughGems
 	{
@@ -43,13 +48,42 @@ public class MenuNotEnoughGems : IMenu
 
 	private void GetGemsOnClick()
 	{
-		NMenuManager.Manager.HideNotEnoughGemsMenu();
+		// The panel stays up while the shop it opens is on the stack: a revive offer's countdown waits only
+		// while this panel shows, and its expiry pops the top menu, whichever it is.
 		GameAudioController.PlayMenuForward();
+		m_Shop = FindObjectOfType<MenuShop>();
 		NMenuManager.Manager.DisplayShopMenu(NMenuManager.gem, "NotEnoughGems");
+	}
+
+	private void Update()
+	{
+		if (m_Shop != null && !NMenuManager.Manager.MenuStack.Contains(m_Shop))
+		{
+			m_Shop = null;
+			Hide();
+		}
+	}
+
+	public override void Hide()
+	{
+		base.Hide();
+		// Closed by a caller that got its gems: the shop opened from here leaves too, without showing the menu
+		// below, which the caller replaces.
+		if (m_Shop != null)
+		{
+			m_Shop = null;
+			NMenuManager.Manager.PopMenu(false);
+		}
 	}
 
 	private void CloseOnClick()
 	{
+		if (m_Shop != null)
+		{
+			// Closing while the shop is open closes the shop; the panel follows it.
+			NMenuManager.Manager.MenuStack.Peek().OnBackButtonPressed();
+			return;
+		}
 		GameAudioController.PlayMenuBack();
 		NMenuManager.Manager.HideNotEnoughGemsMenu();
 	}

@@ -306,7 +306,6 @@ public class WeeklyRewardManager
     private void Load()
     {
         weekNumber = PlayerPrefs.GetInt("WeeklyRewardWeekNumber", -1);
-        weekNumber = 12;
         // With no saved day, targetDay stays DateTime.MinValue, so the first check always starts a
         // new week.
         if (PlayerPrefs.HasKey("WeeklyRewardTargetDay"))

@@ -1933,18 +1933,18 @@ public GameObject m_StartTile;
 	private void ScheduleWeekendNotifications()
 	{
 		DateTime time = AVUtility.GetNextOccurringDay(DateTime.Now, DayOfWeek.Saturday, TimeSpan.FromHours(12) + TimeSpan.FromMinutes(5));
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time, 0);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time.AddDays(7), 1);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time.AddDays(14), 2);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time.AddDays(21), 3);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time.AddDays(28), 4);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time, 0);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time.AddDays(7), 1);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time.AddDays(14), 2);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time.AddDays(21), 3);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time.AddDays(28), 4);
 
 		DateTime time2 = AVUtility.GetNextOccurringDay(DateTime.Now, DayOfWeek.Sunday, TimeSpan.FromHours(12) + TimeSpan.FromMinutes(5));
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time2, 5);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time2.AddDays(7), 6);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time2.AddDays(14), 7);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time2.AddDays(21), 8);
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time2.AddDays(28), 9);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time2, 5);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time2.AddDays(7), 6);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time2.AddDays(14), 7);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time2.AddDays(21), 8);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time2.AddDays(28), 9);
 	}
 
 	private void SchedulePeriodicNotifications()
@@ -1977,7 +1977,7 @@ public GameObject m_StartTile;
 
 	private void ScheduleGenericNotificationWithTime(DateTime time, int id)
 	{
-		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], time, id);
+		SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], time, id);
 	}
 
 	private long SecondsFromNow(DateTime finalTime)

@@ -145,7 +145,8 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static string version => "1.0.0";
 		public static int targetFrameRate { get; set; } = -1;
-		public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
+		// The machine's network is up (UnityWebRequest reaches this machine; it refuses other hosts at once).
+		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool isEditor => false;
 
 		// Sets EngineLoop.QuitRequested; the frame in progress (or the next one) ends with OnApplicationQuit and PlayerPrefs.Save().

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,11 +14,59 @@ public class TestGame : IDisposable
 {
 	public readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "bmx-test-" + Guid.NewGuid().ToString("N"));
 
+	static Dictionary<FieldInfo, object> firstStatics;
+
 	public TestGame()
 	{
+		ResetStatics();
 		Directory.CreateDirectory(SaveFolder);
 		PlayerPrefs.Folder = SaveFolder;
 		Program.Start();
+	}
+
+	/// <summary>
+	/// Each test starts as a new launch of the game: the game's static state goes back to what it was before the
+	/// first test ran (collections copied, so a test's changes to them don't carry over).
+	/// </summary>
+	static void ResetStatics()
+	{
+		bool first = firstStatics == null;
+		if (first)
+		{
+			firstStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type type in GameScene.Game.GetTypes())
+			{
+				if (type.ContainsGenericParameters)
+				{
+					continue;
+				}
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!f.IsLiteral && !f.IsInitOnly)
+					{
+						firstStatics[f] = Copy(f.GetValue(null));
+					}
+				}
+			}
+			return;
+		}
+		foreach (KeyValuePair<FieldInfo, object> pair in firstStatics)
+		{
+			pair.Key.SetValue(null, Copy(pair.Value));
+		}
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+		{
+			return array.Clone();
+		}
+		if (value is ICollection && !(value is Stack) && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() != typeof(Stack<>))
+		{
+			return Activator.CreateInstance(value.GetType(), value);
+		}
+		return value;
 	}
 
 	/// <summary>Plays the host's commands, one a line.</summary>

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The sample and helper parts nothing in the game opens, created as a caller would (job 30's kind).</summary>
+public class SampleTests
+{
+	/// <summary>Runs the action with the console captured; returns its lines.</summary>
+	static string[] Console(Action action)
+	{
+		TextWriter before = System.Console.Out;
+		var log = new StringWriter();
+		System.Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			System.Console.SetOut(before);
+		}
+		return log.ToString().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+	}
+
+	[Fact]
+	public void TheLoggingSamplesLogWhatTheyShow()
+	{
+		using (var game = new TestGame())
+		{
+			string[] lines = Console(() =>
+			{
+				new GameObject("delegates").AddComponent<DelegateTest>();
+				new GameObject("folders").AddComponent<Folders>();
+				game.Do("wait 0.1");
+				new GenericPolyTest().TestLog(7);
+			});
+			List<string> mine = lines.Where(l => l.StartsWith("DEL") || l == "users" || l == "uninstall information" || l == "7 ").ToList();
+			Assert.Equal(new[] { "DELEGATE INT 10", "DELGATE INT TWO 100", "uninstall information", "users", "7 " }, mine);
+		}
+	}
+
+	[Fact]
+	public void MoveSampleGoesTwoAlongXAndBackAndTheAlphaTweenFades()
+	{
+		using (var game = new TestGame())
+		{
+			GameObject mover = new GameObject("mover");
+			mover.AddComponent<MoveSample>();
+			GameObject sprite = new GameObject("sprite");
+			sprite.AddComponent<tk2dSprite>().color = new Color(1f, 0.5f, 0.25f, 1f);
+			TweenTKAlpha.Begin(sprite, 1f, 0f);
+
+			game.Do("wait 0.5");
+			Assert.Equal(0.5f, sprite.GetComponent<tk2dSprite>().color.a, 1);
+			Assert.Equal(0.5f, sprite.GetComponent<tk2dSprite>().color.g, 3);
+			game.Do("wait 0.7");
+			Assert.Equal(0f, sprite.GetComponent<tk2dSprite>().color.a, 3);
+			Assert.Equal(2f, mover.transform.position.x, 1);
+			game.Do("wait 1");
+			Assert.Equal(0f, mover.transform.position.x, 1);
+			game.Do("wait 1");
+			Assert.Equal(2f, mover.transform.position.x, 1);
+			Assert.Equal(0f, mover.transform.position.y, 3);
+		}
+	}
+
+	public class Record
+	{
+		public string Name;
+		public int Score;
+	}
+
+	[Fact]
+	public void XmlSerializerWritesAndReadsBackAndGivesNullForAMissingFile()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "bmx-xml-" + Guid.NewGuid().ToString("N") + ".xml");
+		try
+		{
+			Assert.True(XmlSerializer.Serialize(new Record { Name = "rider", Score = 42 }, path));
+			Record back = XmlSerializer.Deserialize<Record>(path);
+			Assert.Equal("rider", back.Name);
+			Assert.Equal(42, back.Score);
+			Assert.Null(XmlSerializer.Deserialize<Record>(path + ".missing"));
+		}
+		finally
+		{
+			File.Delete(path);
+		}
+	}
+
+	[Fact]
+	public void ErrorHandlerSendsEachDistinctErrorOnce()
+	{
+		using (var game = new TestGame())
+		{
+			ErrorHandler handler = new GameObject("errors").AddComponent<ErrorHandler>();
+			var hook = (Application.LogCallback)Delegate.CreateDelegate(typeof(Application.LogCallback), handler, "HandleLog");
+			try
+			{
+				string[] lines = Console(() =>
+				{
+					game.Do("wait 0.1");
+					Debug.LogError("boom");
+					Debug.LogError("boom");
+					Debug.Log("just a line");
+					Debug.LogError("bang");
+					game.Do("wait 0.5");
+				});
+				var sent = (List<string>)typeof(ErrorHandler).GetField("logsAlreadySent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(handler);
+				if (sent.Count > 3) System.IO.File.WriteAllText("/tmp/small-sent.txt", string.Join("\n", lines));
+				// Each send goes to the code's own address, which the stand-in refuses at once: the refusal is
+				// logged as an error, is itself sent once, and never again. (The game's own errors are sent too.)
+				const string refused = "Remote Logger Error: Cannot connect to destination host";
+				Assert.Equal(1, sent.Count(s => s == "boom"));
+				Assert.Equal(1, sent.Count(s => s == "bang"));
+				Assert.Equal(1, sent.Count(s => s == refused));
+				Assert.Equal(sent.Count, lines.Count(l => l == "Error: " + refused));
+			}
+			finally
+			{
+				Application.logMessageReceived -= hook;
+			}
+		}
+	}
+}
