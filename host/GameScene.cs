@@ -95,9 +95,9 @@ public static class GameScene
 		((GameObject)Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
 		// Job 14: the revive's white flash is a sprite that fades, and each offer's button sits in the panel Show toggles.
 		((GameObject)Member(Get("NMenuManager"), "ResurrectionWhiteBack")).AddComponent<tk2dSprite>();
+		Component rez = Get("MenuResurrection");
 		foreach (string button in new[] { "SaveMe", "Tutorial", "Video" })
 		{
-			Component rez = Get("MenuResurrection");
 			((Component)Member(rez, "Button" + button)).transform.parent = ((GameObject)Member(rez, (button == "SaveMe" ? "Gem" : button) + "Button")).transform;
 		}
 		// Job 21: the mystery card menu plays clips on its starburst and on each card.
@@ -125,6 +125,9 @@ public static class GameScene
 			box.tag = f.Name.StartsWith("Grind") ? "Grind" : f.Name == "SpringPlatform" ? "Spring" : f.Name.StartsWith("SceneryRamp") ? "Ramp" : "Untagged";
 			prefab.tag = f.Name.StartsWith("SceneryPipe") ? "Pipe" : "Untagged";
 		}
+		// Job 13: the super boost's helicopter plays its "Chopper" clips, the bonus blast's rocket its own.
+		((GameObject)Member(Get("BoostHelicopter"), "HelicopterPrefab")).AddComponent<Animation>();
+		((GameObject)T("BaseGamePlayer").GetField("PlayerDeathRocketPrefab").GetValue(Get("GamePlayer"))).AddComponent<Animation>();
 		// The daily word's letter prefab carries the material that shows its letter.
 		Component letter = new GameObject("Letter").AddComponent(T("LetterMaterial"));
 		letter.GetType().GetField("letterMat").SetValue(letter, new Material(Shader.Find("Unlit/Texture")));

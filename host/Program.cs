@@ -132,7 +132,7 @@ public static class Program
 		{
 			Console.WriteLine("no button " + target);
 		}
-		else if (!item.gameObject.activeInHierarchy)
+		else if (!item.gameObject.activeInHierarchy || InHiddenMenu(item.transform))
 		{
 			Console.WriteLine(target + " is not shown");
 		}
@@ -148,6 +148,20 @@ public static class Program
 				Debug.LogException(e);
 			}
 		}
+	}
+
+	/// <summary>A hidden menu keeps its objects; its buttons are not on the screen.</summary>
+	static bool InHiddenMenu(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			Component menu = t.GetComponent(GameScene.T("IMenu"));
+			if (menu != null && !((Behaviour)menu).enabled)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	/// <summary>The menu stack, the texts of the top menu's active labels, and the run's state.</summary>

@@ -43,6 +43,7 @@ public class MenuNotEnoughGems : IMenu
 	public override void Show()
 	{
 		base.Show();
+		m_Shop = null;
 		GemsNeededText.text = "需要 " + GemsNeeded.ToString("N0") + " 钻石";
 	}
 

@@ -27,9 +27,8 @@ public class EndOfRunTests
 		PlayerData.PlayedBefore = true;
 		PlayerData.CompletedTutorial = true;
 		PlayerData.Gems = gems;
-		// As at a launch: the road's theme a fresh process starts with (an earlier tutorial run leaves it set).
+		// As a new process launches: the new player's launch above set the road's theme to the tutorial's.
 		GameData.CurrentSubTheme = enCellSubTheme.City;
-		GameData.GotMysteryBoxThisRun = false;
 		Program.Start();
 		game.Do("wait 1", "tap MenuMonthlyPopup.CloseButton", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn");
 		return game;

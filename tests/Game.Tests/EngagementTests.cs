@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -170,7 +169,7 @@ public class EngagementTests
 		{
 			IDailyEvent[] week = { new ManicMonday(), new TerrificTuesday(), new WackyWednesday(), new TryoutThursdays(), new FunkyFriday(), new SupremeSaturday(), new SuperSunday(), new SundaySale() };
 			string[] bonus = { "True 0 False 0", "False 30 False 0", "False 0 True 0", "False 0 False 0", "False 30 False 0", "False 0 False 250000", "True 0 False 0", "False 0 False 0" };
-			IDailyEvent today = ((DailyEventManager)UnityEngine.Object.FindObjectOfType(typeof(DailyEventManager))).GetEventForCurrentDay();
+			IDailyEvent today = UnityEngine.Object.FindObjectOfType<DailyEventManager>().GetEventForCurrentDay();
 			Assert.Equal(bonus[Array.FindIndex(week, e => e.GetType() == today.GetType())], Bonus()); // applied at start
 			IDailyEvent previous = today;
 			for (int i = 0; i < week.Length; i++)
@@ -193,7 +192,7 @@ public class EngagementTests
 			Mission.AddProgressToMissions(MissionType.PlayGame, 1f);
 			game.Do("tap MenuMain2.Daily", "wait 1");
 			Assert.Contains("Progress: 5 / 5", game.Show());
-			Assert.Equal("x1", ((MenuMissions)UnityEngine.Object.FindObjectOfType(typeof(MenuMissions))).MultiplierText.text);
+			Assert.Equal("x1", UnityEngine.Object.FindObjectOfType<MenuMissions>().MultiplierText.text);
 			Mission.AddProgressToMissions(MissionType.PlayGame, 1f); // as the end of a second run does
 			Assert.True(Mission.CompletedAMission);
 			Mission.SaveAll();
@@ -203,6 +202,7 @@ public class EngagementTests
 			Assert.Contains("MultiplierText: x2", show);
 			Assert.Contains("Description: 在一次骑行中跑500米", show);
 			Assert.Equal(2, GameData.ScoreMultipluerNoDouble);
+			Assert.True(UnityEngine.Object.FindObjectOfType<MenuMissions>().MissionTab1.Stars[1].activeSelf); // the second set's star
 			Mission.AddProgressToMissions(MissionType.RunDistance, 300f);
 			Mission.ResetOneRunMissions(); // a run ends short of a one-run goal
 			Assert.Equal(0f, Mission.CurrentMissions[2].Progress);
@@ -214,7 +214,7 @@ public class EngagementTests
 	{
 		using (var game = new TestGame())
 		{
-			AwardManager.Instance.basePanel = (AwardPanel)UnityEngine.Object.FindObjectOfType(typeof(AwardPanel));
+			AwardManager.Instance.basePanel = UnityEngine.Object.FindObjectOfType<AwardPanel>();
 			AwardManager.Instance.SetupAwardPanels(AwardDefinitions.Awards);
 			Awards runs = AwardDefinitions.Awards[0];
 			AwardManager.Instance.AddProgressToAwards(AwardTypes.RunNumberOfTimes, 24f);

@@ -31,6 +31,22 @@ public class PartsTests
 		typeof(NMenuManager).GetMethod("PushMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(NMenuManager.Manager, new object[] { menu });
 	}
 
+	/// <summary>Job 16 plays the tutorial; these runs take it as done. The flag's cache outlives the test's save, so it is
+	/// forgotten again at the end (the next test reads its own save).</summary>
+	static IDisposable TutorialTakenAsDone()
+	{
+		PlayerData.CompletedTutorial = true;
+		return new Forget();
+	}
+
+	class Forget : IDisposable
+	{
+		public void Dispose()
+		{
+			typeof(PlayerData).GetField("LoadedTutorial", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		}
+	}
+
 	static string Menus(TestGame game)
 	{
 		return game.Show().Split('\n')[0].Trim();
@@ -55,12 +71,14 @@ public class PartsTests
 			Assert.Equal(1, services.Incremented["BuyConsumable"]);
 			Assert.Equal(500, services.Incremented["SpendCoins"]);
 
-			// The next run (the tutorial taken as done: job 16 plays it): a double tap puts the helmet on.
-			PlayerData.CompletedTutorial = true;
-			int helmets = GameData.HelmetQuantity;
-			game.Do("tap MenuShop.Back", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 4", "doubletap", "wait 1");
-			Assert.Equal(helmets - 1, GameData.HelmetQuantity);
-			Assert.Equal(("Boost", "Used", "Helmet", 1L), events.Last());
+			// The next run: a double tap puts the helmet on.
+			using (TutorialTakenAsDone())
+			{
+				int helmets = GameData.HelmetQuantity;
+				game.Do("tap MenuShop.Back", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 4", "doubletap", "wait 1");
+				Assert.Equal(helmets - 1, GameData.HelmetQuantity);
+				Assert.Equal(("Boost", "Used", "Helmet", 1L), events.Last());
+			}
 		}
 	}
 
@@ -449,6 +467,59 @@ public class PartsTests
 			string text = "2.5";
 			Assert.Equal(7f, EditorGUIWidget.FloatArea("Speed", ref text, 7f));
 			Assert.Throws<NotImplementedException>(() => new GameObject("menus").AddComponent<IMenuManager>().DisplayMainMenu());
+		}
+	}
+
+	/// <summary>
+	/// What an attract-mode scene does for the self-playing rider: each playing frame, the runner's own update with the
+	/// bot in the rider's place (csGranRun.Update, whose rider field only takes the player's GamePlayer).
+	/// </summary>
+	class BotScene : MonoBehaviour
+	{
+		public GamePlayerAI Bot;
+
+		void Update()
+		{
+			csGranRun run = csGranRun.Instance;
+			if (GameData.GameState == GameState.Playing)
+			{
+				run.m_CoinManager.OnUpdate();
+				Bot.OnUpdate();
+				foreach (stCell cell in (System.Collections.IList)GetField(run, "m_cells"))
+				{
+					cell.OnUpdate();
+				}
+				AGTrashDumperManager.OnUpdate();
+				Call(run, "CreateNewCellsIfNeeded", false);
+			}
+		}
+	}
+
+	[Fact]
+	public void TheBotPlaysARunByItself()
+	{
+		using (var game = ReturningPlayer())
+		using (TutorialTakenAsDone())
+		{
+			// A run starts; then the bot takes the rider's place.
+			game.Do("tap MenuMonthlyPopup.CloseButton", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
+			Assert.Equal(GameState.Playing, GameData.GameState);
+			csGranRun.Instance.enabled = false;
+			var bot = Create<GamePlayerAI>();
+			game.Do("wait 0.1");
+			bot.CreatePlayer();
+			new GameObject("bot scene").AddComponent<BotScene>().Bot = bot;
+			// Nobody touches the screen: the bot rides on and takes its own lane changes.
+			float z = bot.PlayerTransform.position.z;
+			var lanes = new System.Collections.Generic.HashSet<float>();
+			for (int i = 0; i < 20; i++)
+			{
+				game.Do("wait 0.5");
+				lanes.Add(Mathf.Round(bot.PlayerTransform.position.x * 10f) / 10f);
+			}
+			Assert.True(bot.PlayerTransform.position.z - z > 100f);
+			Assert.True((float)GetField(bot, "timeLastMoveMade") > 0f);
+			Assert.Contains(lanes, x => Math.Abs(x) == 1.5f);
 		}
 	}
 }

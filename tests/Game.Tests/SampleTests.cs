@@ -10,7 +10,7 @@ using Xunit;
 public class SampleTests
 {
 	/// <summary>Runs the action with the console captured; returns its lines.</summary>
-	static string[] Console(Action action)
+	static string[] Logged(Action action)
 	{
 		TextWriter before = System.Console.Out;
 		var log = new StringWriter();
@@ -31,7 +31,7 @@ public class SampleTests
 	{
 		using (var game = new TestGame())
 		{
-			string[] lines = Console(() =>
+			string[] lines = Logged(() =>
 			{
 				new GameObject("delegates").AddComponent<DelegateTest>();
 				new GameObject("folders").AddComponent<Folders>();
@@ -68,6 +68,32 @@ public class SampleTests
 		}
 	}
 
+	[Fact]
+	public void TheSaveKeepsCoinsGemsAndSecureValuesAndAPairChangedApartReadsAsItsDefault()
+	{
+		using (var game = new TestGame())
+		{
+			Assert.Equal(10, PlayerData.Gems);
+			// The first run: the boy's unlock and "played before" are secure values.
+			game.Do("tap MenuMain.BoyButton", "wait 1");
+			// A restart: the gem video (+25) and the like (+750 coins).
+			game.RunHost("tap MenuMain2.FreeStuff", "wait 1", "tap AVMsgBoxDialog.OkButton", "tap MenuFreeCoinGem.LikeFacebook", "wait 1");
+			string after = game.RunHost("show");
+			Assert.StartsWith("menus: MenuMain2", after.Substring(after.IndexOf("menus: ")));
+			Assert.Contains("bank coins=750 gems=35", after);
+			Assert.Equal(1, PlayerData.GetIntSecure("SkinBoyUnlocked"));
+			Assert.Equal(35, PlayerData.Gems);
+
+			// By hand: the number half alone, then the text half alone.
+			PlayerPrefs.SetInt(AVUtility.ScrambleStringFlip("GemValue"), 99);
+			Assert.Equal(10, PlayerData.Gems);
+			PlayerData.Gems = 35;
+			PlayerPrefs.SetString("GemValue", AVUtility.ScrambleStringFlip("99"));
+			Assert.Equal(10, PlayerData.Gems);
+			Assert.Equal(0, PlayerData.GetIntSecure("GemValue"));
+		}
+	}
+
 	public class Record
 	{
 		public string Name;
@@ -101,7 +127,7 @@ public class SampleTests
 			var hook = (Application.LogCallback)Delegate.CreateDelegate(typeof(Application.LogCallback), handler, "HandleLog");
 			try
 			{
-				string[] lines = Console(() =>
+				string[] lines = Logged(() =>
 				{
 					game.Do("wait 0.1");
 					Debug.LogError("boom");
@@ -111,7 +137,6 @@ public class SampleTests
 					game.Do("wait 0.5");
 				});
 				var sent = (List<string>)typeof(ErrorHandler).GetField("logsAlreadySent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(handler);
-				if (sent.Count > 3) System.IO.File.WriteAllText("/tmp/small-sent.txt", string.Join("\n", lines));
 				// Each send goes to the code's own address, which the stand-in refuses at once: the refusal is
 				// logged as an error, is itself sent once, and never again. (The game's own errors are sent too.)
 				const string refused = "Remote Logger Error: Cannot connect to destination host";

@@ -9,8 +9,6 @@ public class TrackTests
 	[Fact]
 	public void TheFirstRoadIsTheTutorialSegmentFromTheShippedDataOnCityModels()
 	{
-		// The tables outlive a test's scene (one process): the new scene loads them anew, as at a launch.
-		BMXEnvironmentManager.Instance.UnloadEnvironment(enCellTheme.NewYork);
 		using (var game = new TestGame())
 		{
 			game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 1");
@@ -30,7 +28,6 @@ public class TrackTests
 	[Fact]
 	public void ForcedTilesComeFirstThenASegmentOfTheSubThemeWithItsModels()
 	{
-		BMXEnvironmentManager.Instance.UnloadEnvironment(enCellTheme.NewYork);
 		using (var game = new TestGame())
 		{
 			game.Do("tap MenuMain.BoyButton", "wait 1");
