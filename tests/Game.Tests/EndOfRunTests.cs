@@ -27,9 +27,7 @@ public class EndOfRunTests
 		PlayerData.PlayedBefore = true;
 		PlayerData.CompletedTutorial = true;
 		PlayerData.Gems = gems;
-		// As a new process launches: the new player's launch above set the road's theme to the tutorial's.
-		GameData.CurrentSubTheme = enCellSubTheme.City;
-		Program.Start();
+		game.Relaunch();
 		game.Do("wait 1", "tap MenuMonthlyPopup.CloseButton", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn");
 		return game;
 	}

@@ -11,7 +11,7 @@ public class EngagementTests
 		game.Do("tap MenuMain.BoyButton", "wait 1");
 		PlayerData.Coins = coins; // the coins saved from earlier runs
 		saved?.Invoke();
-		Program.Start();
+		game.Relaunch();
 		game.Do("wait 11", "tap MenuMonthlyPopup.CloseButton", "wait 1");
 		return game;
 	}
@@ -22,7 +22,7 @@ public class EngagementTests
 	}
 
 	/// <summary>Moves the daily word's saved dates back, as if the player came back that much later.</summary>
-	static void DaysPass(double days)
+	static void DaysPass(TestGame game, double days)
 	{
 		foreach (string key in new[] { "StartingDate", "LastWordDate", "TimeOfLastCheck" })
 		{
@@ -30,7 +30,7 @@ public class EngagementTests
 			DateTime date = DateTime.Parse(PlayerPrefs.GetString(key)).AddDays(-days).AddSeconds(-20);
 			PlayerPrefs.SetString(key, date.ToString());
 		}
-		Program.Start();
+		game.Relaunch();
 	}
 
 	static void CollectWord()
@@ -141,17 +141,17 @@ public class EngagementTests
 		{
 			CollectWord();
 			game.Do("wait 0.1");
-			DaysPass(1);
+			DaysPass(game, 1);
 			Assert.Equal(1, DailyTaskManager.Manager.CurrentDay);
 			Assert.True(DailyTaskManager.Manager.WordAvailable);
 			DailyTaskManager.Manager.AwardLetter();
 			DailyTaskManager.Manager.AwardLetter();
 			DailyTaskManager.Manager.Save(); // as the end of a run saves it
-			DaysPass(1); // the word of the day before was left unfinished
+			DaysPass(game, 1); // the word of the day before was left unfinished
 			Assert.True(DailyTaskManager.Manager.ShowResetStreakPopup);
 			Assert.Equal(1, DailyTaskManager.Manager.CurrentDay);
 			Assert.Equal(0, DailyTaskManager.Manager.GetNumLettersCollected());
-			DaysPass(2);
+			DaysPass(game, 2);
 			Assert.False(DailyTaskManager.Manager.ShowResetStreakPopup);
 			Assert.Equal(0, DailyTaskManager.Manager.CurrentDay);
 		}
@@ -196,7 +196,7 @@ public class EngagementTests
 			Mission.AddProgressToMissions(MissionType.PlayGame, 1f); // as the end of a second run does
 			Assert.True(Mission.CompletedAMission);
 			Mission.SaveAll();
-			Program.Start();
+			game.Relaunch();
 			game.Do("wait 11", "tap MenuMain2.Daily", "wait 1");
 			string show = game.Show();
 			Assert.Contains("MultiplierText: x2", show);

@@ -6,11 +6,16 @@ using Xunit;
 
 public class PartsTests
 {
-	/// <summary>A new player's first run, left through the pause menu: the main menu, with its what's-new popup on top.</summary>
-	static TestGame ReturningPlayer()
+	/// <summary>
+	/// A new player's first run, left through the pause menu: the main menu, with its what's-new popup on top. With
+	/// tutorialDone the tutorial counts as finished during that run (job 16 plays it), so the next road is the city's.
+	/// </summary>
+	static TestGame ReturningPlayer(bool tutorialDone = false)
 	{
 		var game = new TestGame();
-		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 1", "focus off", "focus on", "tap MenuPause.MainMenuButton", "wait 1");
+		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 1");
+		PlayerData.CompletedTutorial = tutorialDone;
+		game.Do("focus off", "focus on", "tap MenuPause.MainMenuButton", "wait 1");
 		return game;
 	}
 
@@ -31,22 +36,6 @@ public class PartsTests
 		typeof(NMenuManager).GetMethod("PushMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(NMenuManager.Manager, new object[] { menu });
 	}
 
-	/// <summary>Job 16 plays the tutorial; these runs take it as done. The flag's cache outlives the test's save, so it is
-	/// forgotten again at the end (the next test reads its own save).</summary>
-	static IDisposable TutorialTakenAsDone()
-	{
-		PlayerData.CompletedTutorial = true;
-		return new Forget();
-	}
-
-	class Forget : IDisposable
-	{
-		public void Dispose()
-		{
-			typeof(PlayerData).GetField("LoadedTutorial", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		}
-	}
-
 	static string Menus(TestGame game)
 	{
 		return game.Show().Split('\n')[0].Trim();
@@ -55,7 +44,7 @@ public class PartsTests
 	[Fact]
 	public void ARunsAndAShopPurchasesEventsReachGameServicesAndAnalytics()
 	{
-		using (var game = ReturningPlayer())
+		using (var game = ReturningPlayer(true))
 		{
 			var events = PluginInterface.GoogleAnalyticsInstance.Events;
 			var services = PluginInterface.GameServicesInstance;
@@ -72,13 +61,19 @@ public class PartsTests
 			Assert.Equal(500, services.Incremented["SpendCoins"]);
 
 			// The next run: a double tap puts the helmet on.
-			using (TutorialTakenAsDone())
+			int helmets = GameData.HelmetQuantity;
+			game.Do("tap MenuShop.Back", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 4", "doubletap", "wait 1");
+			Assert.Equal(helmets - 1, GameData.HelmetQuantity);
+			Assert.Equal(("Boost", "Used", "Helmet", 1L), events.Last());
+
+			// Riding on to a crash: the crash achievement; declining the revive (back key) ends the run with its coins.
+			for (int i = 0; i < 240 && !(NMenuManager.Manager.MenuStack.Peek() is MenuResurrection); i++)
 			{
-				int helmets = GameData.HelmetQuantity;
-				game.Do("tap MenuShop.Back", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 4", "doubletap", "wait 1");
-				Assert.Equal(helmets - 1, GameData.HelmetQuantity);
-				Assert.Equal(("Boost", "Used", "Helmet", 1L), events.Last());
+				game.Do("wait 0.5");
 			}
+			Assert.True(services.Incremented["Crash"] >= 1);
+			game.Do("wait 0.5", "key Escape", "wait 3");
+			Assert.Equal(GameData.CoinsCollectedOnRun, services.Unlocked["CollectExactCoins"]);
 		}
 	}
 
@@ -312,8 +307,6 @@ public class PartsTests
 			Assert.Equal(new[] { star, cup, badges.MoreComingSoon }, new[] { 2, 5, 3 }.Select(MissionBadges.Instance.GetBadgeAtLevel));
 
 			// Navigation dots: the page's dot is taller and filled; scrolling moves it, wrapping round.
-			NavigationDots.Dots = null;
-			typeof(NavigationDots).GetField("currentPosition", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 			var scroll = new GameObject("scroll").AddComponent<ScrollLoop>();
 			var dots = Enumerable.Range(0, 3).Select(i =>
 			{
@@ -498,8 +491,7 @@ public class PartsTests
 	[Fact]
 	public void TheBotPlaysARunByItself()
 	{
-		using (var game = ReturningPlayer())
-		using (TutorialTakenAsDone())
+		using (var game = ReturningPlayer(true))
 		{
 			// A run starts; then the bot takes the rider's place.
 			game.Do("tap MenuMonthlyPopup.CloseButton", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 3");

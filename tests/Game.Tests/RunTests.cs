@@ -25,8 +25,7 @@ public class RunTests
 
 	/// <summary>
 	/// A player whose tutorial is done: the save gets the two flags the first run leaves, and the game is launched
-	/// again on it, as a new process has it: no road art loaded, the sub-theme at its City (the first launch loaded
-	/// the art and set Tutorial). The run is started from the main menu and is playing when this returns.
+	/// again on it. The run is started from the main menu and is playing when this returns.
 	/// </summary>
 	static TestGame ReturningPlayerRunning(System.Action save = null)
 	{
@@ -34,9 +33,7 @@ public class RunTests
 		PlayerData.PlayedBefore = true;
 		PlayerData.CompletedTutorial = true;
 		save?.Invoke();
-		BMXEnvironmentManager.Instance.UnloadEnvironment(GameData.CurrentTheme);
-		GameData.CurrentSubTheme = enCellSubTheme.City;
-		Program.Start();
+		game.Relaunch();
 		game.Do("tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 2.5");
 		Assert.Equal(GameState.Playing, GameData.GameState);
 		return game;
@@ -60,18 +57,13 @@ public class RunTests
 		get { return BaseGamePlayer.Instance; }
 	}
 
-	static string TutorialText()
-	{
-		return ((MenuPlay)Object.FindObjectOfType(typeof(MenuPlay))).tutorialText.text;
-	}
-
 	[Fact]
 	public void TutorialWaitsForEachPromptedGestureAndIsMarkedDoneAtItsEnd()
 	{
 		using (var game = new TestGame())
 		{
 			game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 8");
-			Assert.Equal("向左滑动!", TutorialText());
+			Assert.Equal("向左滑动!", Object.FindObjectOfType<MenuPlay>().tutorialText.text);
 			float z = Rider.PlayerTransform.position.z;
 			// Only the prompted gesture counts: a right swipe or a jump leaves the rider waiting in the middle lane.
 			game.Do("swipe right", "swipe up", "wait 2");
@@ -109,11 +101,7 @@ public class RunTests
 			Assert.Equal(0f, GameData.GliderPower);
 			GameData.TileForceSpawnList.Add(enCellType.Hill_Down);
 			GameData.TileForceSpawnList.Add(enCellType.Hill_Down);
-			for (int i = 0; i < 100 && Rider.currentPlayerState != PlayerState.OnHill; i++)
-			{
-				game.Do("wait 0.25");
-			}
-			Assert.Equal(PlayerState.OnHill, Rider.currentPlayerState);
+			WaitUntil(game, () => Rider.currentPlayerState == PlayerState.OnHill, 25f);
 			game.Do("touch", "wait 0.35", "touch", "wait 0.35", "touch");
 			Assert.True(GameData.GliderPower > 0.1f);
 		}
@@ -255,7 +243,8 @@ public class RunTests
 	[Fact]
 	public void CoinsArePickedUpTwiceOverWhenBoughtPulledInByTheMagnetAndBankedAtTheEnd()
 	{
-		// The store's double-coins purchase is kept on the save as the secure "dblCoins" flag.
+		// Bought double coins are kept on the save as the secure "dblCoins" flag (set by the store's plug-in, not by
+		// the game's code).
 		using (var game = ReturningPlayerRunning(() => PlayerData.CoinDoubler = 1))
 		{
 			game.Do("wait 10");

@@ -69,6 +69,16 @@ public class TestGame : IDisposable
 		return value;
 	}
 
+	/// <summary>The game is closed and launched again on its save, as a new process of the host.</summary>
+	public void Relaunch()
+	{
+		PlayerPrefs.Save();
+		EngineLoop.Reset();
+		ResetStatics();
+		PlayerPrefs.Folder = SaveFolder;
+		Program.Start();
+	}
+
 	/// <summary>Plays the host's commands, one a line.</summary>
 	public void Do(params string[] commands)
 	{
