@@ -156,7 +156,7 @@ public static class Program
 		for (; t != null; t = t.parent)
 		{
 			Component menu = t.GetComponent(GameScene.T("IMenu"));
-			if (menu != null && !((Behaviour)menu).enabled)
+			if (menu != null && !(bool)menu.GetType().GetMethod("IsPanelShowing").Invoke(menu, null))
 			{
 				return true;
 			}

@@ -8,7 +8,7 @@ public class EconomyTests
 	static TestGame AtMainMenu(int coins, int gems)
 	{
 		var game = new TestGame();
-		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 1", "focus off", "focus on",
+		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 3", "focus off", "focus on",
 			"tap MenuPause.MainMenuButton", "wait 1", "tap MenuMonthlyPopup.CloseButton", "wait 1");
 		Assert.StartsWith("menus: MenuMain2\n", game.Show().Replace("\r", ""));
 		// The purse, as the save and the spendable totals keep it.

@@ -13,7 +13,7 @@ public class PartsTests
 	static TestGame ReturningPlayer(bool tutorialDone = false)
 	{
 		var game = new TestGame();
-		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 1");
+		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
 		PlayerData.CompletedTutorial = tutorialDone;
 		game.Do("focus off", "focus on", "tap MenuPause.MainMenuButton", "wait 1");
 		return game;

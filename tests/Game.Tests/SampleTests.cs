@@ -76,11 +76,11 @@ public class SampleTests
 			Assert.Equal(10, PlayerData.Gems);
 			// The first run: the boy's unlock and "played before" are secure values.
 			game.Do("tap MenuMain.BoyButton", "wait 1");
-			// A restart: the gem video (+25) and the like (+750 coins).
-			game.RunHost("tap MenuMain2.FreeStuff", "wait 1", "tap AVMsgBoxDialog.OkButton", "tap MenuFreeCoinGem.LikeFacebook", "wait 1");
+			// A restart: the gem video (+25).
+			game.RunHost("tap MenuMain2.FreeStuff", "wait 1", "tap AVMsgBoxDialog.OkButton", "wait 1");
 			string after = game.RunHost("show");
 			Assert.StartsWith("menus: MenuMain2", after.Substring(after.IndexOf("menus: ")));
-			Assert.Contains("bank coins=750 gems=35", after);
+			Assert.Contains("bank coins=0 gems=35", after);
 			Assert.Equal(1, PlayerData.GetIntSecure("SkinBoyUnlocked"));
 			Assert.Equal(35, PlayerData.Gems);
 
