@@ -108,6 +108,18 @@ public class EngagementTests
 			{
 				Assert.NotEqual(CardRewards.RewardType.characterToken, cards.GetRandomCardReward().Reward);
 			}
+			// A bonus day raises the jackpot's weight from 0.01 to 0.04 of 100.
+			int[] jackpots = new int[2];
+			for (int day = 0; day < 2; day++)
+			{
+				cards.BonusDay = day == 1;
+				for (int i = 0; i < 100000; i++)
+				{
+					jackpots[day] += cards.GetRandomCardReward().Reward == CardRewards.RewardType.coins250k ? 1 : 0;
+				}
+			}
+			Assert.InRange(jackpots[0], 2, 25);
+			Assert.InRange(jackpots[1], 25, 70);
 		}
 	}
 
