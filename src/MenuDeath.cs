@@ -11,6 +11,11 @@ public class MenuDeath : IMenu
 
 	public tk2dUIItem MainMenuButton;
 
+	/// <summary>
+	/// Opens the free coins and gems screen over this one.
+	/// </summary>
+	public tk2dUIItem FreeStuffButton;
+
 	public tk2dTextMesh ScoreText;
 
 	public tk2dTextMesh CoinsText;
@@ -21,6 +26,7 @@ public class MenuDeath : IMenu
 	{
 		RunAgainButton.OnClick += RunAgainOnClick;
 		MainMenuButton.OnClick += MainMenuOnClick;
+		FreeStuffButton.OnClick += FreeStuffOnClick;
 	}
 
 	public override void Show()
@@ -46,6 +52,12 @@ public class MenuDeath : IMenu
 		GameAudioController.PlayMenuBack();
 		NMenuManager.Manager.EndGame();
 		NMenuManager.Manager.ClearToMainMenu();
+	}
+
+	private void FreeStuffOnClick()
+	{
+		GameAudioController.PlayMenuForward();
+		NMenuManager.Manager.DisplayFreeCoinsGemsMenu();
 	}
 
 	public override void OnBackButtonPressed()

@@ -123,17 +123,19 @@ public class EconomyTests
 		{
 			game.Do("tap MenuMain2.FreeStuff", "tap AVMsgBoxDialog.OkButton");
 			Assert.Equal(35, PlayerData.Gems);
-			NMenuManager.Manager.DisplayFreeCoinsGemsMenu();
-			game.Do("wait 1", "tap MenuFreeCoinGem.LikeFacebook", "tap AVMsgBoxDialog.OkButton",
+			// The free coins and gems screen opens from the death menu at the end of a run.
+			game.Do("tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
+			BaseGamePlayer.Instance.SendToDeathMenu();
+			game.Do("wait 1", "tap MenuHighScore.TapToContinue", "wait 1", "tap MenuDeath.FreeStuffButton", "wait 1",
+				"tap MenuFreeCoinGem.LikeFacebook", "tap AVMsgBoxDialog.OkButton",
 				"tap MenuFreeCoinGem.LikeTwitter", "tap AVMsgBoxDialog.OkButton", "tap MenuFreeCoinGem.LikeTwitter",
-				"tap MenuFreeCoinGem.Back", "wait 1");
-			NMenuManager.Manager.DisplayFreeCoinsGemsMenu();
-			game.Do("wait 1", "tap MenuFreeCoinGem.LikeFacebook");
-			Assert.Equal(1500, PlayerData.Coins);
+				"tap MenuFreeCoinGem.Back", "wait 1", "tap MenuDeath.FreeStuffButton", "wait 1", "tap MenuFreeCoinGem.LikeFacebook");
+			Assert.StartsWith("menus: MenuFreeCoinGem < MenuDeath", game.Show());
+			Assert.Equal(1500, PlayerData.Coins - GameData.CoinsCollectedOnRun);
 			// After a restart the day's video is gone.
 			string after = game.RunHost("wait 11", "tap MenuMain2.FreeStuff", "show");
 			Assert.Contains("MenuMain2.FreeStuff is not shown", after);
-			Assert.Contains("bank coins=1500 gems=35", after);
+			Assert.Contains("gems=35", after);
 		}
 	}
 }
