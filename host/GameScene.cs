@@ -92,26 +92,26 @@ public static class GameScene
 	static void Configure()
 	{
 		// The consent form's panel is hidden in the scene until the form is shown.
-		((GameObject)Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
+		((GameObject)Program.Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
 		// Job 14: the revive's white flash is a sprite that fades, and each offer's button sits in the panel Show toggles.
-		((GameObject)Member(Get("NMenuManager"), "ResurrectionWhiteBack")).AddComponent<tk2dSprite>();
+		((GameObject)Program.Member(Get("NMenuManager"), "ResurrectionWhiteBack")).AddComponent<tk2dSprite>();
 		Component rez = Get("MenuResurrection");
 		foreach (string button in new[] { "SaveMe", "Tutorial", "Video" })
 		{
-			((Component)Member(rez, "Button" + button)).transform.parent = ((GameObject)Member(rez, (button == "SaveMe" ? "Gem" : button) + "Button")).transform;
+			((Component)Program.Member(rez, "Button" + button)).transform.parent = ((GameObject)Program.Member(rez, (button == "SaveMe" ? "Gem" : button) + "Button")).transform;
 		}
 		// Job 21: the mystery card menu plays clips on its starburst and on each card.
-		((GameObject)Member(Get("MenuMysteryCard"), "Starburst")).AddComponent<Animation>();
-		foreach (object card in (Array)Member(Get("MenuMysteryCard"), "Cards"))
+		((GameObject)Program.Member(Get("MenuMysteryCard"), "Starburst")).AddComponent<Animation>();
+		foreach (object card in (Array)Program.Member(Get("MenuMysteryCard"), "Cards"))
 		{
-			((GameObject)Member(card, "Card")).AddComponent<Animation>();
+			((GameObject)Program.Member(card, "Card")).AddComponent<Animation>();
 		}
 		// Job 25: the template award panel that a caller hands to AwardManager.basePanel.
 		Component awardPanel = new GameObject("AwardPanel").AddComponent(T("AwardPanel"));
 		Fill(awardPanel, awardPanel.gameObject, 1);
 		// The obstacle prefabs get a plain box on a child, where the crash code looks for it: a rider runs into the
 		// solid ones, jumps the low ones, slides under the duck ones (layer 15), rides ramps (layer 9), springs and rails.
-		object obstacles = Member(Get("csGranRun"), "Obstacles");
+		object obstacles = Program.Member(Get("csGranRun"), "Obstacles");
 		foreach (FieldInfo f in obstacles.GetType().GetFields())
 		{
 			GameObject prefab = (GameObject)f.GetValue(obstacles);
@@ -126,35 +126,35 @@ public static class GameScene
 			prefab.tag = f.Name.StartsWith("SceneryPipe") ? "Pipe" : "Untagged";
 		}
 		// Job 13: the super boost's helicopter plays its "Chopper" clips, the bonus blast's rocket its own.
-		((GameObject)Member(Get("BoostHelicopter"), "HelicopterPrefab")).AddComponent<Animation>();
+		((GameObject)Program.Member(Get("BoostHelicopter"), "HelicopterPrefab")).AddComponent<Animation>();
 		((GameObject)T("BaseGamePlayer").GetField("PlayerDeathRocketPrefab").GetValue(Get("GamePlayer"))).AddComponent<Animation>();
 		// The daily word's letter prefab carries the material that shows its letter.
 		Component letter = new GameObject("Letter").AddComponent(T("LetterMaterial"));
 		letter.GetType().GetField("letterMat").SetValue(letter, new Material(Shader.Find("Unlit/Texture")));
-		letter.transform.parent = ((GameObject)Member(Get("DailyTaskManager"), "LetterPrefab")).transform;
+		letter.transform.parent = ((GameObject)Program.Member(Get("DailyTaskManager"), "LetterPrefab")).transform;
 		// The shop's rows (jobs 17, 18): the four consumables, the four upgrades, and one store product per in-app row.
 		Component shop = Get("MenuShop");
 		string[] rows = { "SuperBoost", "Helmet", "BonusBlast", "MysteryCard", "Magnet", "Double_Jump", "Score_Doubler", "Glider" };
 		for (int i = 0; i < 8; i++)
 		{
-			object row = ((Array)Member(shop, i < 4 ? "ConsumableItems" : "PowerupItems")).GetValue(i % 4);
+			object row = ((Array)Program.Member(shop, i < 4 ? "ConsumableItems" : "PowerupItems")).GetValue(i % 4);
 			row.GetType().GetField("itemType").SetValue(row, Enum.Parse(T("MenuShop+ItemType"), rows[i]));
 		}
-		Array inApps = (Array)Member(shop, "InAppItems");
+		Array inApps = (Array)Program.Member(shop, "InAppItems");
 		for (int i = 0; i < inApps.Length; i++)
 		{
 			inApps.GetValue(i).GetType().GetField("inAppArrayPos").SetValue(inApps.GetValue(i), i);
 		}
 		// The resource pack row is the daredevil pack (product 9, rider 5), as its popup sells it (job 18).
-		foreach (object pack in (Array)Member(shop, "ResourceItems"))
+		foreach (object pack in (Array)Program.Member(shop, "ResourceItems"))
 		{
 			pack.GetType().GetField("inAppArrayPos").SetValue(pack, 9);
 			pack.GetType().GetField("CharacterId").SetValue(pack, Enum.ToObject(T("BMXCharacterBikeIds+Characters"), 5));
 		}
 		// Each like button sits in its reward panel, which the menu hides once that like is paid (job 20).
 		Component free = Get("MenuFreeCoinGem");
-		((Component)Member(free, "LikeFacebook")).transform.parent = ((GameObject)Member(free, "FacebookHolder")).transform;
-		((Component)Member(free, "LikeTwitter")).transform.parent = ((GameObject)Member(free, "TwitterHolder")).transform;
+		((Component)Program.Member(free, "LikeFacebook")).transform.parent = ((GameObject)Program.Member(free, "FacebookHolder")).transform;
+		((Component)Program.Member(free, "LikeTwitter")).transform.parent = ((GameObject)Program.Member(free, "TwitterHolder")).transform;
 		// Music plays under every menu but the pause menu, whose low-pass filter marks the pause.
 		foreach (Component c in scene.Values.Where(c => T("IMenu").IsInstanceOfType(c)))
 		{
@@ -164,10 +164,6 @@ public static class GameScene
 		}
 	}
 
-	static object Member(object owner, string field)
-	{
-		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
-	}
 
 	public static Component Get(string typeName)
 	{

@@ -97,7 +97,8 @@ public static class Program
 		return true;
 	}
 
-	static object Member(object owner, string name)
+	/// <summary>A field or property of the object, declared on its type or a base type.</summary>
+	public static object Member(object owner, string name)
 	{
 		for (Type t = owner.GetType(); t != null; t = t.BaseType)
 		{
@@ -171,7 +172,7 @@ public static class Program
 		Component manager = GameScene.Get("NMenuManager");
 		var stack = ((IEnumerable)Member(manager, "MenuStack")).Cast<Component>().ToList();
 		lines.AppendLine("menus: " + (stack.Count == 0 ? "(none)" : string.Join(" < ", stack.Select(m => m.GetType().Name))));
-		foreach (Component box in UnityEngine.Object.FindObjectsOfType(GameScene.T("AVMsgBoxDialog") ?? typeof(Camera)).OfType<Component>().Where(c => c.GetType() != typeof(Camera)))
+		foreach (Component box in UnityEngine.Object.FindObjectsOfType(GameScene.T("AVMsgBoxDialog")).Cast<Component>())
 		{
 			stack.Insert(0, box);
 		}

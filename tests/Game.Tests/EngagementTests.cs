@@ -16,11 +16,6 @@ public class EngagementTests
 		return game;
 	}
 
-	static string Menus(TestGame game)
-	{
-		return game.Show().Split('\n')[0].Trim();
-	}
-
 	/// <summary>Moves the daily word's saved dates back, as if the player came back that much later.</summary>
 	static void DaysPass(TestGame game, double days)
 	{
@@ -47,7 +42,7 @@ public class EngagementTests
 		using (var game = ReturningPlayer(600))
 		{
 			game.Do("tap MenuMain2.MysteryCards", "wait 1", "tap MenuMysteryCardPopup.BuyNow", "wait 2");
-			Assert.Equal("menus: MenuMysteryCard < MenuMysteryCardPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMysteryCard < MenuMysteryCardPopup < MenuMain2", game.Menus());
 			Assert.Equal(100, PlayerData.Coins);
 			int helmets = PlayerData.Helmet;
 			UnityEngine.Random.InitState(9); // the card draw gives 2 helmets
@@ -55,9 +50,9 @@ public class EngagementTests
 			Assert.Equal(helmets + 2, PlayerData.Helmet);
 			game.Do("tap MenuMysteryCard.DoubleReward", "wait 1", "tap AVMsgBoxDialog.OkButton", "wait 1");
 			Assert.Equal(helmets + 4, PlayerData.Helmet);
-			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", game.Menus());
 			game.Do("tap MenuMysteryCardPopup.BuyNow", "wait 1");
-			Assert.Equal("menus: MenuShop < MenuMain2", Menus(game)); // 100 coins are too few
+			Assert.Equal("menus: MenuShop < MenuMain2", game.Menus()); // 100 coins are too few
 			Assert.Equal(100, PlayerData.Coins);
 		}
 	}
@@ -79,7 +74,7 @@ public class EngagementTests
 			Assert.StartsWith("menus: MenuCardCharacterUnlock < MenuMysteryCardPopup < MenuMain2", show);
 			Assert.Contains("NameText: " + CharacterData.GetDataForID(11).Name, show);
 			game.Do("tap MenuCardCharacterUnlock.ContinueButton", "wait 1");
-			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", game.Menus());
 		}
 	}
 

@@ -36,11 +36,6 @@ public class PartsTests
 		typeof(NMenuManager).GetMethod("PushMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(NMenuManager.Manager, new object[] { menu });
 	}
 
-	static string Menus(TestGame game)
-	{
-		return game.Show().Split('\n')[0].Trim();
-	}
-
 	[Fact]
 	public void ARunsAndAShopPurchasesEventsReachGameServicesAndAnalytics()
 	{
@@ -83,27 +78,27 @@ public class PartsTests
 		using (var game = ReturningPlayer())
 		{
 			// The monthly popup opens by itself once per app version, and again from the what's-new button.
-			Assert.Equal("menus: MenuMonthlyPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMonthlyPopup < MenuMain2", game.Menus());
 			Assert.Contains("TitleText: 新的", game.Show());
 			game.Do("tap MenuMonthlyPopup.CloseButton", "wait 1");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 			game.Do("tap MenuMain2.WhatsNewButton", "wait 1");
-			Assert.Equal("menus: MenuMonthlyPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMonthlyPopup < MenuMain2", game.Menus());
 			game.Do("tap MenuMonthlyPopup.CloseButton", "wait 1");
 
 			// The resource pack: buying is unpaid, nothing is granted and the popup stays until closed.
 			int coins = PlayerData.Coins, gems = PlayerData.Gems;
 			game.Do("tap MenuMain2.ResourcePackButton", "wait 1");
-			Assert.Equal("menus: MenuDaredevilPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuDaredevilPopup < MenuMain2", game.Menus());
 			game.Do("tap MenuDaredevilPopup.BuyButton", "wait 1");
 			Assert.Contains(("Resource Pack", "Buy", "", 1L), PluginInterface.GoogleAnalyticsInstance.Events);
-			Assert.Equal("menus: MenuDaredevilPopup < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuDaredevilPopup < MenuMain2", game.Menus());
 			game.Do("tap MenuDaredevilPopup.CloseButton", "wait 1");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 
 			// Out of season the seasonal buttons are hidden; the popups open as the code calls them.
 			game.Do("tap MenuMain2.SantaButton");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 			var seasonal = new (Action open, string menu, string tokens)[]
 			{
 				(() => NMenuManager.Manager.DisplaySantaPopup(true), "MenuSantaPopup", SantaToken.Instance.CurrentTokens + "/30"),
@@ -120,7 +115,7 @@ public class PartsTests
 				Assert.Contains("BoxAmountFront: " + popup.tokens, shown);
 				Assert.Contains("TimeRemainFront: ONLY 0 DAYS REMAINING!", shown);
 				game.Do("tap " + popup.menu + ".BuyButton", "wait 1", "tap " + popup.menu + ".CloseButton", "wait 1");
-				Assert.Equal("menus: MenuMain2", Menus(game));
+				Assert.Equal("menus: MenuMain2", game.Menus());
 			}
 			Assert.Equal(new[] { "Resource Pack", "Santa", "Skeleton", "Cowboy" },
 				PluginInterface.GoogleAnalyticsInstance.Events.Where(e => e.Action == "Buy").Select(e => e.Category));
@@ -131,7 +126,7 @@ public class PartsTests
 			Assert.Contains("NameText: " + CharacterData.GetDataForID(18).Name, game.Show());
 			Assert.Contains("StatusText: 未解锁", game.Show());
 			game.Do("tap MenuMotoPopup.CloseButton", "wait 1");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 			Assert.Equal((coins, gems), (PlayerData.Coins, PlayerData.Gems));
 		}
 	}
@@ -182,12 +177,12 @@ public class PartsTests
 			var jar = Create<MenuGetJar>();
 			Open(jar);
 			game.Do("wait 0.5");
-			Assert.Equal("menus: MenuGetJar < MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuGetJar < MenuMain2", game.Menus());
 			Assert.Equal(PlayerData.Coins.ToString("N0"), jar.CurrentCoinsLabel.text);
 			Assert.Equal(Vector3.zero, jar.TopAnchorOffsetObject.transform.localPosition);
 			jar.BackButton.SimulateClick();
 			game.Do("wait 0.5");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 			Assert.Equal(new Vector3(0f, 100f, 0f), jar.TopAnchorOffsetObject.transform.localPosition);
 
 			// The main menu's connect popup grows in and shrinks away; its connect button does nothing.
@@ -196,13 +191,13 @@ public class PartsTests
 			game.Do("wait 0.5", "tap MenuFacebookPopupMainMenu.ConnectButton");
 			Assert.Equal(Vector3.one, fbMain.Holder.transform.localScale);
 			game.Do("tap MenuFacebookPopupMainMenu.CloseButton", "wait 0.5");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 			Assert.Equal(Vector3.zero, fbMain.Holder.transform.localScale);
 
 			// The death flow's copy goes on to the high-score screen or the death menu when closed.
 			Open(Create<MenuFacebookPopup>());
 			game.Do("wait 0.5", "tap MenuFacebookPopup.CloseButton", "wait 0.5");
-			Assert.StartsWith("menus: " + (GameData.HitHighscore ? "MenuHighScore" : "MenuDeath"), Menus(game));
+			Assert.StartsWith("menus: " + (GameData.HitHighscore ? "MenuHighScore" : "MenuDeath"), game.Menus());
 			NMenuManager.Manager.PopMenu();
 
 			// The trophy screen labels itself; it and the leaderboards open and close on the stack.
@@ -216,7 +211,7 @@ public class PartsTests
 				Assert.False(menu.IsPanelShowing());
 			}
 			game.Do("wait 1");
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 		}
 	}
 
@@ -263,7 +258,7 @@ public class PartsTests
 			PlayerData.Gems = GameData.GemsToSpend = 7;
 			game.Do("tap DailyTaskMissedStreak.SpendGem", "wait 1");
 			Assert.Equal((2, 2, false), (PlayerData.Gems, days.CurrentDay, days.ShowResetStreakPopup));
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 			// Too few gems: the not-enough-gems menu asks for the rest; closing gives the streak up.
 			missDay();
 			game.Do("tap DailyTaskMissedStreak.SpendGem", "wait 1");
@@ -271,26 +266,13 @@ public class PartsTests
 			Assert.Equal((2, 3), (days.CurrentDay, NMenuManager.Manager.m_MenuNotEnoughGems.GemsNeeded));
 			game.Do("tap MenuNotEnoughGems.CloseButton", "wait 1", "tap DailyTaskMissedStreak.Close", "wait 1");
 			Assert.Equal((2, 0, false), (PlayerData.Gems, days.CurrentDay, days.ShowResetStreakPopup));
-			Assert.Equal("menus: MenuMain2", Menus(game));
+			Assert.Equal("menus: MenuMain2", game.Menus());
 		}
 	}
 
 	static void SetField(object owner, string name, object value)
 	{
 		owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
-	}
-
-	static object GetField(object owner, string name)
-	{
-		for (Type t = owner.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				return f.GetValue(owner);
-			}
-		}
-		return null;
 	}
 
 	[Fact]
@@ -319,7 +301,7 @@ public class PartsTests
 				go.SetActive(true);
 				return dot;
 			}).ToList();
-			Func<string> heights = () => string.Join(",", dots.Select(d => d.GetComponent<RectTransform>().sizeDelta.y + (((GameObject)GetField(d, "innerDot")).activeSelf ? "*" : "")));
+			Func<string> heights = () => string.Join(",", dots.Select(d => d.GetComponent<RectTransform>().sizeDelta.y + (((GameObject)Program.Member(d, "innerDot")).activeSelf ? "*" : "")));
 			Assert.Equal("60*,50,50", heights());
 			scroll.OnScrollRight();
 			Assert.Equal("50,60*,50", heights());
@@ -448,13 +430,13 @@ public class PartsTests
 			game.Do("wait 0.1");
 			Assert.False(blood.enabled);
 			Call(blood, "OnRenderImage", new RenderTexture(16, 16, 0), new RenderTexture(16, 16, 0));
-			Assert.Equal(blood.Broken_Big, ((Material)GetField(blood, "SCMaterial")).GetFloat("_Value5"));
+			Assert.Equal(blood.Broken_Big, ((Material)Program.Member(blood, "SCMaterial")).GetFloat("_Value5"));
 
 			// The immediate-mode texture control is placed in its parent rect by its anchor.
 			var texture = new GUITextureControl(new Texture2D(4, 4), new Rect(10f, 20f, 40f, 30f), AVScaleType.None, new Vector2(0.5f, 0.5f));
 			texture.OnUpdate(new Rect(0f, 0f, 100f, 100f));
 			texture.OnDraw(new Rect(0f, 0f, 100f, 100f));
-			Assert.Equal(new Rect(40f, 55f, 40f, 30f), (Rect)GetField(texture, "m_DrawRectangle"));
+			Assert.Equal(new Rect(40f, 55f, 40f, 30f), (Rect)Program.Member(texture, "m_DrawRectangle"));
 
 			// An untouched editor field keeps the caller's value; the base menu manager's screens all throw.
 			string text = "2.5";
@@ -478,7 +460,7 @@ public class PartsTests
 			{
 				run.m_CoinManager.OnUpdate();
 				Bot.OnUpdate();
-				foreach (stCell cell in (System.Collections.IList)GetField(run, "m_cells"))
+				foreach (stCell cell in (System.Collections.IList)Program.Member(run, "m_cells"))
 				{
 					cell.OnUpdate();
 				}
@@ -510,7 +492,7 @@ public class PartsTests
 				lanes.Add(Mathf.Round(bot.PlayerTransform.position.x * 10f) / 10f);
 			}
 			Assert.True(bot.PlayerTransform.position.z - z > 100f);
-			Assert.True((float)GetField(bot, "timeLastMoveMade") > 0f);
+			Assert.True((float)Program.Member(bot, "timeLastMoveMade") > 0f);
 			Assert.Contains(lanes, x => Math.Abs(x) == 1.5f);
 		}
 	}

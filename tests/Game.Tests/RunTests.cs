@@ -39,19 +39,6 @@ public class RunTests
 		return game;
 	}
 
-	static object Field(object owner, string name)
-	{
-		for (System.Type t = owner.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				return f.GetValue(owner);
-			}
-		}
-		return null;
-	}
-
 	static GamePlayer Rider
 	{
 		get { return BaseGamePlayer.Instance; }
@@ -91,7 +78,7 @@ public class RunTests
 			game.Do("swipe up", "wait 0.3");
 			Assert.True(Rider.PlayerTransform.position.y > 0.5f);
 			game.Do("wait 1.5", "swipe down");
-			Assert.True((float)Field(Field(Rider, "playerMovement"), "m_PlayerSlide") > 0.5f);
+			Assert.True((float)Program.Member(Program.Member(Rider, "playerMovement"), "m_PlayerSlide") > 0.5f);
 			int helmets = GameData.HelmetQuantity;
 			game.Do("doubletap");
 			Assert.Equal(helmets - 1, GameData.HelmetQuantity);
@@ -160,7 +147,7 @@ public class RunTests
 			game.Do("doubletap");
 			WaitUntil(game, () => Crashes == 1, 60f);
 			Assert.NotEqual(PlayerState.Dead, Rider.currentPlayerState);
-			Assert.False(((HelmetController)Field(Rider, "helmetController")).IsActive());
+			Assert.False(((HelmetController)Program.Member(Rider, "helmetController")).IsActive());
 			WaitUntil(game, () => Rider.currentPlayerState == PlayerState.Dead, 60f);
 			// A fallen rider adds no more score or distance, and crashes no more.
 			float score = GameData.ScoreThisRun;
@@ -203,7 +190,7 @@ public class RunTests
 	{
 		for (float t = 0f; t < seconds && !done(); t += 0.25f)
 		{
-			if (Rider.currentPlayerState == PlayerState.Running && !((HelmetController)Field(Rider, "helmetController")).IsActive() && GameData.HelmetQuantity > 0)
+			if (Rider.currentPlayerState == PlayerState.Running && !((HelmetController)Program.Member(Rider, "helmetController")).IsActive() && GameData.HelmetQuantity > 0)
 			{
 				game.Do("doubletap");
 			}
@@ -211,7 +198,7 @@ public class RunTests
 			PowerUpObject next = csGranRun.Instance.m_cells.SelectMany(c => c.PowerUps).Where(p => p != null && p.mesh.transform.position.z > z).OrderBy(p => p.mesh.transform.position.z).FirstOrDefault();
 			if (next != null)
 			{
-				float dx = next.mesh.transform.position.x - (float)Field(Field(Rider, "playerMovement"), "m_TargetTilt");
+				float dx = next.mesh.transform.position.x - (float)Program.Member(Program.Member(Rider, "playerMovement"), "m_TargetTilt");
 				game.Do(dx > 0.75f ? "swipe right" : dx < -0.75f ? "swipe left" : "wait 0");
 			}
 			game.Do("wait 0.25");
@@ -232,7 +219,7 @@ public class RunTests
 					collected = GameData.PowerupsCollected;
 					if (GameData.MagnetTimeRemaining > 0f) kinds.Add("magnet");
 					if (GameData.ScoreMultiplierTimeRemaining > 0f && GameData.ScoreMultiplier == 2 * GameData.ScoreMultipluerNoDouble) kinds.Add("score x2");
-					if (GameData.DoubleJumpTimeRemaining > 0f && ((PlayerPowerups)Field(Rider, "playerPowerups")).CanDoubleJump) kinds.Add("double jump");
+					if (GameData.DoubleJumpTimeRemaining > 0f && ((PlayerPowerups)Program.Member(Rider, "playerPowerups")).CanDoubleJump) kinds.Add("double jump");
 				}
 				return kinds.Count >= 2;
 			});

@@ -9,35 +9,18 @@ using Xunit;
 /// <summary>The sample and helper parts nothing in the game opens, created as a caller would (job 30's kind).</summary>
 public class SampleTests
 {
-	/// <summary>Runs the action with the console captured; returns its lines.</summary>
-	static string[] Logged(Action action)
-	{
-		TextWriter before = System.Console.Out;
-		var log = new StringWriter();
-		System.Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			System.Console.SetOut(before);
-		}
-		return log.ToString().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-	}
-
 	[Fact]
 	public void TheLoggingSamplesLogWhatTheyShow()
 	{
 		using (var game = new TestGame())
 		{
-			string[] lines = Logged(() =>
+			string[] lines = TestGame.Logged(() =>
 			{
 				new GameObject("delegates").AddComponent<DelegateTest>();
 				new GameObject("folders").AddComponent<Folders>();
 				game.Do("wait 0.1");
 				new GenericPolyTest().TestLog(7);
-			});
+			}).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
 			List<string> mine = lines.Where(l => l.StartsWith("DEL") || l == "users" || l == "uninstall information" || l == "7 ").ToList();
 			Assert.Equal(new[] { "DELEGATE INT 10", "DELGATE INT TWO 100", "uninstall information", "users", "7 " }, mine);
 		}
@@ -127,7 +110,7 @@ public class SampleTests
 			var hook = (Application.LogCallback)Delegate.CreateDelegate(typeof(Application.LogCallback), handler, "HandleLog");
 			try
 			{
-				string[] lines = Logged(() =>
+				string[] lines = TestGame.Logged(() =>
 				{
 					game.Do("wait 0.1");
 					Debug.LogError("boom");
@@ -135,7 +118,7 @@ public class SampleTests
 					Debug.Log("just a line");
 					Debug.LogError("bang");
 					game.Do("wait 0.5");
-				});
+				}).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
 				var sent = (List<string>)typeof(ErrorHandler).GetField("logsAlreadySent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(handler);
 				// Each send goes to the code's own address, which the stand-in refuses at once: the refusal is
 				// logged as an error, is itself sent once, and never again. (The game's own errors are sent too.)

@@ -15,23 +15,6 @@ public class SessionTests
 		Assert.StartsWith("menus: MenuMain2\n", game.Show().Replace("\r", ""));
 	}
 
-	/// <summary>Runs the commands with the console captured; returns what was logged.</summary>
-	static string Logged(Action commands)
-	{
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			commands();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
-
 	[Fact]
 	public void LaunchOpensTheRiderPickForANewPlayerAndTheMainMenuWithItsLoadingBarForAReturningOne()
 	{
@@ -170,17 +153,17 @@ public class SessionTests
 	{
 		using (var game = new TestGame())
 		{
-			string log = Logged(() => game.Do("tap MenuMain.BoyButton", "wait 1"));
+			string log = TestGame.Logged(() => game.Do("tap MenuMain.BoyButton", "wait 1"));
 			Assert.Contains("[Ad SDK] ShowBigNativeBottom", log);
-			log = Logged(() => game.Do("tap NMenuManager.continueBtn"));
+			log = TestGame.Logged(() => game.Do("tap NMenuManager.continueBtn"));
 			Assert.Contains("[Ad SDK] CloseBigNative", log);
 			Assert.Contains("[Ad SDK] ShowBannerBottom", log);
-			log = Logged(() => game.Do("wait 8", "tap MenuPlay.PauseButton"));
+			log = TestGame.Logged(() => game.Do("wait 8", "tap MenuPlay.PauseButton"));
 			Assert.Contains("[Ad SDK 2] ShowInterstitial", log);
-			log = Logged(() => game.Do("tap MenuPause.MainMenuButton", "wait 1"));
+			log = TestGame.Logged(() => game.Do("tap MenuPause.MainMenuButton", "wait 1"));
 			Assert.Contains("[Ads] ShowIntersitial", log);
 			// Once per run: the next show of the main menu has none.
-			log = Logged(() => game.Do("tap MenuMonthlyPopup.CloseButton", "wait 1"));
+			log = TestGame.Logged(() => game.Do("tap MenuMonthlyPopup.CloseButton", "wait 1"));
 			Assert.DoesNotContain("ShowIntersitial", log);
 		}
 	}
@@ -195,16 +178,16 @@ public class SessionTests
 			try
 			{
 				// Ersansan: an interstitial at once, then none for 60 s; no full video in the first 60 s.
-				string log = Logged(() => { Ersansan.ShowInterstitial(); Ersansan.ShowInterstitial(); });
+				string log = TestGame.Logged(() => { Ersansan.ShowInterstitial(); Ersansan.ShowInterstitial(); });
 				Assert.Single(log.Split('\n'), l => l.Contains("AndroidJava"));
 				Assert.Contains("showInterstitialAd()", log);
 				// Momoyu: one interstitial, of one of its two kinds, then none for 300 s.
 				CytarenSdk.Instance.CurrentSdkType = AdSdkType.MOMOYU;
-				log = Logged(() => { Momoyu.ShowInterstitial(); Momoyu.ShowInterstitial(); });
+				log = TestGame.Logged(() => { Momoyu.ShowInterstitial(); Momoyu.ShowInterstitial(); });
 				Assert.Single(log.Split('\n'), l => l.Contains("AndroidJava"));
 				// MengGongChang: no full video in the first 30 s, then at most one in 30 s.
 				CytarenSdk.Instance.CurrentSdkType = AdSdkType.MGC;
-				log = Logged(() => { MengGongChang.PlayFullVideoTime(); game.Do("wait 31"); MengGongChang.PlayFullVideoTime(); MengGongChang.PlayFullVideoTime(); });
+				log = TestGame.Logged(() => { MengGongChang.PlayFullVideoTime(); game.Do("wait 31"); MengGongChang.PlayFullVideoTime(); MengGongChang.PlayFullVideoTime(); });
 				Assert.Single(log.Split('\n'), l => l.Contains("playFullVideo()"));
 			}
 			finally

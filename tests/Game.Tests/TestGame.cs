@@ -79,6 +79,29 @@ public class TestGame : IDisposable
 		Program.Start();
 	}
 
+	/// <summary>Runs the action with the console captured; returns what was logged.</summary>
+	public static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
+	/// <summary>The first line of `show`: the menu stack.</summary>
+	public string Menus()
+	{
+		return Show().Split('\n')[0].Trim();
+	}
+
 	/// <summary>Plays the host's commands, one a line.</summary>
 	public void Do(params string[] commands)
 	{
