@@ -64,7 +64,8 @@ public static class GameScene
 
 	/// <summary>
 	/// The blank prefabs that Resources gives for the art get the components the code expects on them: riders
-	/// and bikes are animated, a rider carries its helmet and jetpack, and a bike has two renderers.
+	/// and bikes are animated, a rider carries its helmet and jetpack, a bike has two renderers, and a road tile
+	/// its ground.
 	/// </summary>
 	static void Dress(string path, UnityEngine.Object asset)
 	{
@@ -86,6 +87,39 @@ public static class GameScene
 			new GameObject("Frame").AddComponent<MeshRenderer>().transform.parent = go.transform;
 			new GameObject("Wheels").AddComponent<MeshRenderer>().transform.parent = go.transform;
 		}
+		// A road tile carries its ground: 40 long, as a cell, and 14 wide (lanes at x -1.5, 0 and 1.5, a glider tilts
+		// to 4.5). The hill's slope drops 10 over its length (csGranRun lowers the next cell by 10); the mega ramp rises
+		// 3 over the first 30 of its tile, above the flat ground, so the front wheel finds the ground far below at its
+		// lip and the rider takes off.
+		if (path.StartsWith("Env/"))
+		{
+			bool hill = path.EndsWith("/BMX_Tile_Hill");
+			Ground(go, new Vector3(0f, hill ? -10f : 0f, 20f), hill ? "Hill" : "Untagged");
+			if (path.EndsWith("/BMX_Tile_Ramp"))
+			{
+				Ground(go, new Vector3(0f, 3f, 10f), "MegaRamp");
+			}
+		}
+	}
+
+	/// <summary>
+	/// A 1-thick ground box on layer 9 (which the rider's ground ray hits and its forward rays skip) under a tile,
+	/// whose top runs from the tile's near end to end, in the tile's own space.
+	/// </summary>
+	static void Ground(GameObject tile, Vector3 end, string tag)
+	{
+		GameObject box = new GameObject("Ground");
+		box.AddComponent<BoxCollider>();
+		box.layer = 9;
+		box.tag = tag;
+		box.transform.parent = tile.transform;
+		Vector3 start = new Vector3(0f, 0f, -20f);
+		Vector3 along = end - start;
+		// Positive x turns the box's forward end downwards.
+		Quaternion rotation = Quaternion.Euler((float)(Math.Atan2(-along.y, along.z) * 180.0 / Math.PI), 0f, 0f);
+		box.transform.localRotation = rotation;
+		box.transform.localScale = new Vector3(14f, 1f, along.magnitude);
+		box.transform.localPosition = (start + end) * 0.5f - rotation * Vector3.up * 0.5f;
 	}
 
 	/// <summary>Scene settings that a job needs beyond the code's defaults.</summary>
@@ -93,12 +127,13 @@ public static class GameScene
 	{
 		// The consent form's panel is hidden in the scene until the form is shown.
 		((GameObject)Program.Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
-		// Job 14: the revive's white flash is a sprite that fades, and each offer's button sits in the panel Show toggles.
+		// So is the pause's banner, with its continue button, until a run pauses.
+		((GameObject)Program.Member(Get("NMenuManager"), "BigBannerObj")).SetActive(false);
+		// Job 14: the revive's white flash is a sprite that fades.
 		((GameObject)Program.Member(Get("NMenuManager"), "ResurrectionWhiteBack")).AddComponent<tk2dSprite>();
-		Component rez = Get("MenuResurrection");
-		foreach (string button in new[] { "SaveMe", "Tutorial", "Video" })
+		foreach (Component c in scene.Values)
 		{
-			((Component)Program.Member(rez, "Button" + button)).transform.parent = ((GameObject)Program.Member(rez, (button == "SaveMe" ? "Gem" : button) + "Button")).transform;
+			Nest(c, 0);
 		}
 		// Job 21: the mystery card menu plays clips on its starburst and on each card.
 		((GameObject)Program.Member(Get("MenuMysteryCard"), "Starburst")).AddComponent<Animation>();
@@ -151,10 +186,6 @@ public static class GameScene
 			pack.GetType().GetField("inAppArrayPos").SetValue(pack, 9);
 			pack.GetType().GetField("CharacterId").SetValue(pack, Enum.ToObject(T("BMXCharacterBikeIds+Characters"), 5));
 		}
-		// Each like button sits in its reward panel, which the menu hides once that like is paid (job 20).
-		Component free = Get("MenuFreeCoinGem");
-		((Component)Program.Member(free, "LikeFacebook")).transform.parent = ((GameObject)Program.Member(free, "FacebookHolder")).transform;
-		((Component)Program.Member(free, "LikeTwitter")).transform.parent = ((GameObject)Program.Member(free, "TwitterHolder")).transform;
 		// Music plays under every menu but the pause menu, whose low-pass filter marks the pause.
 		foreach (Component c in scene.Values.Where(c => T("IMenu").IsInstanceOfType(c)))
 		{
@@ -164,6 +195,39 @@ public static class GameScene
 		}
 	}
 
+	// The objects that the code shows and hides with a button or label of another name: the revive's offers (job 14),
+	// the like buttons' reward panels (job 20), a house ad's holder, the pause's banner, the tutorial's prompt, the
+	// glider's bar and a power-up button's count.
+	static readonly Dictionary<string, string> Holders = new Dictionary<string, string>
+	{
+		{ "ButtonSaveMe", "GemButton" }, { "ButtonTutorial", "TutorialButton" }, { "ButtonVideo", "VideoButton" },
+		{ "LikeFacebook", "FacebookHolder" }, { "LikeTwitter", "TwitterHolder" }, { "Button", "Holder" },
+		{ "continueBtn", "BigBannerObj" }, { "tutorialText", "tutorial" }, { "GliderBarLabel", "GliderBarObject" },
+		{ "PowerupAmount", "PowerupButtonObject" },
+	};
+
+	/// <summary>
+	/// Each button and label sits in the object that the code shows and hides with it, so it is hidden with it: X in
+	/// XObject of the same owner (a menu, or a part of one such as a power-up button), or in its holder above.
+	/// </summary>
+	static void Nest(object owner, int depth)
+	{
+		foreach (FieldInfo f in Fields(owner.GetType()))
+		{
+			object value = f.GetValue(owner);
+			if (value is tk2dUIItem || value is tk2dTextMesh)
+			{
+				if (Program.Member(owner, Holders.TryGetValue(f.Name, out string holder) ? holder : f.Name + "Object") is GameObject go)
+				{
+					((Component)value).transform.parent = go.transform;
+				}
+			}
+			else if (depth == 0 && value != null && IsSerializable(f.FieldType))
+			{
+				Nest(value, 1);
+			}
+		}
+	}
 
 	public static Component Get(string typeName)
 	{

@@ -10,11 +10,6 @@ public class AVManagedGameObject
 	public readonly GameObject Prefab;
 	public bool InPool;
 
-	/// <summary>
-	/// The ground colliders a cell gave this object while it was a cell's model (see stCell).
-	/// </summary>
-	public GameObject[] CellGround;
-
 	public AVManagedGameObject(GameObject gameObject, GameObject prefab)
 	{
 		this.gameObject = gameObject;

@@ -1,24 +1,6 @@
 /// <summary>
-/// The weekly hunt screen. Nothing in the game opens it (NMenuManager.DisplayWeeklyHunt is empty); it
-/// closes like the other menus.
+/// The weekly hunt screen. Nothing in the game opens it (NMenuManager.DisplayWeeklyHunt is empty).
 /// </summary>
 public class MenuWeeklyHunt : IMenu
 {
-	public tk2dUIItem BackButton;
-
-	private void Start()
-	{
-		BackButton.OnClick += BackButtonOnClick;
-	}
-
-	private void BackButtonOnClick()
-	{
-		GameAudioController.PlayMenuBack();
-		NMenuManager.Manager.PopMenu();
-	}
-
-	public override void OnBackButtonPressed()
-	{
-		BackButtonOnClick();
-	}
 }

@@ -1,14 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Sits on an obstacle that breaks when the rider hits it.
+/// Sits on an obstacle that breaks when the rider hits it; the breaking is the obstacle's art.
 /// </summary>
 public class SmashObstacle : MonoBehaviour
 {
-	public bool Smashed;
-
 	public void OnHit(bool smash)
 	{
-		Smashed = smash;
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,17 +7,6 @@ using UnityEngine;
 /// </summary>
 public class stCell
 {
-	// The ground under the rider: boxes on layer 9, which the rider's ground ray hits and its forward
-	// rays skip. A cell is 39.99 long; lanes sit at x -1.5, 0 and 1.5, and a glider tilts to 4.5.
-	private const int GroundLayer = 9;
-	private const float GroundLength = 40f;
-	private const float GroundWidth = 14f;
-	// A down-hill cell drops 10 over its length (csGranRun lowers the next cell by 10).
-	private const float HillDrop = 10f;
-	// A mega ramp rises 3 over the first 30 of its cell, above the flat ground, so the front wheel
-	// finds the ground far below at its lip and the rider takes off.
-	private const float MegaRampHeight = 3f;
-	private const float MegaRampRun = 30f;
 	// RemoveObstaclesIfNear clears the obstacles within this distance of the rider.
 	private const float NearDistance = 20f;
 
@@ -46,7 +34,7 @@ public class stCell
 	public List<CoinCircleGenerator> m_CoinCircles = new List<CoinCircleGenerator>();
 	public List<AGObstacle> m_ObstacleList = new List<AGObstacle>();
 
-	private AVManagedGameObject m_CellModel;
+	public AVManagedGameObject CellModel;
 
 	public stCell(Vector3 position, enCellDir dir, enCellType type, stCell previous)
 	{
@@ -54,22 +42,6 @@ public class stCell
 		CellDirection = dir;
 		CellType = type;
 		Previous = previous;
-	}
-
-	/// <summary>
-	/// The cell's model; setting it gives the model the cell's ground.
-	/// </summary>
-	public AVManagedGameObject CellModel
-	{
-		get { return m_CellModel; }
-		set
-		{
-			m_CellModel = value;
-			if (value != null)
-			{
-				SetGround(value);
-			}
-		}
 	}
 
 	/// <summary>
@@ -175,8 +147,8 @@ public class stCell
 		}
 		PowerUps.Clear();
 		RemoveObstacles();
-		PoolingManager.Recycle(m_CellModel);
-		m_CellModel = null;
+		PoolingManager.Recycle(CellModel);
+		CellModel = null;
 	}
 
 	/// <summary>
@@ -221,54 +193,5 @@ public class stCell
 		}
 		obstacle.Release();
 		m_ObstacleList.RemoveAt(index);
-	}
-
-	/// <summary>
-	/// Fits the model's ground boxes to this cell's type: flat ground; a slope down tagged "Hill" for
-	/// a hill; and, for a mega ramp, a ramp tagged "MegaRamp" over the flat ground. A pooled model
-	/// keeps its boxes and gets them refitted.
-	/// </summary>
-	private void SetGround(AVManagedGameObject model)
-	{
-		if (model.CellGround == null)
-		{
-			model.CellGround = new GameObject[2];
-			for (int i = 0; i < model.CellGround.Length; i++)
-			{
-				GameObject box = new GameObject("Ground");
-				box.AddComponent<BoxCollider>();
-				box.layer = GroundLayer;
-				box.transform.parent = model.transform;
-				model.CellGround[i] = box;
-			}
-		}
-		GameObject ground = model.CellGround[0];
-		GameObject ramp = model.CellGround[1];
-		bool hill = CellType == enCellType.Hill_Down;
-		SetSlope(ground.transform, new Vector3(0f, 0f, -GroundLength * 0.5f), new Vector3(0f, hill ? -HillDrop : 0f, GroundLength * 0.5f));
-		// The rider keeps to a slope tagged "Hill" (BaseGamePlayer.ShouldInstaDrop).
-		ground.tag = hill ? "Hill" : "Untagged";
-		ramp.SetActive(CellType == enCellType.Mega_Ramp);
-		if (CellType == enCellType.Mega_Ramp)
-		{
-			SetSlope(ramp.transform, new Vector3(0f, 0f, -GroundLength * 0.5f), new Vector3(0f, MegaRampHeight, MegaRampRun - GroundLength * 0.5f));
-			ramp.tag = "MegaRamp";
-		}
-	}
-
-	/// <summary>
-	/// Places a 1-thick box (a unit box collider scaled by its transform) whose top runs from start
-	/// to end, in the model's own space.
-	/// </summary>
-	private static void SetSlope(Transform box, Vector3 start, Vector3 end)
-	{
-		Vector3 along = end - start;
-		float length = along.magnitude;
-		// Positive x turns the box's forward end downwards.
-		float pitch = (float)(Math.Atan2(-along.y, along.z) * 180.0 / Math.PI);
-		Quaternion rotation = Quaternion.Euler(pitch, 0f, 0f);
-		box.localRotation = rotation;
-		box.localScale = new Vector3(GroundWidth, 1f, length);
-		box.localPosition = (start + end) * 0.5f - rotation * Vector3.up * 0.5f;
 	}
 }

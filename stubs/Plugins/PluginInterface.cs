@@ -1,9 +1,10 @@
 // Stand-in for the game's native plug-in façade (store, rewarded/interstitial ads, house ads, game services,
 // analytics, local notifications). No store, ad network or game service is reachable: billing answers unpaid,
 // rewarded videos report watched at once, other ads load nothing, sign-in is refused. What the game is told is
-// kept in memory for tests to read.
+// kept in memory for tests to read; achievements and notifications are logged too.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class PluginInterface
@@ -182,16 +183,19 @@ public static class PluginInterface
 			int total;
 			Incremented.TryGetValue(key, out total);
 			Incremented[key] = total + steps;
+			Debug.Log("[Game services] IncrementAchievement " + key + " +" + steps);
 		}
 
 		public void UnlockAchievement(Enum achievement, int value)
 		{
 			Unlocked[achievement.ToString()] = value;
+			Debug.Log("[Game services] UnlockAchievement " + achievement + " " + value);
 		}
 
 		public void UnlockAchievementExact(Enum achievement, int value)
 		{
 			Unlocked[achievement.ToString()] = value;
+			Debug.Log("[Game services] UnlockAchievementExact " + achievement + " " + value);
 		}
 
 		/// <summary>
@@ -200,6 +204,7 @@ public static class PluginInterface
 		public void UnlockAchievement(object achievement)
 		{
 			Unlocked[achievement.ToString()] = 0;
+			Debug.Log("[Game services] UnlockAchievement " + achievement);
 		}
 	}
 
@@ -228,11 +233,13 @@ public static class PluginInterface
 		public void SetNotification(int id, DateTime time, string title, string contents)
 		{
 			Notifications.Add((id, time, title, contents));
+			Debug.Log("[Notifications] set #" + id + " " + time.ToString("ddd yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) + ": " + title + ": " + contents);
 		}
 
 		public void CancelNotifications()
 		{
 			Notifications.Clear();
+			Debug.Log("[Notifications] cancel all");
 		}
 
 		/// <summary>

@@ -110,7 +110,6 @@ public class PartsTests
 				popup.open();
 				game.Do("wait 1");
 				string shown = game.Show();
-				Console.WriteLine("STEP " + string.Join(" ", shown.Split('\n').Where(l => l.Contains("tutorialText") || l.StartsWith("run") || l.StartsWith("menus"))));
 				Assert.StartsWith("menus: " + popup.menu + " < MenuMain2", shown);
 				Assert.Contains("BoxAmountFront: " + popup.tokens, shown);
 				Assert.Contains("TimeRemainFront: ONLY 0 DAYS REMAINING!", shown);
