@@ -1,5 +1,6 @@
 /// <summary>
-/// One entry of the character and bike token weight table: the token and its weight.
+/// One entry of the character and bike token weight table: the token and its weight, which is 0
+/// once the token can no longer be received (its set is complete), so the draw deals the others.
 /// </summary>
 public class TokenRewards : WeightedInterface
 {
@@ -16,7 +17,7 @@ public class TokenRewards : WeightedInterface
 	{
 		get
 		{
-			return m_Chance;
+			return token.CanReceive ? m_Chance : 0f;
 		}
 	}
 }

@@ -58,7 +58,7 @@ public class EngagementTests
 	}
 
 	[Fact]
-	public void TheTokenThatFillsASetUnlocksItsRiderAndOpensTheUnlockScreen()
+	public void TheTokenThatFillsASetUnlocksItsRiderAndOpensTheUnlockScreenOnce()
 	{
 		using (var game = ReturningPlayer(0, () => new CoreyToken().CurrentTokens = 48))
 		{
@@ -74,6 +74,11 @@ public class EngagementTests
 			Assert.StartsWith("menus: MenuCardCharacterUnlock < MenuMysteryCardPopup < MenuMain2", show);
 			Assert.Contains("NameText: " + CharacterData.GetDataForID(11).Name, show);
 			game.Do("tap MenuCardCharacterUnlock.ContinueButton", "wait 1");
+			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", game.Menus());
+			game.Do("tap MenuMysteryCardPopup.VideoButton", "wait 2");
+			UnityEngine.Random.InitState(0); // the same draw: a token, now one of the others
+			game.Do("tap MenuMysteryCard.CardButton1", "wait 1.5", "tap MenuMysteryCard.DoubleReward", "wait 1", "tap AVMsgBoxDialog.OkButton", "wait 1");
+			Assert.Equal(50, new CoreyToken().CurrentTokens);
 			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", game.Menus());
 		}
 	}
