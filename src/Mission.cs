@@ -11,7 +11,8 @@ using UnityEngine;
 /// next set. CurrentMultiplier is the number of stars (sets finished) and adds to the score
 /// multiplier. A mission's Stars is the number of its set (1 for the first set), so the star it
 /// shows is the one it earns. After the last set, the slots hold NoMoreMissions.
-/// Saved in PlayerPrefs: "MissionSet" (sets finished) and "MissionProgress0".."MissionProgress2".
+/// Saved in PlayerPrefs: "MissionSet" (sets finished) and "MissionProgress0".."MissionProgress2",
+/// progress as it changes and the set as it moves on, so progress made after a SaveAll is kept too.
 /// </summary>
 public class Mission
 {
@@ -73,6 +74,7 @@ public class Mission
 					CompletedAMission = true;
 					Debug.Log("Mission complete: " + GenerateDescriptionFromMission(mission));
 				}
+				PlayerPrefs.SetFloat(PROGRESS_KEY + i, mission.Progress);
 			}
 		}
 	}
@@ -87,6 +89,7 @@ public class Mission
 			if (CurrentMissions[i].OneRun && !CurrentMissions[i].IsComplete)
 			{
 				CurrentMissions[i].Progress = 0f;
+				PlayerPrefs.SetFloat(PROGRESS_KEY + i, 0f);
 			}
 		}
 	}
@@ -132,6 +135,7 @@ public class Mission
 		{
 			CurrentSet++;
 			SetCurrentMissions();
+			SaveAll();
 		}
 	}
 

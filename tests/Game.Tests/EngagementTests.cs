@@ -207,8 +207,7 @@ public class EngagementTests
 			Assert.Equal("x1", UnityEngine.Object.FindObjectOfType<MenuMissions>().MultiplierText.text);
 			Mission.AddProgressToMissions(MissionType.PlayGame, 1f); // as the end of a second run does
 			Assert.True(Mission.CompletedAMission);
-			Mission.SaveAll();
-			game.Relaunch();
+			game.Relaunch(); // kept though the end of the run saved the missions before adding it
 			game.Do("wait 11", "tap MenuMain2.Daily", "wait 1");
 			string show = game.Show();
 			Assert.Contains("MultiplierText: x2", show);
