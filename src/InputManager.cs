@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Reads the screen touches each frame and turns them into swipes, taps and double taps.
-/// A finger that goes further than SwipeDistance from where it went down is one swipe (up, down,
+/// A finger that goes further than the swipe distance (0.15 - 0.1 x GameData.OptionSensitivity: 0.1 at the
+/// options' default 0.5, down to TapDistance at 1) from where it went down is one swipe (up, down,
 /// left or right, whichever way it moved most), reported as soon as it gets that far; the rest of
 /// that touch is then ignored. A touch that ends within TapDistance of where it began, no later than
 /// TapTime after it began, is a tap; a tap that begins within DoubleTapTime of the end of the tap
@@ -13,8 +14,6 @@ using UnityEngine;
 /// </summary>
 public class InputManager : MonoBehaviour
 {
-	public float SwipeDistance = 0.1f;
-
 	public float TapDistance = 0.05f;
 
 	public float TapTime = 0.3f;
@@ -89,7 +88,7 @@ public class InputManager : MonoBehaviour
 			return;
 		}
 		Vector2 move = touch.position - start.Position;
-		if (move.magnitude < SwipeDistance * Screen.width)
+		if (move.magnitude < (0.15f - 0.1f * GameData.OptionSensitivity) * Screen.width)
 		{
 			return;
 		}
