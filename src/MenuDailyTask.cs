@@ -17,8 +17,15 @@ public class MenuDailyTask : IMenu
 
 		public void UpdateInfo(int pos)
 		{
-			// The day's prizes come from the ladder that AwardPrizes pays out.
-			Prize.text = PrizeText(DailyTaskPrizes.DayDataList[pos]);
+			// A DailyRewards entry's sign picks the currency: negative means gems, zero or
+			// positive means coins; the absolute value is the amount, so -20 shows as 20 gems.
+			int num = PlayerData.DailyRewards[pos];
+			string text = " 金币";
+			if (num < 0)
+			{
+				text = " 钻石";
+			}
+			Prize.text = Math.Abs(num) + text;
 			// Ticks panel pos once more than pos days are done, so with 2 days done panels 0 and 1
 			// are ticked.
 			if (DailyTaskManager.Manager.GetDaysCompleted2() > pos)
@@ -209,10 +216,11 @@ public class MenuDailyTask : IMenu
 		{
 			TaskPanels[i].UpdateInfo(i);
 		}
-		// The prize shown is the next reward on the 30-day ladder, indexed by the days completed.
-		DailyTaskPrizes.DayData day = DailyTaskPrizes.DayDataList[DailyTaskManager.Manager.GetDaysCompleted()];
-		Prize.text = "赢得 " + PrizeText(day);
-		if ((day.Prizes & DailyTaskPrizes.Prizes.Coin) == DailyTaskPrizes.Prizes.Coin)
+		// The prize shown is the next reward, indexed by the days completed; days past the
+		// prize list reuse the last entry.
+		int num = PlayerData.DailyRewards[Mathf.Min(DailyTaskManager.Manager.GetDaysCompleted(), PlayerData.DailyRewards.Length - 1)];
+		Prize.text = "赢得 " + Math.Abs(num);
+		if (num >= 0)
 		{
 			PrizeCoin.SetActive(true);
 			PrizeGem.SetActive(false);
@@ -220,8 +228,7 @@ public class MenuDailyTask : IMenu
 		else
 		{
 			PrizeCoin.SetActive(false);
-			// The gem icon only for a day that pays gems; the text names any other prize.
-			PrizeGem.SetActive((day.Prizes & (DailyTaskPrizes.Prizes.GemOne | DailyTaskPrizes.Prizes.GemTwo | DailyTaskPrizes.Prizes.GemThree | DailyTaskPrizes.Prizes.GemFive)) != 0);
+			PrizeGem.SetActive(true);
 		}
 		if (!DailyTaskManager.Manager.WordAvailable)
 		{
@@ -236,24 +243,6 @@ public class MenuDailyTask : IMenu
 		StartCoroutine(AnimatedShow());
 		PlayerData.ShowingNewDailyMissionTag = false;
 		PositionWOD();
-	}
-
-	private static readonly string[] PrizeNames = { "金币", "1 钻石", "2 钻石", "3 钻石", "5 钻石", "神秘卡", "3 安全帽", "5 安全帽", "1 奖金爆炸", "2 超级冲刺", "3 超级冲刺" };
-
-	/// <summary>
-	/// A ladder day's prizes, one per flag in flag order, e.g. "500 金币 1 钻石".
-	/// </summary>
-	private static string PrizeText(DailyTaskPrizes.DayData day)
-	{
-		string text = string.Empty;
-		for (int i = 0; i < PrizeNames.Length; i++)
-		{
-			if (((int)day.Prizes & (1 << i)) != 0)
-			{
-				text += (text.Length > 0 ? " " : string.Empty) + (i == 0 ? day.CoinAmount + " " : string.Empty) + PrizeNames[i];
-			}
-		}
-		return text;
 	}
 
 	private void PositionWOD()

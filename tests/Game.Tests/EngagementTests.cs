@@ -141,8 +141,8 @@ public class EngagementTests
 			game.Do("tap MenuMain2.Daily", "wait 1", "tap MenuMissions.DailyTaskButton", "wait 1");
 			string show = game.Show();
 			Assert.StartsWith("menus: MenuDailyTask < MenuMain2", show);
-			Assert.Contains("Prize: 赢得 3 安全帽", show); // day 8's prize
-			Assert.Contains("Prize: 500 金币 1 钻石", show); // the ladder's day 4
+			Assert.Contains("Prize: 赢得 500", show); // day 8 is past the 5 rewards: the last one, 500 gems
+			Assert.Contains("Prize: 150000 金币", show); // the fourth reward
 		}
 	}
 
