@@ -58,7 +58,7 @@ public class EngagementTests
 	}
 
 	[Fact]
-	public void TheTokenThatFillsASetUnlocksItsRiderAndOpensTheUnlockScreen()
+	public void TheTokenThatFillsASetUnlocksItsRiderAndOpensTheUnlockScreenOnce()
 	{
 		using (var game = ReturningPlayer(0, () => new CoreyToken().CurrentTokens = 48))
 		{
@@ -74,6 +74,11 @@ public class EngagementTests
 			Assert.StartsWith("menus: MenuCardCharacterUnlock < MenuMysteryCardPopup < MenuMain2", show);
 			Assert.Contains("NameText: " + CharacterData.GetDataForID(11).Name, show);
 			game.Do("tap MenuCardCharacterUnlock.ContinueButton", "wait 1");
+			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", game.Menus());
+			game.Do("tap MenuMysteryCardPopup.VideoButton", "wait 2");
+			UnityEngine.Random.InitState(0); // the same draw: a token, now one of the others
+			game.Do("tap MenuMysteryCard.CardButton1", "wait 1.5", "tap MenuMysteryCard.DoubleReward", "wait 1", "tap AVMsgBoxDialog.OkButton", "wait 1");
+			Assert.Equal(50, new CoreyToken().CurrentTokens);
 			Assert.Equal("menus: MenuMysteryCardPopup < MenuMain2", game.Menus());
 		}
 	}
@@ -136,8 +141,8 @@ public class EngagementTests
 			game.Do("tap MenuMain2.Daily", "wait 1", "tap MenuMissions.DailyTaskButton", "wait 1");
 			string show = game.Show();
 			Assert.StartsWith("menus: MenuDailyTask < MenuMain2", show);
-			Assert.Contains("Prize: 赢得 3 安全帽", show); // day 8's prize
-			Assert.Contains("Prize: 500 金币 1 钻石", show); // the ladder's day 4
+			Assert.Contains("Prize: 赢得 500", show); // day 8 is past the 5 rewards: the last one, 500 gems
+			Assert.Contains("Prize: 150000 金币", show); // the fourth reward
 		}
 	}
 
@@ -202,8 +207,7 @@ public class EngagementTests
 			Assert.Equal("x1", UnityEngine.Object.FindObjectOfType<MenuMissions>().MultiplierText.text);
 			Mission.AddProgressToMissions(MissionType.PlayGame, 1f); // as the end of a second run does
 			Assert.True(Mission.CompletedAMission);
-			Mission.SaveAll();
-			game.Relaunch();
+			game.Relaunch(); // kept though the end of the run saved the missions before adding it
 			game.Do("wait 11", "tap MenuMain2.Daily", "wait 1");
 			string show = game.Show();
 			Assert.Contains("MultiplierText: x2", show);
