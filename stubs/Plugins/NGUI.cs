@@ -74,12 +74,8 @@ public static class NGUITools
 
 public class BetterList<T>
 {
-	public T[] buffer;
-	public int size;
-
 	public void Clear()
 	{
-		size = 0;
 	}
 }
 

@@ -66,18 +66,6 @@ public static class PluginInterface
 		{
 			Debug.Log("[Billing] RestorePurchases: nothing to restore");
 		}
-
-		/// <summary>
-		/// Tests only: completes a purchase of the product, as the store does once paid.
-		/// </summary>
-		public void TestCompletePurchase(IAP product)
-		{
-			Debug.Log("[Billing] purchase completed: product " + Array.IndexOf(products, product));
-			if (product.onPurchase != null)
-			{
-				product.onPurchase();
-			}
-		}
 	}
 
 	public class UnityAdsManager

@@ -77,7 +77,7 @@ public class iTween : MonoBehaviour
 		float percent = time > 0f ? Mathf.Clamp01(elapsed / time) : 1f;
 		float eased = Ease(percent);
 		float target = reverse ? 1f - eased : eased;
-		transform.Translate(amount * (target - applied), Space.Self);
+		transform.Translate(amount * (target - applied));
 		applied = target;
 		if (percent < 1f)
 		{
@@ -87,7 +87,7 @@ public class iTween : MonoBehaviour
 		switch (loopType)
 		{
 			case "loop":
-				transform.Translate(amount * -applied, Space.Self);
+				transform.Translate(amount * -applied);
 				applied = 0f;
 				break;
 			case "pingpong":

@@ -4,42 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode
-	{
-		Default = 0,
-		Once = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
-	}
-
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4
-	}
-
-	public enum QueueMode
-	{
-		CompleteOthers = 0,
-		PlayNow = 2
-	}
-
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
-		public float time;
-		public float length;
-		public float weight = 1f;
-		public bool enabled;
-		public WrapMode wrapMode;
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
 	}
 
 	// A played clip never keeps the game waiting: it counts as playing until the end of the next frame.
@@ -49,8 +16,6 @@ namespace UnityEngine
 		private Dictionary<string, AnimationState> states;
 		[NonSerialized]
 		private Dictionary<string, int> playingUntil;
-		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 
 		private Dictionary<string, int> Playing => playingUntil ??= new Dictionary<string, int>();
 
@@ -61,7 +26,7 @@ namespace UnityEngine
 				states ??= new Dictionary<string, AnimationState>();
 				if (!states.TryGetValue(name, out AnimationState s))
 				{
-					s = new AnimationState { name = name, wrapMode = wrapMode };
+					s = new AnimationState();
 					states[name] = s;
 				}
 				return s;
@@ -88,23 +53,11 @@ namespace UnityEngine
 			return Playing.TryGetValue(name, out int until) && Time.frameCount <= until;
 		}
 
-		public bool Play()
-		{
-			return Play("");
-		}
-
 		public bool Play(string animation)
 		{
 			Playing.Clear();
 			Playing[animation] = Time.frameCount + 1;
-			this[animation].time = 0f;
-			this[animation].enabled = true;
 			return true;
-		}
-
-		public bool Play(string animation, PlayMode mode)
-		{
-			return Play(animation);
 		}
 
 		public void CrossFade(string animation)
@@ -112,22 +65,7 @@ namespace UnityEngine
 			Play(animation);
 		}
 
-		public void CrossFade(string animation, float fadeLength)
-		{
-			Play(animation);
-		}
-
-		public void CrossFade(string animation, float fadeLength, PlayMode mode)
-		{
-			Play(animation);
-		}
-
 		public AnimationState PlayQueued(string animation)
-		{
-			return PlayQueued(animation, QueueMode.CompleteOthers);
-		}
-
-		public AnimationState PlayQueued(string animation, QueueMode queue)
 		{
 			Playing[animation] = Time.frameCount + 1;
 			return this[animation];
@@ -138,45 +76,20 @@ namespace UnityEngine
 			Playing.Clear();
 		}
 
-		public void Stop(string name)
-		{
-			Playing.Remove(name);
-		}
-
-		public void Rewind()
-		{
-			if (states is not null)
-			{
-				foreach (AnimationState s in states.Values)
-				{
-					s.time = 0f;
-				}
-			}
-		}
-
 		public void Rewind(string name)
-		{
-			this[name].time = 0f;
-		}
-
-		public void Sample()
 		{
 		}
 	}
 
 	public class AudioClip : Object
 	{
-		public float length => 0f;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		[NonSerialized]
 		private bool playing;
 		[NonSerialized]
@@ -192,15 +105,6 @@ namespace UnityEngine
 			playing = true;
 			paused = false;
 			playingUntil = Time.frameCount + 1;
-		}
-
-		public void Play(ulong delay)
-		{
-			Play();
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
@@ -226,17 +130,10 @@ namespace UnityEngine
 
 	public class AudioLowPassFilter : Behaviour
 	{
-		public float cutoffFrequency = 5000f;
-		public float lowpassResonanceQ = 1f;
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public Color backgroundColor = Color.black;
-
 		// The first active, enabled Camera tagged "MainCamera"; else the first active, enabled Camera.
 		public static Camera main
 		{
@@ -265,21 +162,12 @@ namespace UnityEngine
 	{
 		[NonSerialized]
 		private bool playing;
-		[NonSerialized]
-		private int count;
 
 		public bool isPlaying => playing;
-		public bool isStopped => !playing;
-		public int particleCount => count;
 
 		public void Play()
 		{
 			playing = true;
-		}
-
-		public void Play(bool withChildren)
-		{
-			Play();
 		}
 
 		public void Stop()
@@ -287,25 +175,13 @@ namespace UnityEngine
 			playing = false;
 		}
 
-		public void Stop(bool withChildren)
-		{
-			Stop();
-		}
-
-		public void Clear()
-		{
-			count = 0;
-		}
-
 		public void Emit(int count)
 		{
-			this.count += count;
 		}
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material sharedMaterial;
 		[NonSerialized]
 		private bool ownMaterial;
@@ -322,23 +198,6 @@ namespace UnityEngine
 				}
 				return sharedMaterial;
 			}
-			set
-			{
-				sharedMaterial = value;
-				ownMaterial = true;
-			}
-		}
-
-		public Material[] materials
-		{
-			get { return new[] { material }; }
-			set { material = value is not null && value.Length > 0 ? value[0] : null; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return new[] { sharedMaterial }; }
-			set { sharedMaterial = value is not null && value.Length > 0 ? value[0] : null; }
 		}
 	}
 
@@ -348,8 +207,6 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public bool isSupported => true;
-
 		public static Shader Find(string name)
 		{
 			Shader s = new Shader();
@@ -362,8 +219,6 @@ namespace UnityEngine
 	{
 		private readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
-		public Shader shader;
-
 		internal Material()
 			: this((Shader)null)
 		{
@@ -371,27 +226,18 @@ namespace UnityEngine
 
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = shader is null ? "Material" : shader.name;
 		}
 
 		public Material(Material source)
 		{
-			shader = source.shader;
 			name = source.name;
 			properties = new Dictionary<string, object>(source.properties);
-		}
-
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
 		}
 
 		public Texture mainTexture
 		{
 			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
 		}
 
 		public void SetFloat(string name, float value)
@@ -413,22 +259,10 @@ namespace UnityEngine
 		{
 			return properties.TryGetValue(name, out object v) ? v as Texture : null;
 		}
-
-		public void SetColor(string name, Color value)
-		{
-			properties[name] = value;
-		}
-
-		public Color GetColor(string name)
-		{
-			return properties.TryGetValue(name, out object v) && v is Color c ? c : Color.white;
-		}
 	}
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; } = 1;
-		public virtual int height { get; set; } = 1;
 	}
 
 	public class Texture2D : Texture
@@ -439,8 +273,6 @@ namespace UnityEngine
 
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 
@@ -452,8 +284,6 @@ namespace UnityEngine
 
 		public RenderTexture(int width, int height, int depth)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 
@@ -523,10 +353,6 @@ namespace UnityEngine
 		}
 
 		public static void Blit(Texture source, RenderTexture dest, Material mat)
-		{
-		}
-
-		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
 		{
 		}
 	}

@@ -17,9 +17,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -91,9 +88,6 @@ namespace UnityEngine
 		// One entry per coming frame: the touch of that frame, or null for a frame without touches.
 		private static readonly Queue<Touch?> touchFrames = new Queue<Touch?>();
 		private static Touch[] currentTouches = new Touch[0];
-		private static int tapCountSoFar;
-		private static int lastEndFrame = -1000;
-		private static Vector2 lastEndPos;
 
 		public static Vector3 acceleration { get; set; }
 
@@ -117,7 +111,7 @@ namespace UnityEngine
 				{
 					phase = TouchPhase.Stationary;
 				}
-				touchFrames.Enqueue(new Touch { fingerId = 0, position = pos, deltaPosition = delta, deltaTime = EngineLoop.FrameTime, phase = phase, tapCount = 1 });
+				touchFrames.Enqueue(new Touch { fingerId = 0, position = pos, phase = phase });
 				prev = pos;
 			}
 			touchFrames.Enqueue(null);
@@ -133,19 +127,7 @@ namespace UnityEngine
 				Touch? t = touchFrames.Dequeue();
 				if (t.HasValue)
 				{
-					Touch touch = t.Value;
-					if (touch.phase == TouchPhase.Began)
-					{
-						bool again = Time.frameCount - lastEndFrame <= 18 && (touch.position - lastEndPos).magnitude < 60f;
-						tapCountSoFar = again ? tapCountSoFar + 1 : 1;
-					}
-					touch.tapCount = tapCountSoFar;
-					if (touch.phase == TouchPhase.Ended)
-					{
-						lastEndFrame = Time.frameCount;
-						lastEndPos = touch.position;
-					}
-					currentTouches = new[] { touch };
+					currentTouches = new[] { t.Value };
 				}
 				else
 				{
@@ -166,16 +148,12 @@ namespace UnityEngine
 			touchFrames.Clear();
 			currentTouches = new Touch[0];
 			acceleration = Vector3.zero;
-			tapCountSoFar = 0;
-			lastEndFrame = -1000;
 		}
 
 		public static bool GetKey(KeyCode key) => current.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => current.Contains(key) && !previous.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => previous.Contains(key) && !current.Contains(key);
 
 		public static int touchCount => currentTouches.Length;
-		public static Touch[] touches => (Touch[])currentTouches.Clone();
 
 		public static Touch GetTouch(int index)
 		{

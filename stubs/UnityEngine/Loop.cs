@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 		public static float time => (float)timeD;
 		public static float unscaledTime => (float)unscaledD;
-		public static float realtimeSinceStartup => (float)unscaledD;
 	}
 
 	public class YieldInstruction
@@ -39,20 +38,9 @@ namespace UnityEngine
 	{
 	}
 
-	public abstract class CustomYieldInstruction : IEnumerator
+	public abstract class CustomYieldInstruction
 	{
 		public abstract bool keepWaiting { get; }
-
-		public object Current => null;
-
-		public bool MoveNext()
-		{
-			return keepWaiting;
-		}
-
-		public virtual void Reset()
-		{
-		}
 	}
 
 	// Unscaled time; the wait starts at its first check (when it is yielded), as in Unity.
@@ -89,14 +77,12 @@ namespace UnityEngine
 		internal bool done = true;
 
 		public virtual bool isDone => done;
-		public float progress => isDone ? 1f : 0f;
 	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal IEnumerator Root;
 		internal bool finished;
 		internal object waitFor;
 		internal int waitFrame;
@@ -105,7 +91,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			Root = routine;
 			stack.Push(routine);
 		}
 
@@ -369,12 +354,9 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+				if (rc.m_Type0 is not null && go.GetComponent(rc.m_Type0) is null)
 				{
-					if (t is not null && go.GetComponent(t) is null)
-					{
-						AddComponent(go, t);
-					}
+					AddComponent(go, rc.m_Type0);
 				}
 			}
 			if (typeof(Transform).IsAssignableFrom(type))
@@ -1015,7 +997,7 @@ namespace UnityEngine
 					continue;
 				}
 				object y = e.Current;
-				if (y is IEnumerator nested && !(y is CustomYieldInstruction))
+				if (y is IEnumerator nested)
 				{
 					c.stack.Push(nested);
 					continue;
@@ -1061,18 +1043,6 @@ namespace UnityEngine
 					e.cancelled = true;
 				}
 			}
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			foreach (InvokeEntry e in invokes)
-			{
-				if (!e.cancelled && ReferenceEquals(e.owner, mb) && (method is null || e.method == method))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		}
 
 		public static Vector2 zero => new Vector2(0f, 0f);
-		public static Vector2 one => new Vector2(1f, 1f);
 		public static Vector2 up => new Vector2(0f, 1f);
 		public static Vector2 down => new Vector2(0f, -1f);
 		public static Vector2 left => new Vector2(-1f, 0f);
@@ -24,17 +23,7 @@ namespace UnityEngine
 
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public float sqrMagnitude => x * x + y * y;
-		public Vector2 normalized
-		{
-			get
-			{
-				float m = magnitude;
-				return m > 1e-5f ? new Vector2(x / m, y / m) : zero;
-			}
-		}
 
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -43,14 +32,7 @@ namespace UnityEngine
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
-		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
 		public override bool Equals(object other) => other is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
 		public override int GetHashCode() => HashCode.Combine(x, y);
@@ -90,20 +72,13 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized => Normalize(this);
 
-		public void Normalize()
-		{
-			this = Normalize(this);
-		}
-
 		public static Vector3 Normalize(Vector3 v)
 		{
 			float m = v.magnitude;
 			return m > 1e-5f ? v / m : zero;
 		}
 
-		public static float Magnitude(Vector3 v) => v.magnitude;
 		public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
@@ -118,32 +93,9 @@ namespace UnityEngine
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDelta || m == 0f)
-			{
-				return target;
-			}
-			return current + d / m * maxDelta;
-		}
-
-		public static float Angle(Vector3 from, Vector3 to)
-		{
-			float den = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (den < 1e-15f)
-			{
-				return 0f;
-			}
-			return (float)(Math.Acos(Mathf.Clamp(Dot(from, to) / den, -1f, 1f)) * Mathf.Rad2Deg);
-		}
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -191,9 +143,6 @@ namespace UnityEngine
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
 		}
 
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
 		public static Quaternion Inverse(Quaternion q)
@@ -215,8 +164,6 @@ namespace UnityEngine
 			}
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
-
-		public Quaternion normalized => Normalize(this);
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -269,10 +216,6 @@ namespace UnityEngine
 					ez = 0.0;
 				}
 				return new Vector3(Wrap360(ex), Wrap360(ey), Wrap360(ez));
-			}
-			set
-			{
-				this = Euler(value);
 			}
 		}
 
@@ -329,11 +272,6 @@ namespace UnityEngine
 			return FromMatrix(xAxis.x, yAxis.x, zAxis.x, xAxis.y, yAxis.y, zAxis.y, xAxis.z, yAxis.z, zAxis.z);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			return LookRotation(forward, Vector3.up);
-		}
-
 		private static Quaternion FromMatrix(float m00, float m01, float m02, float m10, float m11, float m12, float m20, float m21, float m22)
 		{
 			float trace = m00 + m11 + m22;
@@ -375,32 +313,6 @@ namespace UnityEngine
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float d = Dot(a, b);
-			if (d < 0f)
-			{
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-				d = -d;
-			}
-			if (d > 0.9995f)
-			{
-				return LerpUnclamped(a, b, t);
-			}
-			double theta = Math.Acos(d);
-			double s = Math.Sin(theta);
-			float wa = (float)(Math.Sin((1 - t) * theta) / s);
-			float wb = (float)(Math.Sin(t * theta) / s);
-			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(Normalize(a), Normalize(b))), 1f);
-			return d > 0.999999f ? 0f : (float)(Math.Acos(d) * 2.0 * Mathf.Rad2Deg);
-		}
-
 		public override bool Equals(object other) => other is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
@@ -429,11 +341,7 @@ namespace UnityEngine
 		public static Color white => new Color(1f, 1f, 1f, 1f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
 		public static Color red => new Color(1f, 0f, 0f, 1f);
-		public static Color green => new Color(0f, 1f, 0f, 1f);
 		public static Color blue => new Color(0f, 0f, 1f, 1f);
-		public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -441,10 +349,6 @@ namespace UnityEngine
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
 
-		public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-		public static Color operator -(Color a, Color b) => new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		public static Color operator *(Color a, Color b) => new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-		public static Color operator *(Color a, float d) => new Color(a.r * d, a.g * d, a.b * d, a.a * d);
 		public static bool operator ==(Color a, Color b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
 		public static bool operator !=(Color a, Color b) => !(a == b);
 
@@ -468,17 +372,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
-		public Vector2 center => new Vector2(x + width * 0.5f, y + height * 0.5f);
-
-		public bool Contains(Vector2 p)
-		{
-			return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		}
-
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
 
@@ -498,22 +391,9 @@ namespace UnityEngine
 			m_Extents = size * 0.5f;
 		}
 
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
-
 		public Vector3 extents
 		{
 			get { return m_Extents; }
-			set { m_Extents = value; }
-		}
-
-		public Vector3 size
-		{
-			get { return m_Extents * 2f; }
-			set { m_Extents = value * 0.5f; }
 		}
 
 		public Vector3 min => m_Center - m_Extents;
@@ -526,11 +406,6 @@ namespace UnityEngine
 			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
 		}
 
-		public bool Intersects(Bounds o)
-		{
-			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
-		}
-
 		public override string ToString() => "Center: " + m_Center + ", Extents: " + m_Extents;
 	}
 
@@ -539,64 +414,26 @@ namespace UnityEngine
 		public const float PI = 3.14159274f;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) => Math.Abs(f);
-		public static int Abs(int v) => Math.Abs(v);
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
-		public static float Tan(float f) => (float)Math.Tan(f);
-		public static float Asin(float f) => (float)Math.Asin(f);
-		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Exp(float p) => (float)Math.Exp(p);
-		public static float Log(float f) => (float)Math.Log(f);
-		public static float Log10(float f) => (float)Math.Log10(f);
-		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
 
-		public static float Min(params float[] values)
-		{
-			float m = values.Length > 0 ? values[0] : 0f;
-			foreach (float v in values)
-			{
-				m = v < m ? v : m;
-			}
-			return m;
-		}
-
-		public static float Max(params float[] values)
-		{
-			float m = values.Length > 0 ? values[0] : 0f;
-			foreach (float v in values)
-			{
-				m = v > m ? v : m;
-			}
-			return m;
-		}
-
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
-		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 
 		public static float Clamp(float v, float min, float max) => v < min ? min : (v > max ? max : v);
-		public static int Clamp(int v, int min, int max) => v < min ? min : (v > max ? max : v);
 		public static float Clamp01(float v) => v < 0f ? 0f : (v > 1f ? 1f : v);
 
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0f;
 
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
 
@@ -621,27 +458,12 @@ namespace UnityEngine
 			return a + DeltaAngle(a, b) * Clamp01(t);
 		}
 
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Abs(target - current) <= maxDelta)
-			{
-				return target;
-			}
-			return current + Sign(target - current) * maxDelta;
-		}
-
 		public static float SmoothStep(float from, float to, float t)
 		{
 			t = Clamp01(t);
 			t = -2f * t * t * t + 3f * t * t;
 			return to * t + from * (1f - t);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-		}
-	}
+		}	}
 
 	public static class Random
 	{
@@ -652,8 +474,6 @@ namespace UnityEngine
 		{
 			rng = new System.Random(seed);
 		}
-
-		public static float value => (float)rng.NextDouble();
 
 		public static float Range(float min, float max)
 		{

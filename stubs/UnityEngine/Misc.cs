@@ -7,7 +7,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error = 0,
-		Assert = 1,
 		Warning = 2,
 		Log = 3,
 		Exception = 4
@@ -15,29 +14,19 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16
+		LinuxPlayer = 13
 	}
 
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
 	public enum DeviceType
 	{
-		Unknown = 0,
-		Handheld = 1,
-		Console = 2,
-		Desktop = 3
+		Handheld = 1
 	}
 
 	public static class Debug
@@ -51,29 +40,14 @@ namespace UnityEngine
 			Write(Text(message), LogType.Log);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Write(Text(message), LogType.Warning);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
 		public static void LogError(object message)
 		{
 			Write(Text(message), LogType.Error);
-		}
-
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
 		}
 
 		public static void LogException(Exception exception)
@@ -88,14 +62,6 @@ namespace UnityEngine
 		}
 
 		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
 		{
 		}
 
@@ -147,7 +113,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		// The machine's network is up (UnityWebRequest reaches this machine; it refuses other hosts at once).
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static bool isEditor => false;
 
 		// Sets EngineLoop.QuitRequested; the frame in progress (or the next one) ends with OnApplicationQuit and PlayerPrefs.Save().
 		public static void Quit()
@@ -175,24 +140,13 @@ namespace UnityEngine
 	}
 
 	// Logs each call; answers default values (there is no Java side).
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		protected readonly string className;
 
 		public AndroidJavaObject(string className, params object[] args)
 		{
 			this.className = className;
-		}
-
-		public void Call(string methodName, params object[] args)
-		{
-			Log(methodName, args);
-		}
-
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Log(methodName, args);
-			return default(T);
 		}
 
 		public void CallStatic(string methodName, params object[] args)
@@ -204,20 +158,6 @@ namespace UnityEngine
 		{
 			Log(methodName, args);
 			return default(T);
-		}
-
-		public T Get<T>(string fieldName)
-		{
-			return default(T);
-		}
-
-		public T GetStatic<T>(string fieldName)
-		{
-			return default(T);
-		}
-
-		public void Dispose()
-		{
 		}
 
 		private void Log(string methodName, object[] args)
@@ -242,11 +182,6 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName)
 		{
 			Debug.Log("SceneManager.LoadScene(\"" + sceneName + "\"): there is no other scene");
-		}
-
-		public static void LoadScene(int sceneBuildIndex)
-		{
-			Debug.Log("SceneManager.LoadScene(" + sceneBuildIndex + "): there is no other scene");
 		}
 	}
 }

@@ -14,11 +14,6 @@ namespace UnityEngine
 		{
 			fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
 		}
-
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
-		}
 	}
 }
 
@@ -35,11 +30,10 @@ namespace UnityEngine.Networking
 	{
 		internal UnityWebRequest request;
 
-		public UnityWebRequest webRequest => request;
 		public override bool isDone => request.isDone;
 	}
 
-	public class UnityWebRequest : IDisposable
+	public class UnityWebRequest
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -48,34 +42,20 @@ namespace UnityEngine.Networking
 		private volatile string errorText;
 
 		public string url { get; set; }
-		public string method { get; set; }
-		public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
+		public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 		public long responseCode { get; private set; }
 		public bool isDone => done;
 		public string error => errorText;
-		public bool isNetworkError => done && errorText is not null && responseCode == 0;
-		public bool isHttpError => responseCode >= 400;
 
-		public UnityWebRequest(string url, string method)
+		private UnityWebRequest(string url, WWWForm form)
 		{
 			this.url = url;
-			this.method = method;
-		}
-
-		private UnityWebRequest(string url, string method, WWWForm form)
-			: this(url, method)
-		{
 			this.form = form;
 		}
 
 		public static UnityWebRequest Post(string uri, WWWForm formData)
 		{
-			return new UnityWebRequest(uri, "POST", formData ?? new WWWForm());
-		}
-
-		public static UnityWebRequest Get(string uri)
-		{
-			return new UnityWebRequest(uri, "GET", null);
+			return new UnityWebRequest(uri, formData ?? new WWWForm());
 		}
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
@@ -91,9 +71,7 @@ namespace UnityEngine.Networking
 			{
 				try
 				{
-					HttpResponseMessage resp = method == "POST"
-						? await client.PostAsync(uri, new FormUrlEncodedContent(form.fields))
-						: await client.GetAsync(uri);
+					HttpResponseMessage resp = await client.PostAsync(uri, new FormUrlEncodedContent(form.fields));
 					responseCode = (long)resp.StatusCode;
 					downloadHandler.textValue = await resp.Content.ReadAsStringAsync();
 					if (!resp.IsSuccessStatusCode)
@@ -108,10 +86,6 @@ namespace UnityEngine.Networking
 				done = true;
 			});
 			return op;
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 }

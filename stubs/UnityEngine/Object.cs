@@ -8,27 +8,15 @@ namespace UnityEngine
 {
 	public enum HideFlags
 	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
 		HideAndDontSave = 61
 	}
 
 	public class Object
 	{
-		private static int nextId;
-
 		[NonSerialized]
 		internal bool destroyed;
 		[NonSerialized]
 		internal string objectName = "";
-		[NonSerialized]
-		private readonly int instanceId = ++nextId;
 
 		public HideFlags hideFlags { get; set; }
 
@@ -36,11 +24,6 @@ namespace UnityEngine
 		{
 			get { return objectName; }
 			set { objectName = value; }
-		}
-
-		public int GetInstanceID()
-		{
-			return instanceId;
 		}
 
 		// Unity's "fake null": a destroyed object equals null.
@@ -140,29 +123,9 @@ namespace UnityEngine
 			return (T)EngineLoop.Clone(original, null, true, position, rotation);
 		}
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)EngineLoop.Clone(original, parent, true, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
 			return (T)EngineLoop.Clone(original, parent, false, null, null);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-		{
-			return (T)EngineLoop.Clone(original, parent, instantiateInWorldSpace, null, null);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return EngineLoop.Clone(original, null, false, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return EngineLoop.Clone(original, null, true, position, rotation);
 		}
 	}
 
@@ -180,11 +143,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject()
-			: this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			objectName = name;
@@ -192,15 +150,6 @@ namespace UnityEngine
 			transformRef.go = this;
 			components.Add(transformRef);
 			EngineLoop.Register(this);
-		}
-
-		public GameObject(string name, params Type[] components)
-			: this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		public Transform transform => transformRef;
@@ -232,11 +181,6 @@ namespace UnityEngine
 				Transform p = transformRef.parentRef;
 				return p is not null && p.go.InPrefab;
 			}
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public void SetActive(bool value)
@@ -296,19 +240,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components)
-			{
-				if (c is T t && !c.destroyed)
-				{
-					list.Add(t);
-				}
-			}
-			return list.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return GetComponentInChildren<T>(false);
@@ -363,22 +294,11 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return go?.tag; }
-			set { go.tag = value; }
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return go is not null && go.tag == tag;
 		}
 
 		public T GetComponent<T>() => go is null ? default(T) : go.GetComponent<T>();
 		public Component GetComponent(Type type) => go?.GetComponent(type);
-		public Component GetComponent(string type) => go?.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
 	}
 
 	public class Behaviour : Component
@@ -423,29 +343,6 @@ namespace UnityEngine
 			return EngineLoop.StartCoroutine(this, routine);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine is not null)
-			{
-				routine.Stop();
-			}
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			if (routines is null)
-			{
-				return;
-			}
-			foreach (Coroutine c in routines)
-			{
-				if (c.Root == routine)
-				{
-					c.Stop();
-				}
-			}
-		}
-
 		public void StopAllCoroutines()
 		{
 			EngineLoop.StopCoroutines(this);
@@ -454,26 +351,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			EngineLoop.AddInvoke(this, methodName, time);
-		}
-
-		public void CancelInvoke()
-		{
-			EngineLoop.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			EngineLoop.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return EngineLoop.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return EngineLoop.IsInvoking(this, methodName);
 		}
 	}
 
@@ -511,13 +388,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
-		public readonly float min;
-		public readonly float max;
-
 		public RangeAttribute(float min, float max)
 		{
-			this.min = min;
-			this.max = max;
 		}
 	}
 
@@ -525,25 +397,10 @@ namespace UnityEngine
 	public sealed class RequireComponent : Attribute
 	{
 		public Type m_Type0;
-		public Type m_Type1;
-		public Type m_Type2;
 
 		public RequireComponent(Type requiredComponent)
 		{
 			m_Type0 = requiredComponent;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-			m_Type2 = requiredComponent3;
 		}
 	}
 }

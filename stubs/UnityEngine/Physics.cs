@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
@@ -56,15 +55,12 @@ namespace UnityEngine
 		public Vector3 point => m_Point;
 		public Vector3 normal => m_Normal;
 		public float distance => m_Distance;
-		public Collider collider => m_Collider;
 		public Transform transform => m_Collider?.transform;
 	}
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
 
 		private static IEnumerable<BoxCollider> Boxes(int layerMask)
 		{
@@ -159,45 +155,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{
-			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
-		{
-			return Raycast(origin, direction, out RaycastHit _, maxDistance, layerMask);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			return Raycast(origin, direction, out RaycastHit _, maxDistance, DefaultRaycastLayers);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction)
-		{
-			return Raycast(origin, direction, out RaycastHit _, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
-		{
-			List<RaycastHit> hits = new List<RaycastHit>();
-			Vector3 dir = direction.normalized;
-			foreach (BoxCollider b in Boxes(layerMask))
-			{
-				if (RayBox(b, origin, dir, maxDistance, out RaycastHit h))
-				{
-					hits.Add(h);
-				}
-			}
-			return hits.ToArray();
-		}
-
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			return RaycastAll(origin, direction, maxDistance, DefaultRaycastLayers);
 		}
 
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask)

@@ -127,11 +127,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		}
 
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
 		public static string GetString(string key, string defaultValue)
 		{
 			Load();
@@ -147,18 +142,6 @@ namespace UnityEngine
 		{
 			Load();
 			return values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Load();
-			values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Load();
-			values.Clear();
 		}
 	}
 }

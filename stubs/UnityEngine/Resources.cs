@@ -10,16 +10,6 @@ namespace UnityEngine
 	{
 		private readonly byte[] data;
 
-		public TextAsset()
-			: this("")
-		{
-		}
-
-		public TextAsset(string text)
-		{
-			data = Encoding.UTF8.GetBytes(text ?? "");
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			data = bytes;
@@ -33,8 +23,6 @@ namespace UnityEngine
 				return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
 			}
 		}
-
-		public byte[] bytes => data;
 
 		public override string ToString()
 		{
@@ -53,11 +41,6 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));
-		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
 		}
 
 		public static Object Load(string path, Type systemTypeInstance)

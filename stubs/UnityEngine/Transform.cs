@@ -5,12 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		[NonSerialized]
@@ -45,7 +39,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles
 		{
 			get { return localRot.eulerAngles; }
-			set { localRot = Quaternion.Euler(value); }
 		}
 
 		public Vector3 position
@@ -63,13 +56,10 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 lossyScale => parentRef is null ? localScl : Vector3.Scale(parentRef.lossyScale, localScl);
 
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 
 		public Transform parent
@@ -78,7 +68,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root => parentRef is null ? this : parentRef.root;
 		public int childCount => children.Count;
 
 		public Transform GetChild(int index)
@@ -89,11 +78,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(children).GetEnumerator();
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -137,16 +121,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d)
-		{
-			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		public void LookAt(Vector3 worldPosition)
 		{
 			LookAt(worldPosition, Vector3.up);
@@ -169,89 +143,25 @@ namespace UnityEngine
 			}
 		}
 
-		public void Rotate(Vector3 eulers)
-		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-			{
-				localRotation = localRot * q;
-			}
-			else
-			{
-				rotation = q * rotation;
-			}
-		}
-
+		// Rotations and moves are in the transform's own space (Unity's default, Space.Self).
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
+			localRotation = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
 
 		public void Rotate(Vector3 axis, float angle)
 		{
-			Rotate(axis, angle, Space.Self);
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self)
-			{
-				localRotation = localRot * Quaternion.AngleAxis(angle, axis);
-			}
-			else
-			{
-				rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-			}
+			localRotation = localRot * Quaternion.AngleAxis(angle, axis);
 		}
 
 		public void Translate(Vector3 translation)
 		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position = position + (relativeTo == Space.Self ? rotation * translation : translation);
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z), Space.Self);
-		}
-
-		public Transform Find(string n)
-		{
-			foreach (Transform c in children)
-			{
-				if (c.name == n)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t is not null; t = t.parentRef)
-			{
-				if (ReferenceEquals(t, p))
-				{
-					return true;
-				}
-			}
-			return false;
+			position = position + rotation * translation;
 		}
 	}
 
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition;
 	}
 }

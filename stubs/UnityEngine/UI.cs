@@ -15,16 +15,6 @@ namespace UnityEngine.Events
 			listeners.Add(call);
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			listeners.Remove(call);
-		}
-
-		public void RemoveAllListeners()
-		{
-			listeners.Clear();
-		}
-
 		public void Invoke()
 		{
 			foreach (UnityAction a in listeners.ToArray())
@@ -41,7 +31,6 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour
 	{
-		public bool interactable = true;
 	}
 
 	public class Button : Selectable
@@ -56,15 +45,11 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick
 		{
 			get { return m_OnClick; }
-			set { m_OnClick = value; }
 		}
 	}
 
 	public class Graphic : MonoBehaviour
 	{
-		public Color color = Color.white;
-
-		public RectTransform rectTransform => transform as RectTransform;
 	}
 
 	public class MaskableGraphic : Graphic
@@ -74,7 +59,6 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
 	public class Text : MaskableGraphic
@@ -95,15 +79,10 @@ namespace UnityEngine.UI
 
 	public class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
-		public float spacing;
 	}
 
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
 	{
-		public void SetLayoutHorizontal()
-		{
-		}
-
 		public void SetLayoutVertical()
 		{
 		}
