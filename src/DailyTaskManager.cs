@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Daily letter challenge: collect letters of a word each day to grow a streak of up to 30 days,
@@ -124,9 +125,9 @@ public class DailyTaskManager : MonoBehaviour {
         TimeOfLastCheck = DateTime.Now;
         if (PlayerPrefs.HasKey("TimeOfLastCheck"))
         {
-            // Dates are stored with DateTime.ToString and parsed back with the current culture, so
-            // both must match.
-            TimeOfLastCheck = DateTime.Parse(PlayerPrefs.GetString("TimeOfLastCheck"));
+            // Dates are stored and parsed back with the invariant culture, so a change of the
+            // device's language or region does not change how they read.
+            TimeOfLastCheck = DateTime.Parse(PlayerPrefs.GetString("TimeOfLastCheck"), CultureInfo.InvariantCulture);
         }
         m_WordLetterIndex = PlayerPrefs.GetInt("NumLetters", 0);
         m_CurrentWord = PlayerPrefs.GetString("CurrentWord", string.Empty);
@@ -134,11 +135,11 @@ public class DailyTaskManager : MonoBehaviour {
         DateOfStartingTaskStreak = DateTime.Now;
         if (PlayerPrefs.HasKey("StartingDate"))
         {
-            DateOfStartingTaskStreak = DateTime.Parse(PlayerPrefs.GetString("StartingDate"));
+            DateOfStartingTaskStreak = DateTime.Parse(PlayerPrefs.GetString("StartingDate"), CultureInfo.InvariantCulture);
         }
         if (PlayerPrefs.HasKey("LastWordDate"))
         {
-            DateOfMostRecentTaskComplete = DateTime.Parse(PlayerPrefs.GetString("LastWordDate"));
+            DateOfMostRecentTaskComplete = DateTime.Parse(PlayerPrefs.GetString("LastWordDate"), CultureInfo.InvariantCulture);
         }
 
         // Word reset runs first because it may pick a new word and re-check the streak.
@@ -414,8 +415,8 @@ public class DailyTaskManager : MonoBehaviour {
         PlayerPrefs.SetString("CurrentWord", m_CurrentWord);
         PlayerPrefs.SetInt("CurrentDay", CurrentDay);
         PlayerPrefs.SetInt("NumLetters", m_WordLetterIndex);
-        PlayerPrefs.SetString("StartingDate", DateOfStartingTaskStreak.ToString());
-        PlayerPrefs.SetString("LastWordDate", DateOfMostRecentTaskComplete.ToString());
-        PlayerPrefs.SetString("TimeOfLastCheck", TimeOfLastCheck.ToString());
+        PlayerPrefs.SetString("StartingDate", DateOfStartingTaskStreak.ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString("LastWordDate", DateOfMostRecentTaskComplete.ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString("TimeOfLastCheck", TimeOfLastCheck.ToString(CultureInfo.InvariantCulture));
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Wednesday bonus event. InitialSetup and RemoveBonus set and clear the same jackpot flag, so
@@ -310,9 +311,9 @@ public class WeeklyRewardManager
         // new week.
         if (PlayerPrefs.HasKey("WeeklyRewardTargetDay"))
         {
-            // Save writes with ToString and this parses with the current culture; the two formats
-            // must match.
-            targetDay = DateTime.Parse(PlayerPrefs.GetString("WeeklyRewardTargetDay", string.Empty));
+            // Save writes and this parses with the invariant culture, so the two formats match
+            // whatever the device's language or region.
+            targetDay = DateTime.Parse(PlayerPrefs.GetString("WeeklyRewardTargetDay", string.Empty), CultureInfo.InvariantCulture);
         }
 
         CheckForNextDay();
@@ -378,7 +379,7 @@ public class WeeklyRewardManager
 
     public void Save()
     {
-        PlayerPrefs.SetString("WeeklyRewardTargetDay", targetDay.ToString());
+        PlayerPrefs.SetString("WeeklyRewardTargetDay", targetDay.ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt("WeeklyRewardWeekNumber", weekNumber);
         PlayerPrefs.Save();
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -22,8 +23,8 @@ public class EngagementTests
 		foreach (string key in new[] { "StartingDate", "LastWordDate", "TimeOfLastCheck" })
 		{
 			Assert.True(PlayerPrefs.HasKey(key), key + " is saved");
-			DateTime date = DateTime.Parse(PlayerPrefs.GetString(key)).AddDays(-days).AddSeconds(-20);
-			PlayerPrefs.SetString(key, date.ToString());
+			DateTime date = DateTime.Parse(PlayerPrefs.GetString(key), CultureInfo.InvariantCulture).AddDays(-days).AddSeconds(-20);
+			PlayerPrefs.SetString(key, date.ToString(CultureInfo.InvariantCulture));
 		}
 		game.Relaunch();
 	}
@@ -130,8 +131,8 @@ public class EngagementTests
 		using (var game = ReturningPlayer(0, () =>
 		{
 			PlayerPrefs.SetInt("CurrentDay", 6);
-			PlayerPrefs.SetString("StartingDate", DateTime.Now.AddDays(-6).AddHours(-1).ToString());
-			PlayerPrefs.SetString("LastWordDate", DateTime.Now.AddDays(-1).ToString());
+			PlayerPrefs.SetString("StartingDate", DateTime.Now.AddDays(-6).AddHours(-1).ToString(CultureInfo.InvariantCulture));
+			PlayerPrefs.SetString("LastWordDate", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
 		}))
 		{
 			CollectWord();
@@ -166,6 +167,29 @@ public class EngagementTests
 			DaysPass(game, 2);
 			Assert.False(DailyTaskManager.Manager.ShowResetStreakPopup);
 			Assert.Equal(0, DailyTaskManager.Manager.CurrentDay);
+		}
+	}
+
+	[Fact]
+	public void TheDailyWordsDatesReadTheSameAfterTheDeviceRegionChanges()
+	{
+		CultureInfo region = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			using (var game = new TestGame())
+			{
+				CollectWord();
+				DateTime done = DailyTaskManager.Manager.DateOfMostRecentTaskComplete;
+				CultureInfo.CurrentCulture = new CultureInfo("en-GB"); // day and month swap places
+				game.Relaunch();
+				Assert.Equal(1, DailyTaskManager.Manager.CurrentDay);
+				Assert.Equal(done, DailyTaskManager.Manager.DateOfMostRecentTaskComplete, TimeSpan.FromSeconds(1));
+			}
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = region;
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -139,7 +140,7 @@ public class PartsTests
 			var hunt = new WeeklyRewardManager();
 			int week = hunt.weekNumber;
 			int required = hunt.GetRewardForWeek(week).TokensRequired;
-			DateTime deadline = DateTime.Parse(PlayerPrefs.GetString("WeeklyRewardTargetDay"));
+			DateTime deadline = DateTime.Parse(PlayerPrefs.GetString("WeeklyRewardTargetDay"), CultureInfo.InvariantCulture);
 			Assert.Equal(DayOfWeek.Sunday, deadline.DayOfWeek);
 			Assert.Equal(new TimeSpan(23, 59, 59), deadline.TimeOfDay);
 			Assert.InRange((deadline - DateTime.Now).TotalDays, 0, hunt.GetRewardForWeek(week).DaysToComplete);
@@ -157,7 +158,7 @@ public class PartsTests
 			Assert.Equal(required, hunt.TokensCollected);
 
 			// Past the deadline (as a week later), the next reward of the loop starts from zero tokens.
-			PlayerPrefs.SetString("WeeklyRewardTargetDay", DateTime.Now.AddDays(-1).ToString());
+			PlayerPrefs.SetString("WeeklyRewardTargetDay", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
 			hunt = new WeeklyRewardManager();
 			Assert.Equal((week + 1) % 18, hunt.weekNumber);
 			Assert.Equal(0, hunt.TokensCollected);
