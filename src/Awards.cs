@@ -25,14 +25,14 @@ public class Awards
 			if(!loadedAlert)
 			{
 				// The key includes the level, so each tier alerts once.
-				shownAlert = PlayerPrefs.GetInt(Name+"shownalert" + level ,0)==1? true:false;
+				shownAlert = PlayerPrefs.GetInt(Name+"shownalert" + Level ,0)==1? true:false;
 				loadedAlert = true;
 			}
 			return shownAlert;
 		}
 		set
 		{
-			PlayerPrefs.SetInt(Name+"shownalert" + level ,value ? 1 : 0);
+			PlayerPrefs.SetInt(Name+"shownalert" + Level ,value ? 1 : 0);
 			shownAlert = value;
 		}
 	}
@@ -72,7 +72,7 @@ public class Awards
 			progress = value;
 			
 			// alert player about achieving the award!
-			if(!ShownAlert && level < conditionsAndRewards.Length && progress >= conditionsAndRewards[level].condition)
+			if(!ShownAlert && Level < conditionsAndRewards.Length && progress >= conditionsAndRewards[level].condition)
 			{
 				 
 				// Marked before notifying so later progress in the same tier does not notify

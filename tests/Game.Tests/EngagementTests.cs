@@ -263,6 +263,11 @@ public class EngagementTests
 			Assert.Equal(1, runs.Level);
 			AwardManager.Instance.AddProgressToAwards(AwardTypes.RunNumberOfTimes, 475f);
 			Assert.Equal(1, PlayerPrefs.GetInt(runs.Name + "shownalert1"));
+			// After a restart, progress may come before anything reads the level: the saved tier notices.
+			var again = new Awards { Name = runs.Name + "2", Description = runs.Description, conditionsAndRewards = runs.conditionsAndRewards };
+			PlayerPrefs.SetInt(again.Name + "level", 1);
+			again.Progress = runs.conditionsAndRewards[1].condition;
+			Assert.Equal(1, PlayerPrefs.GetInt(again.Name + "shownalert1"));
 		}
 	}
 }
