@@ -10,7 +10,7 @@ public class XmlSerializer {
 	public XmlSerializer() {}
 
 	/// <summary>
-	/// Returns true whenever the writer exists, including when Serialize throws and the file has
+	/// Returns true once the data is written; false when Serialize throws, after the file has
 	/// already been truncated.
 	/// </summary>
 	public static bool Serialize<T>(T data, string path) {
@@ -39,6 +39,7 @@ public class XmlSerializer {
 					serializer.Serialize(writer, data);
 				} catch ( Exception e ) {
 					// should log, but may not be enough space
+					return false;
 				}
 				return true;
 			} else {

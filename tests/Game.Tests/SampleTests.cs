@@ -94,6 +94,7 @@ public class SampleTests
 			Assert.Equal("rider", back.Name);
 			Assert.Equal(42, back.Score);
 			Assert.Null(XmlSerializer.Deserialize<Record>(path + ".missing"));
+			Assert.False(XmlSerializer.Serialize(new object[] { new Record() }, path)); // a type it was not told of
 		}
 		finally
 		{
