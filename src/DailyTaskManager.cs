@@ -260,9 +260,9 @@ public class DailyTaskManager : MonoBehaviour {
         if (save)
         {
             Debug.Log(" DATE 1 " + DateOfStartingTaskStreak.Date + " " + DateTime.Now.Hour + " " + DateOfMostRecentTaskComplete.Hour);
-            // Shifts the start date forward by the time since the last completion, so elapsed days
-            // again match CurrentDay.
-            DateOfStartingTaskStreak += DateTime.Now - DateOfMostRecentTaskComplete;
+            // Shifts the start date forward by the days missed, so elapsed days again match
+            // CurrentDay and today's word can be collected.
+            DateOfStartingTaskStreak = DateOfStartingTaskStreak.AddDays(DaysSinceStarting - CurrentDay);
             Debug.Log(" DATE 2 " + DateOfStartingTaskStreak.Date);
             CheckForStreakReset();
         }

@@ -257,7 +257,7 @@ public class PartsTests
 			Assert.Contains("继续你的每日连胜", game.Show());
 			PlayerData.Gems = GameData.GemsToSpend = 7;
 			game.Do("tap DailyTaskMissedStreak.SpendGem", "wait 1");
-			Assert.Equal((2, 2, false), (PlayerData.Gems, days.CurrentDay, days.ShowResetStreakPopup));
+			Assert.Equal((2, 2, false, true), (PlayerData.Gems, days.CurrentDay, days.ShowResetStreakPopup, days.WordAvailable));
 			Assert.Equal("menus: MenuMain2", game.Menus());
 			// Too few gems: the not-enough-gems menu asks for the rest; closing gives the streak up.
 			missDay();
