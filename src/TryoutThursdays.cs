@@ -5,8 +5,8 @@ using System.Collections.Generic;
 public class TryoutThursdays : IDailyEvent
 {
 	/// <summary>
-	/// Only replaced when the tryout hour starts, and not saved, so a fresh launch holds one hour
-	/// past today's midnight.
+	/// The end of the tryout hour: set and saved when the hour starts, restored by InitialSetup,
+	/// and never reached before the hour starts.
 	/// </summary>
 	public static DateTime TimeOnCharacter = DateTime.Today.AddHours(1);
 
@@ -46,6 +46,7 @@ public class TryoutThursdays : IDailyEvent
 				startedHour = true;
 				PlayerPrefs.SetInt ("DailyEventStartedHour", 1);
 				TimeOnCharacter = DateTime.Now.AddHours (hoursGetToTry);
+				PlayerPrefs.SetString ("DailyEventTryoutEnd", TimeOnCharacter.Ticks.ToString ());
 			}
 			PlayerData.CharacterSelected = characterToUse.CharacterId;
 			PlayerData.CharacterCostumeSelected = 0;
@@ -94,6 +95,7 @@ public class TryoutThursdays : IDailyEvent
 			// Restores the character chosen earlier the same day.
 			characterToUse = CharacterData.GetDataForID (prevCharId);
 		}
+		TimeOnCharacter = startedHour ? new DateTime (long.Parse (PlayerPrefs.GetString ("DailyEventTryoutEnd", "0"))) : DateTime.MaxValue;
 	}
 
 	public void RemoveBonus ()

@@ -219,6 +219,22 @@ public class EngagementTests
 	}
 
 	[Fact]
+	public void TheTryoutHourIsNotUpBeforeItIsTakenAndLastsARestart()
+	{
+		using (var game = new TestGame())
+		{
+			var tryout = new TryoutThursdays();
+			tryout.InitialSetup();
+			Assert.False(TryoutThursdays.TimeUp);
+			tryout.GetItNow(); // the popup's button
+			game.Relaunch();
+			new TryoutThursdays().InitialSetup();
+			Assert.False(TryoutThursdays.TimeUp);
+			Assert.False(TryoutThursdays.HadForAnHour);
+		}
+	}
+
+	[Fact]
 	public void FinishingAMissionSetEarnsAStarThatRaisesTheScoreMultiplier()
 	{
 		using (var game = ReturningPlayer())
