@@ -160,14 +160,15 @@ public class CardRewardsManager
 	};
 
 	/// <summary>
-	/// True if at least one token can still be received; an empty token list gives false.
+	/// True if at least one token with a weight in the draw can still be received; an empty token
+	/// list gives false.
 	/// </summary>
 	private bool CanGetToken()
 	{
 		bool flag = false;
 		foreach (TokenRewards current in this.characterBikeTokens)
 		{
-			if (current.token.CanReceive)
+			if (current.Chance > 0f)
 			{
 				flag = true;
 			}
@@ -178,8 +179,8 @@ public class CardRewardsManager
 	public CardRewards GetRandomCardReward()
 	{
 		CardRewards result;
-		// The token tables are used only while some token is receivable. Otherwise a card cannot
-		// land on characterToken.
+		// The token tables are used only while some token with a weight is receivable. Otherwise a
+		// card cannot land on characterToken.
 		if (CanGetToken())
 		{
 			if (!this.bonusDay)

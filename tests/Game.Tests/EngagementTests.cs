@@ -103,7 +103,7 @@ public class EngagementTests
 			Assert.InRange(corey, 360, 400); // 100 of 105
 			foreach (Tokens token in new Tokens[] { new EricaToken(), new CoreyToken(), new BubblesToken(), new EricaBikeToken(), new CoreyBikeToken(), new BubblesBikeToken(), new SantaToken(), new SkeletonToken(), new CowboyToken() })
 			{
-				token.CanReceive = false;
+				token.CanReceive = token.Token >= Tokens.TokenType.SANTA; // the six sets are full; the seasonal ones weigh nothing here
 			}
 			for (int i = 0; i < 400; i++)
 			{
