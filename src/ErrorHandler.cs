@@ -69,6 +69,7 @@ public class ErrorHandler : MonoBehaviour
         {
             Debug.Log("Remote Logger Successful - response: " + request.downloadHandler.text);
         }
+        request.Dispose();
 
     }
 }

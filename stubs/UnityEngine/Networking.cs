@@ -87,5 +87,9 @@ namespace UnityEngine.Networking
 			});
 			return op;
 		}
+
+		public void Dispose()
+		{
+		}
 	}
 }
