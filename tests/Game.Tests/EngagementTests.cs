@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -22,8 +23,8 @@ public class EngagementTests
 		foreach (string key in new[] { "StartingDate", "LastWordDate", "TimeOfLastCheck" })
 		{
 			Assert.True(PlayerPrefs.HasKey(key), key + " is saved");
-			DateTime date = DateTime.Parse(PlayerPrefs.GetString(key)).AddDays(-days).AddSeconds(-20);
-			PlayerPrefs.SetString(key, date.ToString());
+			DateTime date = DateTime.Parse(PlayerPrefs.GetString(key), CultureInfo.InvariantCulture).AddDays(-days).AddSeconds(-20);
+			PlayerPrefs.SetString(key, date.ToString(CultureInfo.InvariantCulture));
 		}
 		game.Relaunch();
 	}
@@ -102,7 +103,7 @@ public class EngagementTests
 			Assert.InRange(corey, 360, 400); // 100 of 105
 			foreach (Tokens token in new Tokens[] { new EricaToken(), new CoreyToken(), new BubblesToken(), new EricaBikeToken(), new CoreyBikeToken(), new BubblesBikeToken(), new SantaToken(), new SkeletonToken(), new CowboyToken() })
 			{
-				token.CanReceive = false;
+				token.CanReceive = token.Token >= Tokens.TokenType.SANTA; // the six sets are full; the seasonal ones weigh nothing here
 			}
 			for (int i = 0; i < 400; i++)
 			{
@@ -130,8 +131,8 @@ public class EngagementTests
 		using (var game = ReturningPlayer(0, () =>
 		{
 			PlayerPrefs.SetInt("CurrentDay", 6);
-			PlayerPrefs.SetString("StartingDate", DateTime.Now.AddDays(-6).AddHours(-1).ToString());
-			PlayerPrefs.SetString("LastWordDate", DateTime.Now.AddDays(-1).ToString());
+			PlayerPrefs.SetString("StartingDate", DateTime.Now.AddDays(-6).AddHours(-1).ToString(CultureInfo.InvariantCulture));
+			PlayerPrefs.SetString("LastWordDate", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
 		}))
 		{
 			CollectWord();
@@ -169,6 +170,29 @@ public class EngagementTests
 		}
 	}
 
+	[Fact]
+	public void TheDailyWordsDatesReadTheSameAfterTheDeviceRegionChanges()
+	{
+		CultureInfo region = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			using (var game = new TestGame())
+			{
+				CollectWord();
+				DateTime done = DailyTaskManager.Manager.DateOfMostRecentTaskComplete;
+				CultureInfo.CurrentCulture = new CultureInfo("en-GB"); // day and month swap places
+				game.Relaunch();
+				Assert.Equal(1, DailyTaskManager.Manager.CurrentDay);
+				Assert.Equal(done, DailyTaskManager.Manager.DateOfMostRecentTaskComplete, TimeSpan.FromSeconds(1));
+			}
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = region;
+		}
+	}
+
 	static string Bonus()
 	{
 		return GameData.FreeSuperBoosts + " " + GameData.MysteryBoxChanceModifier + " " + CardRewardsManager.Instance.BonusDay + " " + GameData.ExtraJackpot;
@@ -191,6 +215,22 @@ public class EngagementTests
 				previous = week[i];
 				Assert.Equal(bonus[i], Bonus());
 			}
+		}
+	}
+
+	[Fact]
+	public void TheTryoutHourIsNotUpBeforeItIsTakenAndLastsARestart()
+	{
+		using (var game = new TestGame())
+		{
+			var tryout = new TryoutThursdays();
+			tryout.InitialSetup();
+			Assert.False(TryoutThursdays.TimeUp);
+			tryout.GetItNow(); // the popup's button
+			game.Relaunch();
+			new TryoutThursdays().InitialSetup();
+			Assert.False(TryoutThursdays.TimeUp);
+			Assert.False(TryoutThursdays.HadForAnHour);
 		}
 	}
 
@@ -239,6 +279,11 @@ public class EngagementTests
 			Assert.Equal(1, runs.Level);
 			AwardManager.Instance.AddProgressToAwards(AwardTypes.RunNumberOfTimes, 475f);
 			Assert.Equal(1, PlayerPrefs.GetInt(runs.Name + "shownalert1"));
+			// After a restart, progress may come before anything reads the level: the saved tier notices.
+			var again = new Awards { Name = runs.Name + "2", Description = runs.Description, conditionsAndRewards = runs.conditionsAndRewards };
+			PlayerPrefs.SetInt(again.Name + "level", 1);
+			again.Progress = runs.conditionsAndRewards[1].condition;
+			Assert.Equal(1, PlayerPrefs.GetInt(again.Name + "shownalert1"));
 		}
 	}
 }

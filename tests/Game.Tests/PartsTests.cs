@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -139,7 +140,7 @@ public class PartsTests
 			var hunt = new WeeklyRewardManager();
 			int week = hunt.weekNumber;
 			int required = hunt.GetRewardForWeek(week).TokensRequired;
-			DateTime deadline = DateTime.Parse(PlayerPrefs.GetString("WeeklyRewardTargetDay"));
+			DateTime deadline = DateTime.Parse(PlayerPrefs.GetString("WeeklyRewardTargetDay"), CultureInfo.InvariantCulture);
 			Assert.Equal(DayOfWeek.Sunday, deadline.DayOfWeek);
 			Assert.Equal(new TimeSpan(23, 59, 59), deadline.TimeOfDay);
 			Assert.InRange((deadline - DateTime.Now).TotalDays, 0, hunt.GetRewardForWeek(week).DaysToComplete);
@@ -157,7 +158,7 @@ public class PartsTests
 			Assert.Equal(required, hunt.TokensCollected);
 
 			// Past the deadline (as a week later), the next reward of the loop starts from zero tokens.
-			PlayerPrefs.SetString("WeeklyRewardTargetDay", DateTime.Now.AddDays(-1).ToString());
+			PlayerPrefs.SetString("WeeklyRewardTargetDay", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
 			hunt = new WeeklyRewardManager();
 			Assert.Equal((week + 1) % 18, hunt.weekNumber);
 			Assert.Equal(0, hunt.TokensCollected);
@@ -256,7 +257,7 @@ public class PartsTests
 			Assert.Contains("继续你的每日连胜", game.Show());
 			PlayerData.Gems = GameData.GemsToSpend = 7;
 			game.Do("tap DailyTaskMissedStreak.SpendGem", "wait 1");
-			Assert.Equal((2, 2, false), (PlayerData.Gems, days.CurrentDay, days.ShowResetStreakPopup));
+			Assert.Equal((2, 2, false, true), (PlayerData.Gems, days.CurrentDay, days.ShowResetStreakPopup, days.WordAvailable));
 			Assert.Equal("menus: MenuMain2", game.Menus());
 			// Too few gems: the not-enough-gems menu asks for the rest; closing gives the streak up.
 			missDay();
