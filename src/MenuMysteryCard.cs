@@ -537,7 +537,7 @@ public class MenuMysteryCard : IMenu
 
 			case CardRewards.RewardType.characterToken:
 				// Uses the token picked with the card, held in previousToken; the doubler adds
-				// only one token to CurrentTokens, not tokenNumber.
+				// tokenNumber tokens, as the card did.
 				int tokenNumber = 1 + MenuMysteryCard.TokenMod;
 
 				switch (MenuMysteryCard.previousToken.token.Token)
@@ -564,7 +564,7 @@ public class MenuMysteryCard : IMenu
 
 				if (MenuMysteryCard.previousToken.token.CanReceive)
 				{
-					MenuMysteryCard.previousToken.token.CurrentTokens = MenuMysteryCard.previousToken.token.CurrentTokens + 1;
+					MenuMysteryCard.previousToken.token.CurrentTokens = MenuMysteryCard.previousToken.token.CurrentTokens + tokenNumber;
 				}
 
 				// Checked after the add so that when this extra token fills the count, the unlock

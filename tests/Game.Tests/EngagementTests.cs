@@ -84,6 +84,22 @@ public class EngagementTests
 	}
 
 	[Fact]
+	public void ATokenCardWithABonusPaysItsWholeCountAndTheVideoDoublesIt()
+	{
+		using (var game = ReturningPlayer())
+		{
+			MenuMysteryCard.TokenMod = 1; // one token more a card
+			game.Do("tap MenuMain2.MysteryCards", "wait 1", "tap MenuMysteryCardPopup.VideoButton", "wait 2");
+			UnityEngine.Random.InitState(0); // the card draw gives a Corey token
+			game.Do("tap MenuMysteryCard.CardButton1", "wait 1.5");
+			Assert.Equal(2, new CoreyToken().CurrentTokens);
+			game.Do("tap MenuMysteryCard.DoubleReward", "wait 1");
+			Assert.Contains("Message: 祝贺你赢得了 2 科里卡片!", game.Show());
+			Assert.Equal(4, new CoreyToken().CurrentTokens);
+		}
+	}
+
+	[Fact]
 	public void CardTablesDealTokensOnlyWhileOneCanBeReceivedAndNeverTheSeasonalOnes()
 	{
 		using (new TestGame())
