@@ -146,6 +146,7 @@ public class MenuMain2 : IMenu
 					});
 
 			PlayerData.GemVideoWatched();
+			FreeStuff.gameObject.SetActive(false);
 			
 			// Each watched gem video adds 25. The spendable total is then copied to the saved gem
 			// count, so the two stay equal.
@@ -454,8 +455,9 @@ public class MenuMain2 : IMenu
 			FreeStuffFront.text = string.Empty + 1;
 			FreeStuffBack.text = string.Empty + 1;
 
-			// On repeat shows the gem button depends only on a video being ready.
-			if (PluginInterface.UnityAdsInstance.VideoAvailable("rewardedVideoZoneGem"))
+			// On repeat shows too the gem button depends on a video being ready and on the gem video
+			// allowance.
+			if (PluginInterface.UnityAdsInstance.VideoAvailable("rewardedVideoZoneGem") && PlayerData.CanShowGemVideo())
 			{
 				FreeStuff.gameObject.SetActive(true);
 			}

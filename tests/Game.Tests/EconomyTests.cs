@@ -123,6 +123,11 @@ public class EconomyTests
 		{
 			game.Do("tap MenuMain2.FreeStuff", "tap AVMsgBoxDialog.OkButton");
 			Assert.Equal(35, PlayerData.Gems);
+			// The day's video is used: its button is gone, and stays gone when the menu is back.
+			Assert.Contains("MenuMain2.FreeStuff is not shown", TestGame.Logged(() => game.Do("tap MenuMain2.FreeStuff")));
+			game.Do("tap MenuMain2.Shop", "wait 1", "tap MenuShop.Back", "wait 1");
+			Assert.Contains("MenuMain2.FreeStuff is not shown", TestGame.Logged(() => game.Do("tap MenuMain2.FreeStuff")));
+			Assert.Equal(35, PlayerData.Gems);
 			// The free coins and gems screen opens from the death menu at the end of a run.
 			game.Do("tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
 			BaseGamePlayer.Instance.SendToDeathMenu();
