@@ -41,6 +41,20 @@ public class NavigationDots : MonoBehaviour {
         Dots.Add(this);
     }
 
+    // The last dot to go clears the shared list and the scrolling, so the dots of a scene loaded
+    // later start afresh.
+    void OnDestroy()
+    {
+        Dots.Remove(this);
+        if(Dots.Count == 0)
+        {
+            scrollLoop.ScrollLeft -= MoveLeft;
+            scrollLoop.ScrollRight -= MoveRight;
+            Dots = null;
+            currentPosition = 0;
+        }
+    }
+
     public static void MoveLeft()
     {
         Dots[currentPosition].innerDot.SetActive(false);

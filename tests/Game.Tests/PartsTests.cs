@@ -289,7 +289,7 @@ public class PartsTests
 
 			// Navigation dots: the page's dot is taller and filled; scrolling moves it, wrapping round.
 			var scroll = new GameObject("scroll").AddComponent<ScrollLoop>();
-			var dots = Enumerable.Range(0, 3).Select(i =>
+			Func<System.Collections.Generic.List<NavigationDots>> makeDots = () => Enumerable.Range(0, 3).Select(i =>
 			{
 				var go = new GameObject("dot" + i);
 				go.SetActive(false);
@@ -300,6 +300,7 @@ public class PartsTests
 				go.SetActive(true);
 				return dot;
 			}).ToList();
+			var dots = makeDots();
 			Func<string> heights = () => string.Join(",", dots.Select(d => d.GetComponent<RectTransform>().sizeDelta.y + (((GameObject)Program.Member(d, "innerDot")).activeSelf ? "*" : "")));
 			Assert.Equal("60*,50,50", heights());
 			scroll.OnScrollRight();
@@ -307,6 +308,13 @@ public class PartsTests
 			scroll.OnScrollLeft();
 			scroll.OnScrollLeft();
 			Assert.Equal("50,50,60*", heights());
+			// The dots go with their scene; those of the next one start afresh on their own scroller.
+			dots.ForEach(d => UnityEngine.Object.Destroy(d.gameObject));
+			game.Do("wait 0.1");
+			scroll = new GameObject("scroll").AddComponent<ScrollLoop>();
+			dots = makeDots();
+			scroll.OnScrollRight();
+			Assert.Equal("50,60*,50", heights());
 
 			// The image looper shows its sprites in turn, one a second.
 			var looperGo = new GameObject("looper");
