@@ -599,6 +599,7 @@ public class MenuPlay : IMenu
     /// </summary>
     private void ShowDropDown()
     {
+        currentlyShowingNotification = true;
         StartCoroutine(DropDownNotification(() => ShowDropDown()));
     }
 

@@ -163,6 +163,23 @@ public class EngagementTests
 	}
 
 	[Fact]
+	public void LettersPickedCloseTogetherDropTheirNoticesOneAfterTheOther()
+	{
+		using (var game = new TestGame())
+		{
+			game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
+			string word = DailyTaskManager.Manager.GetCurrentWord().ToUpper();
+			DailyTaskManager.Manager.AwardLetter(); // two letters picked up a moment apart
+			DailyTaskManager.Manager.AwardLetter();
+			MenuPlay play = UnityEngine.Object.FindObjectOfType<MenuPlay>();
+			game.Do("wait 1");
+			Assert.Equal(word.Substring(0, 1), play.WordWhite.text);
+			game.Do("wait 3.5");
+			Assert.Equal(word.Substring(0, 2), play.WordWhite.text);
+		}
+	}
+
+	[Fact]
 	public void StreakIsKeptForADayMissedUntil72HoursAndTheNewDayStartsANewWord()
 	{
 		using (var game = new TestGame())
