@@ -406,6 +406,7 @@ public class MenuMain : IMenu
 		AVUtility.TweenPositionEaseInOut(TitleObject, TWEEN_POSITION_TIME, new Vector3(0f, -0.5f, 0.2f));
 		AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, new Vector3(-0.12f, -0.12f, 0.2f));
 		AVUtility.TweenPositionEaseInOut(TapToPlayObject, TWEEN_POSITION_TIME, new Vector3(0f, -0.64f, 0.6912702f));
+		TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 1f);
 		yield break;
 	}
 

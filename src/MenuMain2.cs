@@ -614,6 +614,7 @@ public class MenuMain2 : IMenu
 		AVUtility.TweenPositionEaseInOut(FriendsObject, TWEEN_POSITION_TIME, origFriendsPos);
 		AVUtility.TweenPositionEaseInOut(CharactersObject, TWEEN_POSITION_TIME, origCharactersPos);
 		AVUtility.TweenPositionEaseInOut(ShopObject, TWEEN_POSITION_TIME, origShopPos);
+		TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 1.0f);
 
 		// The house ad is shown at most once, only after more than one play, and only once house
 		// ads have loaded.

@@ -47,6 +47,24 @@ public class SessionTests
 	}
 
 	[Fact]
+	public void TapToPlayFadesOutForSettingsAndIsBackWhenTheMenuReturns()
+	{
+		using (var game = new TestGame())
+		{
+			// Tap to Play's art, as a widget whose alpha the menus' hide fades out.
+			UIWidget first = UnityEngine.Object.FindObjectOfType<MenuMain>().TapToPlayObject.AddComponent<UIWidget>();
+			game.Do("wait 11", "tap MenuMain.Settings", "wait 1");
+			Assert.Equal(0f, first.color.a);
+			game.Do("tap MenuOptions.BackButton", "wait 1");
+			Assert.Equal(1f, first.color.a);
+			ToMainMenu(game);
+			UIWidget second = UnityEngine.Object.FindObjectOfType<MenuMain2>().TapToPlayObject.AddComponent<UIWidget>();
+			game.Do("tap MenuMain2.Settings", "wait 1", "tap MenuOptions.BackButton", "wait 1");
+			Assert.Equal(1f, second.color.a);
+		}
+	}
+
+	[Fact]
 	public void BackKeyOnTheMainMenuAsksNoStaysYesReopensTheMenuWithItsLoadingBar()
 	{
 		using (var game = new TestGame())
