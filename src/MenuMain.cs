@@ -61,7 +61,7 @@ public class MenuMain : IMenu
 	{
 		// selectedChar blocks a second pick once a rider is chosen. Otherwise both rider paths
 		// could run.
-		if (!selectedChar)
+		if (!selectedChar && !m_Animating)
 		{
 			TapToPlayOnClick(true);
 		}
@@ -69,7 +69,7 @@ public class MenuMain : IMenu
 
 	private void TapToPlayLeftOnClick()
 	{
-		if (!selectedChar)
+		if (!selectedChar && !m_Animating)
 		{
 			TapToPlayOnClick(false);
 		}
@@ -210,7 +210,7 @@ public class MenuMain : IMenu
 
 	private void SettingsButtonOnClick()
 	{
-		if (!m_Animating)
+		if (!m_Animating && !selectedChar)
 		{
 			StartCoroutine(AnimatedHide(delegate
 			{
@@ -412,8 +412,8 @@ public class MenuMain : IMenu
 
 	private IEnumerator AnimatedHide(System.Action finishAction)
 	{
-		// m_Animating stays true for the whole tween. While it is true, Settings taps and the
-		// post-pick hide are ignored.
+		// m_Animating stays true for the whole tween. While it is true, Settings taps, rider picks
+		// and the post-pick hide are ignored.
 		m_Animating = true;
 		TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 0f);
 		AVUtility.TweenPositionEaseInOut(TitleObject, TWEEN_POSITION_TIME, new Vector3(0f, 1f, 0.2f));

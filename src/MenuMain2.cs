@@ -208,12 +208,11 @@ public class MenuMain2 : IMenu
 
 	void TapToPlayOnClick()
 	{
-		// The game starts whether or not a hide is running. Only the hide animation and the sound
-		// are guarded by the flag.
-		NMenuManager.Manager.PlayGame();
-
+		// A tap while another button's hide is running is ignored, so that button's menu never
+		// opens over the run.
 		if (!m_Animating)
 		{
+			NMenuManager.Manager.PlayGame();
 			StartCoroutine(AnimatedHide(() =>
 			{
 			}));
