@@ -143,8 +143,9 @@ public class MenuMysteryCardPopup : IMenu
 	private void BuyButtonOnClick()
 	{
 		// Costs 500 coins; the card menu is opened before the coins are taken, and with fewer
-		// coins the player is sent to the shop instead.
-		if (GameData.CoinsToSpend >= 500)
+		// coins the player is sent to the shop instead. A tap during the show or hide tween goes
+		// to GoToShop, which ignores it.
+		if (!this.isAnimating && GameData.CoinsToSpend >= 500)
 		{
             NMenuManager.Manager.DisplayMenuMysteryCard();
 			GameData.CoinsToSpend -= 500;
@@ -158,7 +159,10 @@ public class MenuMysteryCardPopup : IMenu
 
 	private void MysteryVideoButtonOnClick()
 	{
-		PluginInterface.UnityAdsInstance.ShowVideo("bikeBlastMysteryCard", "bikeBlastMysteryCard");
+		if (!this.isAnimating)
+		{
+			PluginInterface.UnityAdsInstance.ShowVideo("bikeBlastMysteryCard", "bikeBlastMysteryCard");
+		}
 	}
 
 	private void GoToShop()
