@@ -34,7 +34,7 @@ public class RunTests
 		PlayerData.CompletedTutorial = true;
 		save?.Invoke();
 		game.Relaunch();
-		game.Do("tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 2.5");
+		game.Do("wait 1", "tap MenuMonthlyPopup.CloseButton", "wait 1", "tap MenuMain2.TapToPlay", "wait 1", "tap NMenuManager.continueBtn", "wait 2.5");
 		Assert.Equal(GameState.Playing, GameData.GameState);
 		return game;
 	}
