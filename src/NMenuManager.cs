@@ -756,8 +756,7 @@ public class NMenuManager : MonoBehaviour
 		col.a = startAlpha;
 		while (t < time)
 		{
-			// While the game is paused, elapsed time stops but alpha still moves by Time.deltaTime
-			// each frame.
+			// While the game is paused, elapsed time stops, and the alpha with it.
 			if (GameData.GameState != GameState.Pause)
 			{
 				t += Time.deltaTime;
@@ -768,9 +767,8 @@ public class NMenuManager : MonoBehaviour
 			{
 				yield break;
 			}
-			// The alpha step is (start - end) / time per second. For a fade from 0 to 1 over 0.2
-			// seconds that is -5, which gives +5 alpha per second.
-			col.a -= (startAlpha - endAlpha) / time * Time.deltaTime;
+			// The alpha follows the elapsed time: halfway through a fade from 0 to 1 it is 0.5.
+			col.a = Mathf.Lerp(startAlpha, endAlpha, t / time);
 			go.GetComponent<tk2dSprite>().color = col;
 			yield return new WaitForEndOfFrame();
 		}
