@@ -40,6 +40,9 @@ public class ExpandDropManager : MonoBehaviour
 
     void OnExpandButtonClick(int index)
     {
+        // A click while panels are still resizing is ignored; their state is set when they end.
+        if (isExpanding)
+            return;
 
         if (expandablePanels[index].isExpanded)
         {
@@ -111,8 +114,7 @@ public class ExpandDropManager : MonoBehaviour
         // The loop ends before timer reaches the duration, so the exact target height is set here.
         cachedPanel.rootRect.sizeDelta = new Vector2(cachedPanel.rootRect.sizeDelta.x, targetSize);
 
-        // isExpanded changes only after the animation, so a click during it still sees the old
-        // state.
+        // isExpanded changes only after the animation; clicks during it are ignored.
         cachedPanel.isExpanded = expand;
 
         isExpanding = false;
