@@ -64,6 +64,12 @@ public class MenuCowboyPopup : IMenu
 		PluginInterface.products[13].onPurchase = (Action)Delegate.Combine(PluginInterface.products[13].onPurchase, new Action(PopupHide));
 	}
 
+	// The product list outlives the popup, so the popup leaves its purchase callback when destroyed.
+	private void OnDestroy()
+	{
+		PluginInterface.products[13].onPurchase = (Action)Delegate.Remove(PluginInterface.products[13].onPurchase, new Action(PopupHide));
+	}
+
 	public override void Show()
 	{
 		base.Show();

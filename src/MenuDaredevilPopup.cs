@@ -45,6 +45,12 @@ public class MenuDaredevilPopup : IMenu
 		PluginInterface.products[9].onPurchase = (Action)Delegate.Combine(PluginInterface.products[9].onPurchase, new Action(PopupHide));
 	}
 
+	// The product list outlives the popup, so the popup leaves its purchase callback when destroyed.
+	private void OnDestroy()
+	{
+		PluginInterface.products[9].onPurchase = (Action)Delegate.Remove(PluginInterface.products[9].onPurchase, new Action(PopupHide));
+	}
+
 	public override void Show()
 	{
 		base.Show();

@@ -127,6 +127,12 @@ public class MenuMain2 : IMenu
 		motoAd.Start();
 	}
 
+	// The product list outlives the menu, so the menu leaves its purchase callback when destroyed.
+	void OnDestroy()
+	{
+		PluginInterface.products[9].onPurchase -= HideResourcePackButton;
+	}
+
 	void FreeStuffOnClick()
 	{
 		PluginInterface.GoogleAnalyticsInstance.LogEvent("Home Screen Video", "Clicked Ad", string.Empty, 0L);

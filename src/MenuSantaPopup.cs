@@ -48,6 +48,11 @@ public class MenuSantaPopup : IMenu {
 		PluginInterface.products[santaInAppPos].onPurchase += PopupHide;
 	}
 
+	// The product list outlives the popup, so the popup leaves its purchase callback when destroyed.
+	private void OnDestroy() {
+		PluginInterface.products[santaInAppPos].onPurchase -= PopupHide;
+	}
+
 	public override void Show() {
 		base.Show();
 		ResetForAnimation();

@@ -49,6 +49,12 @@ public class MenuSkeletonPopup : IMenu
 		PluginInterface.products[11].onPurchase = (Action)Delegate.Combine(PluginInterface.products[11].onPurchase, new Action(PopupHide));
 	}
 
+	// The product list outlives the popup, so the popup leaves its purchase callback when destroyed.
+	private void OnDestroy()
+	{
+		PluginInterface.products[11].onPurchase = (Action)Delegate.Remove(PluginInterface.products[11].onPurchase, new Action(PopupHide));
+	}
+
 	public override void Show()
 	{
 		base.Show();
