@@ -47,7 +47,7 @@ public class DailyEventPopup : IMenu
     public override void Show()
     {
         base.Show();
-        SetPanelData();
+        SetupPopup();
     }
 
     void CloseButtonPressed()
@@ -56,20 +56,21 @@ public class DailyEventPopup : IMenu
     }
 
     /// <summary>
-    /// Removes the previous event's bonus before applying today's, so two bonuses never stack.
+    /// Removes the previous event's bonus and button listener before applying today's, so two
+    /// bonuses never stack. Each show runs it, so a show after midnight has the new day's event.
     /// </summary>
     private void SetupPopup()
     {
         if (prevDailyEvent != null)
         {
             prevDailyEvent.RemoveBonus();
+            getItNowButton.onClick.RemoveListener(prevDailyEvent.GetItNow);
         }
 
         dailyEvent = dailyEventManager.GetEventForCurrentDay();
         prevDailyEvent = dailyEvent;
         dailyEvent.InitialSetup();
-        // Listener is added on each setup call, so calling this more than once adds repeat
-        // handlers.
+        // The previous event's listener was removed above, so the button has one listener.
         getItNowButton.onClick.AddListener(dailyEvent.GetItNow);
         SetPanelData();
     }
