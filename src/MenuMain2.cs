@@ -127,6 +127,12 @@ public class MenuMain2 : IMenu
 		motoAd.Start();
 	}
 
+	// The product list outlives the menu, so the menu leaves its purchase callback when destroyed.
+	void OnDestroy()
+	{
+		PluginInterface.products[9].onPurchase -= HideResourcePackButton;
+	}
+
 	void FreeStuffOnClick()
 	{
 		PluginInterface.GoogleAnalyticsInstance.LogEvent("Home Screen Video", "Clicked Ad", string.Empty, 0L);
@@ -146,6 +152,7 @@ public class MenuMain2 : IMenu
 					});
 
 			PlayerData.GemVideoWatched();
+			FreeStuff.gameObject.SetActive(false);
 			
 			// Each watched gem video adds 25. The spendable total is then copied to the saved gem
 			// count, so the two stay equal.
@@ -207,12 +214,11 @@ public class MenuMain2 : IMenu
 
 	void TapToPlayOnClick()
 	{
-		// The game starts whether or not a hide is running. Only the hide animation and the sound
-		// are guarded by the flag.
-		NMenuManager.Manager.PlayGame();
-
+		// A tap while another button's hide is running is ignored, so that button's menu never
+		// opens over the run.
 		if (!m_Animating)
 		{
+			NMenuManager.Manager.PlayGame();
 			StartCoroutine(AnimatedHide(() =>
 			{
 			}));
@@ -454,8 +460,9 @@ public class MenuMain2 : IMenu
 			FreeStuffFront.text = string.Empty + 1;
 			FreeStuffBack.text = string.Empty + 1;
 
-			// On repeat shows the gem button depends only on a video being ready.
-			if (PluginInterface.UnityAdsInstance.VideoAvailable("rewardedVideoZoneGem"))
+			// On repeat shows too the gem button depends on a video being ready and on the gem video
+			// allowance.
+			if (PluginInterface.UnityAdsInstance.VideoAvailable("rewardedVideoZoneGem") && PlayerData.CanShowGemVideo())
 			{
 				FreeStuff.gameObject.SetActive(true);
 			}
@@ -612,6 +619,7 @@ public class MenuMain2 : IMenu
 		AVUtility.TweenPositionEaseInOut(FriendsObject, TWEEN_POSITION_TIME, origFriendsPos);
 		AVUtility.TweenPositionEaseInOut(CharactersObject, TWEEN_POSITION_TIME, origCharactersPos);
 		AVUtility.TweenPositionEaseInOut(ShopObject, TWEEN_POSITION_TIME, origShopPos);
+		TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 1.0f);
 
 		// The house ad is shown at most once, only after more than one play, and only once house
 		// ads have loaded.

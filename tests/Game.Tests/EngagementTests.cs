@@ -85,6 +85,22 @@ public class EngagementTests
 	}
 
 	[Fact]
+	public void ATokenCardWithABonusPaysItsWholeCountAndTheVideoDoublesIt()
+	{
+		using (var game = ReturningPlayer())
+		{
+			MenuMysteryCard.TokenMod = 1; // one token more a card
+			game.Do("tap MenuMain2.MysteryCards", "wait 1", "tap MenuMysteryCardPopup.VideoButton", "wait 2");
+			UnityEngine.Random.InitState(0); // the card draw gives a Corey token
+			game.Do("tap MenuMysteryCard.CardButton1", "wait 1.5");
+			Assert.Equal(2, new CoreyToken().CurrentTokens);
+			game.Do("tap MenuMysteryCard.DoubleReward", "wait 1");
+			Assert.Contains("Message: 祝贺你赢得了 2 科里卡片!", game.Show());
+			Assert.Equal(4, new CoreyToken().CurrentTokens);
+		}
+	}
+
+	[Fact]
 	public void CardTablesDealTokensOnlyWhileOneCanBeReceivedAndNeverTheSeasonalOnes()
 	{
 		using (new TestGame())
@@ -144,6 +160,23 @@ public class EngagementTests
 			Assert.StartsWith("menus: MenuDailyTask < MenuMain2", show);
 			Assert.Contains("Prize: 赢得 500", show); // day 8 is past the 5 rewards: the last one, 500 gems
 			Assert.Contains("Prize: 150000 金币", show); // the fourth reward
+		}
+	}
+
+	[Fact]
+	public void LettersPickedCloseTogetherDropTheirNoticesOneAfterTheOther()
+	{
+		using (var game = new TestGame())
+		{
+			game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
+			string word = DailyTaskManager.Manager.GetCurrentWord().ToUpper();
+			DailyTaskManager.Manager.AwardLetter(); // two letters picked up a moment apart
+			DailyTaskManager.Manager.AwardLetter();
+			MenuPlay play = UnityEngine.Object.FindObjectOfType<MenuPlay>();
+			game.Do("wait 1");
+			Assert.Equal(word.Substring(0, 1), play.WordWhite.text);
+			game.Do("wait 3.5");
+			Assert.Equal(word.Substring(0, 2), play.WordWhite.text);
 		}
 	}
 
