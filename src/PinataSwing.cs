@@ -18,8 +18,8 @@ public class PinataSwing : MonoBehaviour
 
     IEnumerator Swing()
     {
-        float x = gameObject.transform.localRotation.x;
-		float y = gameObject.transform.localRotation.y;
+        float x = gameObject.transform.localEulerAngles.x;
+		float y = gameObject.transform.localEulerAngles.y;
 
         float z = 0;
         while (gameObject.activeInHierarchy)

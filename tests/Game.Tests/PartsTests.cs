@@ -365,6 +365,13 @@ public class PartsTests
 			var angles = Enumerable.Range(0, 6).Select(i => { game.Do("wait 0.1"); return Mathf.DeltaAngle(0f, pinata.transform.localEulerAngles.z); }).ToList();
 			Assert.All(angles, a => Assert.InRange(a, -4.001f, 4.001f));
 			Assert.True(angles.Max() - angles.Min() > 2f);
+			// One placed tilted keeps its tilt while it swings.
+			var tilted = new GameObject("tilted pinata");
+			tilted.transform.localRotation = Quaternion.Euler(10f, 30f, 0f);
+			tilted.AddComponent<PinataSwing>();
+			game.Do("wait 0.1");
+			Assert.Equal(10f, tilted.transform.localEulerAngles.x, 1);
+			Assert.Equal(30f, tilted.transform.localEulerAngles.y, 1);
 
 			// Animation speed: clips stop while the game is paused and run again after.
 			new GameObject("speeds").AddComponent<AnimationSpeedController>();
