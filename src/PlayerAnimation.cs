@@ -486,8 +486,8 @@ public class PlayerAnimation
         // Jump and slide clips slow down only when the multiplier is below 1. Anything at or above
         // 1 is clamped to 1. Example: a multiplier of 0.5 gives jumps a speed of 0.5 and the slide
         // 0.35. A multiplier of 2 gives jumps 1 and the slide 0.7. When the multiplier is exactly
-        // 1, the speeds from the last call stay in place.
-        if (PlayerUpdateTimeMultiplier != 1.0f)
+        // 1, the speeds are set again only if a slower multiplier left them below normal.
+        if (PlayerUpdateTimeMultiplier != 1.0f || m_PlayerObject.GetComponent<Animation>()[JUMP1].speed != 1.0f)
         {
             m_PlayerObject.GetComponent<Animation>()[JUMP1].speed = 1.0f * ((PlayerUpdateTimeMultiplier >= 1.0f) ? 1.0f
                 : PlayerUpdateTimeMultiplier);

@@ -91,6 +91,14 @@ public class RunTests
 			WaitUntil(game, () => Rider.currentPlayerState == PlayerState.OnHill, 25f);
 			game.Do("touch", "wait 0.35", "touch", "wait 0.35", "touch");
 			Assert.True(GameData.GliderPower > 0.1f);
+			// A slower time multiplier slows the jump clips; back at 1 they run at normal speed again.
+			AnimationState jump = ((GameObject)Program.Member(Rider, "m_PlayerObject")).GetComponent<Animation>()[PlayerAnimation.JUMP1];
+			Rider.PlayerUpdateTimeMultiplier = 0.5f;
+			game.Do("wait 0.1");
+			Assert.Equal(0.5f, jump.speed);
+			Rider.PlayerUpdateTimeMultiplier = 1f;
+			game.Do("wait 0.1");
+			Assert.Equal(1f, jump.speed);
 		}
 	}
 
