@@ -22,13 +22,13 @@ public static class Vector3Extensions
 		return new Vector3(vect.x, vect.y, z);
 	}
 
-    public static void SetVector(
+    public static Vector3 SetVector(
         this Vector3 vector,
         float? x = null,
         float? y = null,
         float? z = null)
     {
-        vector = new Vector3(
+        return new Vector3(
             x == null ? vector.x : x.Value,
             y == null ? vector.y : y.Value,
             z == null ? vector.z : z.Value);
