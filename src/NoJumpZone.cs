@@ -34,6 +34,11 @@ public class NoJumpZone : MonoBehaviour
         _JumpZones.Add( this );
 	} 
 
+	void OnDestroy()
+	{
+		_JumpZones.Remove( this );
+	}
+
 	bool IsVectorInZone(Vector3 position) 
     {
 		// Squared distances avoid a square root. A point exactly at Radius counts as outside, and
