@@ -357,7 +357,7 @@ public static class BMXEnvironmentSet
 			}
 
 			// Fallback for the lake case without a following straight.
-			return PavementTiles[UnityEngine.Random.Range(0, GrassTiles.Length)];
+			return PavementTiles[UnityEngine.Random.Range(0, PavementTiles.Length)];
 		}
 
 		/// <summary>
