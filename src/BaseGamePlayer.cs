@@ -377,7 +377,7 @@ public class BaseGamePlayer : MonoBehaviour
 		if (GameData.GameState != GameState.Playing)
 		{
 			// Swipes are read and thrown away while not playing, so they do not act later.
-			for (int i = 0; i < m_InputManager.SwipeDataAvailable(); i++)
+			for (int i = m_InputManager.SwipeDataAvailable(); i > 0; i--)
 			{
 				m_InputManager.GetSwipeData();
 			}
