@@ -690,11 +690,10 @@ public class GamePlayerAI : BaseGamePlayer
 			{
 				if(tagVal != "Ramp" || previousPlayerPos.y < 1f)
 				{
-					// Moving right from the left lane falls through to return false, unlike the
-					// other branches.
 					if(previousPlayerPos.x < -1f)
 					{
 						MoveRight(false,false);
+						return true;
 					}
 					else if(previousPlayerPos.x > 1f)
 					{
