@@ -2346,7 +2346,7 @@ public class BaseGamePlayer : MonoBehaviour
 		if (Mission.CompletedAMission)
 		{
 			Mission.CompletedAMission = false;
-			NMenuManager.Manager.DisplayMissionCompleteMenu(GameData.GotMysteryBoxThisRun || GameData.UnlockedSanta || GameData.UnlockedSkeleton);
+			NMenuManager.Manager.DisplayMissionCompleteMenu(GameData.GotMysteryBoxThisRun || GameData.UnlockedSanta || GameData.UnlockedSkeleton || GameData.UnlockedCowboy);
 		}
 		else if (GameData.HitHighscore)
 		{
