@@ -1963,7 +1963,7 @@ public GameObject m_StartTile;
 		// skipped.
 		for (int i = 0; i < 10; i++)
 		{
-			time2 += TimeSpan.FromDays(i);
+			time2 += TimeSpan.FromDays(i > 0 ? 1 : 0);
 
 			// ignore weekend times
 			if (time2.DayOfWeek == DayOfWeek.Saturday || time2.DayOfWeek == DayOfWeek.Sunday)

@@ -15,7 +15,11 @@ public class PartsTests
 		var game = new TestGame();
 		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
 		PlayerData.CompletedTutorial = tutorialDone;
-		game.Do("focus off", "focus on", "tap MenuPause.MainMenuButton", "wait 1");
+		game.Do("focus off", "focus on");
+		// The reminders scheduled at focus draw a text for each weekday they fall on: the seed keeps the next road the
+		// same whatever the date (on this one the bot has a lane change to make within its first ten seconds).
+		UnityEngine.Random.InitState(1);
+		game.Do("tap MenuPause.MainMenuButton", "wait 1");
 		return game;
 	}
 
