@@ -1369,11 +1369,12 @@ public GameObject m_StartTile;
 			foreach (AVPowerupDefinition pup in cell.TileDefinition.Powerups) {
 
                 bool addPup = false;
+                PowerUpType slotType = pup.Type;
 
                 // A DailyTaskLetter slot is reused. If no word is available, it can become a
                 // mystery box, and once a mystery box has been taken this run it can become a
-                // seasonal item. The slot's Type field is overwritten, so the tile definition
-                // itself changes for later spawns.
+                // seasonal item. The slot's Type field is overwritten for this spawn only and
+                // put back after it, so the tile definition stays a letter slot.
                 if(pup.Type == PowerUpType.DailyTaskLetter)
                 {
                     // The roll is an integer in 0 to 99. Because the letter test uses <=, a chance
@@ -1527,6 +1528,7 @@ public GameObject m_StartTile;
                         }
                     }
                 }
+                pup.Type = slotType;
 			}
 		}
 	}
