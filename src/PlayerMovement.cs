@@ -254,7 +254,7 @@ public class PlayerMovement
 		Transform pTran = m_GamePlayer.PlayerTransform;
 		// The ray starts 0.55 above the feet so it still hits ground slightly above the rider;
 		// every distance below subtracts 0.55 back.
-		playerPosAtJump = new Vector3(pTran.position.x, pTran.position.y, m_GamePlayer.Position.z) + new Vector3(0f, 0.55f, 0f);
+		playerPosAtJump = new Vector3(m_GamePlayer.Position.x, pTran.position.y, m_GamePlayer.Position.z) + new Vector3(0f, 0.55f, 0f);
 		// Layer 13 is excluded from all ground and ramp rays.
 		int layerMask = ~(1 << 13);
 		float distanceToGround = 0;
