@@ -377,7 +377,7 @@ public class BaseGamePlayer : MonoBehaviour
 		if (GameData.GameState != GameState.Playing)
 		{
 			// Swipes are read and thrown away while not playing, so they do not act later.
-			for (int i = 0; i < m_InputManager.SwipeDataAvailable(); i++)
+			for (int i = m_InputManager.SwipeDataAvailable(); i > 0; i--)
 			{
 				m_InputManager.GetSwipeData();
 			}
@@ -2346,7 +2346,7 @@ public class BaseGamePlayer : MonoBehaviour
 		if (Mission.CompletedAMission)
 		{
 			Mission.CompletedAMission = false;
-			NMenuManager.Manager.DisplayMissionCompleteMenu(GameData.GotMysteryBoxThisRun || GameData.UnlockedSanta || GameData.UnlockedSkeleton);
+			NMenuManager.Manager.DisplayMissionCompleteMenu(GameData.GotMysteryBoxThisRun || GameData.UnlockedSanta || GameData.UnlockedSkeleton || GameData.UnlockedCowboy);
 		}
 		else if (GameData.HitHighscore)
 		{

@@ -16,7 +16,11 @@ public class PartsTests
 		var game = new TestGame();
 		game.Do("tap MenuMain.BoyButton", "wait 1", "tap NMenuManager.continueBtn", "wait 3");
 		PlayerData.CompletedTutorial = tutorialDone;
-		game.Do("focus off", "focus on", "tap MenuPause.MainMenuButton", "wait 1");
+		game.Do("focus off", "focus on");
+		// The reminders scheduled at focus draw a text for each weekday they fall on: the seed keeps the next road the
+		// same whatever the date (on this one the bot has a lane change to make within its first ten seconds).
+		UnityEngine.Random.InitState(1);
+		game.Do("tap MenuPause.MainMenuButton", "wait 1");
 		return game;
 	}
 
@@ -374,6 +378,13 @@ public class PartsTests
 			var angles = Enumerable.Range(0, 6).Select(i => { game.Do("wait 0.1"); return Mathf.DeltaAngle(0f, pinata.transform.localEulerAngles.z); }).ToList();
 			Assert.All(angles, a => Assert.InRange(a, -4.001f, 4.001f));
 			Assert.True(angles.Max() - angles.Min() > 2f);
+			// One placed tilted keeps its tilt while it swings.
+			var tilted = new GameObject("tilted pinata");
+			tilted.transform.localRotation = Quaternion.Euler(10f, 30f, 0f);
+			tilted.AddComponent<PinataSwing>();
+			game.Do("wait 0.1");
+			Assert.Equal(10f, tilted.transform.localEulerAngles.x, 1);
+			Assert.Equal(30f, tilted.transform.localEulerAngles.y, 1);
 
 			// Animation speed: clips stop while the game is paused and run again after.
 			new GameObject("speeds").AddComponent<AnimationSpeedController>();
