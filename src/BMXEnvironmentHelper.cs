@@ -228,9 +228,9 @@ public class BMXEnvironmentHelper {
 			return null;
 		}
 
-		// A returning player gets StartTile, while a player who has not played before gets
+		// A player who has not played before gets StartTile, while a returning player gets
 		// StartTileFirst.
-		if(playedBefore) {
+		if(!playedBefore) {
 			return BMXEnvironmentSet.New_York.StartTile.ObjectData;
 		}
 

@@ -1589,10 +1589,10 @@ public GameObject m_StartTile;
                     // First-time players get a different start tile.
                     if(!PlayerData.PlayedBefore)
                     {
-                        cell.CellModel = PoolingManager.Create(BMXEnvironmentHelper.GetStartTile(false, cell), cell.CellPosition, yRot);
+                        cell.CellModel = PoolingManager.Create(BMXEnvironmentHelper.GetStartTile(true, cell), cell.CellPosition, yRot);
                     }  else
                     {
-                        cell.CellModel = PoolingManager.Create(BMXEnvironmentHelper.GetStartTile(true, cell), cell.CellPosition, yRot); 
+                        cell.CellModel = PoolingManager.Create(BMXEnvironmentHelper.GetStartTile(false, cell), cell.CellPosition, yRot); 
                     }
 
                 }
