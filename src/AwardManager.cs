@@ -36,15 +36,14 @@ public class AwardManager
 		int i = 0;
 		foreach(Awards a in awards)
 		{
-			Awards temp = a;
 			this.awards = awards;
-			AwardPanel g = basePanel.Duplicate() as AwardPanel;
-			g.Award = a;
-			awardPanels.Add(g);
+			AwardPanel panel = basePanel.Duplicate() as AwardPanel;
+			panel.Award = a;
+			awardPanels.Add(panel);
 
-			g.transform.Translate(Vector3.down * panelSpacing * i);
+			panel.transform.Translate(Vector3.down * panelSpacing * i);
 
-			SetPanelData(temp,g);
+			SetPanelData(a,panel);
 			i++;
 		}
 		basePanel.gameObject.SetActive(false);
