@@ -165,15 +165,15 @@ public class CardRewardsManager
 	/// </summary>
 	private bool CanGetToken()
 	{
-		bool flag = false;
-		foreach (TokenRewards current in this.characterBikeTokens)
+		bool canGetToken = false;
+		foreach (TokenRewards tokenReward in this.characterBikeTokens)
 		{
-			if (current.Chance > 0f)
+			if (tokenReward.Chance > 0f)
 			{
-				flag = true;
+				canGetToken = true;
 			}
 		}
-		return flag;
+		return canGetToken;
 	}
 
 	public CardRewards GetRandomCardReward()
@@ -207,7 +207,6 @@ public class CardRewardsManager
 	/// </summary>
 	public TokenRewards GetRandomTokenReward()
 	{
-		TokenRewards result = (GetRandomFromWeightedList.GetRandomItem(this.characterBikeTokens) as TokenRewards);
-		return result;
+		return GetRandomFromWeightedList.GetRandomItem(this.characterBikeTokens) as TokenRewards;
 	}
 }
