@@ -8,8 +8,8 @@ using UnityEngine;
 public class DailyEventManager : MonoBehaviour
 {
     private Dictionary<DayOfWeek, IDailyEvent> DailyEventsDict = new Dictionary<DayOfWeek, IDailyEvent>();
-    private SuperSunday sunday;
-    private SundaySale sunday2;
+    private SuperSunday superSunday;
+    private SundaySale sundaySale;
     private int currentSunday;
     private int prevSundayDay;
 
@@ -32,22 +32,16 @@ public class DailyEventManager : MonoBehaviour
 
     private void SetupDailyEventDict()
     {
-        ManicMonday manicMonday = new ManicMonday();
-        AddToDict(manicMonday);
-        TerrificTuesday terrificTuesday = new TerrificTuesday();
-        AddToDict(terrificTuesday);
-        WackyWednesday wackyWednesday = new WackyWednesday();
-        AddToDict(wackyWednesday);
-        TryoutThursdays tryoutThursdays = new TryoutThursdays();
-        AddToDict(tryoutThursdays);
-        FunkyFriday funkyFriday = new FunkyFriday();
-        AddToDict(funkyFriday);
-        SupremeSaturday supremeSaturday = new SupremeSaturday();
-        AddToDict(supremeSaturday);
+        AddToDict(new ManicMonday());
+        AddToDict(new TerrificTuesday());
+        AddToDict(new WackyWednesday());
+        AddToDict(new TryoutThursdays());
+        AddToDict(new FunkyFriday());
+        AddToDict(new SupremeSaturday());
 
-        sunday = new SuperSunday();
+        superSunday = new SuperSunday();
 
-        sunday2 = new SundaySale();
+        sundaySale = new SundaySale();
 
         // Both values default to 0 when unset, so the first Sunday seen toggles currentSunday to
         // 1.
@@ -87,11 +81,11 @@ public class DailyEventManager : MonoBehaviour
 
             if (currentSunday == 0)
             {
-                return sunday2;
+                return sundaySale;
             }
             else
             {
-                return sunday;
+                return superSunday;
             }
         }
         else
