@@ -358,13 +358,13 @@ public class WeeklyRewardManager
         var today = DateTime.Today;
 
         // Subtracts 7 because the base calculation already covers up to one week.
-        var daysToComplete = definitions.GetRewardForWeek(weekNumber).DaysToComplete - 7;
+        var extraDays = definitions.GetRewardForWeek(weekNumber).DaysToComplete - 7;
 
-        int daysUntilTargetDay = ((-(int)today.DayOfWeek + 7) % 7) + daysToComplete;
+        int daysUntilTargetDay = ((-(int)today.DayOfWeek + 7) % 7) + extraDays;
         var nextDay = today.AddDays(daysUntilTargetDay);
-        TimeSpan tomorrow = new TimeSpan(23, 59, 59);
+        TimeSpan endOfDay = new TimeSpan(23, 59, 59);
 
-        nextDay = targetDay = nextDay.Date + tomorrow;
+        targetDay = nextDay.Date + endOfDay;
         Save();
     }
 
