@@ -63,8 +63,7 @@ public class LoadingVideoAdsProcess : MonoBehaviour
     {
         if(_isFail)
         {
-            string temp = isCn?"视频加载失败!!":"Video Loading Fail !!";
-            loading_result.GetComponent<Text>().text = temp;
+            loading_result.GetComponent<Text>().text = isCn?"视频加载失败!!":"Video Loading Fail !!";
         }
         loading_ads.SetActive(true);
         StartCoroutine(DisableLoadingAdsUI());
