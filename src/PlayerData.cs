@@ -299,11 +299,11 @@ public class PlayerData
         int curtime = (int)(System.DateTime.UtcNow - epoch).TotalSeconds;
         // The key ends with a space. The getter and setter must use the identical string, so keep
         // the space in both places.
-        int t = PlayerPrefs.GetInt("TimeClickedVideo ", 0);
+        int lastWatched = PlayerPrefs.GetInt("TimeClickedVideo ", 0);
 
         // A new video is allowed only after strictly more than 86400 seconds, one day, since the
-        // last watch. With no stored time, t = 0 and this is true.
-        if (curtime - t > (86400))
+        // last watch. With no stored time, lastWatched = 0 and this is true.
+        if (curtime - lastWatched > (86400))
         {
             return true;
         }
@@ -334,11 +334,11 @@ public class PlayerData
     {
         System.DateTime epoch = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
         int curtime = (int)(System.DateTime.UtcNow - epoch).TotalSeconds;
-        // Before SetTimeFirstOpen has run, t is 0. The result is then the full epoch-seconds
+        // Before SetTimeFirstOpen has run, firstOpen is 0. The result is then the full epoch-seconds
         // count, not time since the app was opened.
-        int t = PlayerPrefs.GetInt("TimeFirstOpen ", 0);
+        int firstOpen = PlayerPrefs.GetInt("TimeFirstOpen ", 0);
         
-        int timeSinceOpen = curtime - t;
+        int timeSinceOpen = curtime - firstOpen;
         Debug.Log("SECONDS SINCE OPEN = " + timeSinceOpen);
         return timeSinceOpen;
     }
