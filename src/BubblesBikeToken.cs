@@ -45,7 +45,7 @@ public class BubblesBikeToken : Tokens
 	{
 		// Turning off CanReceive stops any further collection once the unlock is granted.
 		CanReceive = false;
-		BikeData.GetDataForID(9).Unlock();
+		BikeData.GetDataForID(BMXCharacterBikeIds.MONKEY_BIKE).Unlock();
 		PluginInterface.GameServicesInstance.IncrementAchievement(AVAchievementID.AchievementType.UnlockChimpizza, 1);
 	}
 }

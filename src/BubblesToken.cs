@@ -45,7 +45,7 @@ public class BubblesToken : Tokens
 	{
 		CanReceive = false;
 		// Unlocks the character with argument 0.
-		CharacterData.GetDataForID(9).Unlock(0);
+		CharacterData.GetDataForID(BMXCharacterBikeIds.MONKEY).Unlock(0);
 		PluginInterface.GameServicesInstance.IncrementAchievement(AVAchievementID.AchievementType.UnlockBubbles, 1);
 	}
 }

@@ -45,6 +45,6 @@ public class CoreyBikeToken : Tokens
 	public override void MaxedOut()
 	{
 		CanReceive = false;
-		BikeData.GetDataForID(11).Unlock();
+		BikeData.GetDataForID(BMXCharacterBikeIds.COREY_BIKE).Unlock();
 	}
 }

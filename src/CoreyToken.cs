@@ -45,6 +45,6 @@ public class CoreyToken : Tokens
 	public override void MaxedOut()
 	{
 		CanReceive = false;
-		CharacterData.GetDataForID(11).Unlock(0);
+		CharacterData.GetDataForID(BMXCharacterBikeIds.COREY).Unlock(0);
 	}
 }

@@ -45,6 +45,6 @@ public class CowboyToken : Tokens
 	public override void MaxedOut()
 	{
 		CanReceive = false;
-		CharacterData.GetDataForID(19).Unlock(0);
+		CharacterData.GetDataForID(BMXCharacterBikeIds.COWBOY).Unlock(0);
 	}
 }

@@ -36,7 +36,7 @@ public class EricaBikeToken : Tokens
     {
         CanReceive = false;
 
-        BikeData.GetDataForID(10).Unlock();
+        BikeData.GetDataForID(BMXCharacterBikeIds.ERICA_BIKE).Unlock();
         PluginInterface.GameServicesInstance.IncrementAchievement(AVAchievementID.AchievementType.UnlockDiva, 1);
     }
 }

@@ -31,7 +31,7 @@ public class EricaToken : Tokens
     {
         CanReceive = false;
 
-        CharacterData.GetDataForID(10).Unlock(0);
+        CharacterData.GetDataForID(BMXCharacterBikeIds.ERICA).Unlock(0);
         PluginInterface.GameServicesInstance.IncrementAchievement(AVAchievementID.AchievementType.UnlockErica, 1);
     }
 }

@@ -45,6 +45,6 @@ public class SantaToken : Tokens
 	public override void MaxedOut()
 	{
 		CanReceive = false;
-		CharacterData.GetDataForID(15).Unlock(0);
+		CharacterData.GetDataForID(BMXCharacterBikeIds.SANTA).Unlock(0);
 	}
 }

@@ -45,6 +45,6 @@ public class SkeletonToken : Tokens
 	public override void MaxedOut()
 	{
 		CanReceive = false;
-		CharacterData.GetDataForID(16).Unlock(0);
+		CharacterData.GetDataForID(BMXCharacterBikeIds.SKELETON).Unlock(0);
 	}
 }
