@@ -159,7 +159,7 @@ public class DailyTaskManager : MonoBehaviour {
         return CurrentDay >= 30 ? 29 : CurrentDay;
     }
 
-    public int GetDaysCompleted2()
+    public int GetDaysCompletedUncapped()
     {
         return CurrentDay;
     }

@@ -61,7 +61,7 @@ public class DailyTaskPanel : MonoBehaviour {
         PositionPrizes();
             
         // complete tick
-        if (DailyTaskManager.Manager.GetDaysCompleted2() > (day))
+        if (DailyTaskManager.Manager.GetDaysCompletedUncapped() > (day))
         {
             CompleteTick.SetActive(true);
         }

@@ -8,7 +8,7 @@ public class DailyTaskPanelBig : DailyTaskPanel {
     public void UpdateInfo(int day)
     {
         // complete tick
-        if (DailyTaskManager.Manager.GetDaysCompleted2() > (day))
+        if (DailyTaskManager.Manager.GetDaysCompletedUncapped() > (day))
         {
             CompleteTick.SetActive(true);
         }

@@ -28,7 +28,7 @@ public class MenuDailyTask : IMenu
 			Prize.text = Math.Abs(num) + text;
 			// Ticks panel pos once more than pos days are done, so with 2 days done panels 0 and 1
 			// are ticked.
-			if (DailyTaskManager.Manager.GetDaysCompleted2() > pos)
+			if (DailyTaskManager.Manager.GetDaysCompletedUncapped() > pos)
 			{
 				CompleteTick.SetActive(true);
 			}
