@@ -139,7 +139,7 @@ public class BMXCharaceBikeManager : MonoBehaviour
             };
             // Every Insert uses the current Count as its index, so it behaves like Add. The index
             // is the slot number callers pass as pos.
-            m_CharacterAssetData.Insert(0, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.BMX_BOY, item);
         }
 
         {
@@ -147,14 +147,14 @@ public class BMXCharaceBikeManager : MonoBehaviour
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.ERIC},
            };
-            m_CharacterAssetData.Insert(1, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.ERIC, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.TRENDY_BOY},
            };
-            m_CharacterAssetData.Insert(2, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.TRENDY_BOY, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
@@ -162,98 +162,98 @@ public class BMXCharaceBikeManager : MonoBehaviour
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_GIRL_CHAR},
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_GIRL_CHAR_UNICORN},
            };
-            m_CharacterAssetData.Insert(3, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.BMX_GIRL, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.NINJA},
            };
-            m_CharacterAssetData.Insert(4, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.NINJA, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.DAREDEVIL},
            };
-            m_CharacterAssetData.Insert(5, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.DAREDEVIL, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.CHEETAH},
            };
-            m_CharacterAssetData.Insert(6, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.CHEETAH, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.ROBOT},
            };
-            m_CharacterAssetData.Insert(7, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.ROBOT, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.KATNISS},
            };
-            m_CharacterAssetData.Insert(8, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.SAM, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.MONKEY},
            };
-            m_CharacterAssetData.Insert(9, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.MONKEY, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.ERICA},
            };
-            m_CharacterAssetData.Insert(10, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.ERICA, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.COREY},
            };
-            m_CharacterAssetData.Insert(11, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.COREY, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.WRESTLER},
            };
-            m_CharacterAssetData.Insert(12, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.WRESTLER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BABYMETAL},
            };
-            m_CharacterAssetData.Insert(13, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.BABYMETAL, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.FOOTBALLER},
            };
-            m_CharacterAssetData.Insert(14, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.FOOTBALLER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.SANTA},
            };
-            m_CharacterAssetData.Insert(15, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.SANTA, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.SKELETON},
            };
-            m_CharacterAssetData.Insert(16, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.SKELETON, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
@@ -262,21 +262,21 @@ public class BMXCharaceBikeManager : MonoBehaviour
            };
             // Characters have 20 slots (0 to 19), while bikes and gliders have 18, so character
             // indices from 17 up have no matching bike or glider.
-            m_CharacterAssetData.Insert(17, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.SKELETON_MENU, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.MOTO},
            };
-            m_CharacterAssetData.Insert(18, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.MOTO, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.COWBOY},
            };
-            m_CharacterAssetData.Insert(19, item);
+            m_CharacterAssetData.Insert(BMXCharacterBikeIds.COWBOY, item);
         }
 
 
@@ -288,7 +288,7 @@ public class BMXCharaceBikeManager : MonoBehaviour
            };
             // The bike order (Boy, Eric, Girl, Ninja, Cheetah, Daredevil, Hipster, Robot) follows
             // BikeData.CharacterId, not the character list order.
-            m_BikeAssetData.Insert(0, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_BOY_BIKE, item);
         }
 
         {
@@ -296,119 +296,119 @@ public class BMXCharaceBikeManager : MonoBehaviour
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_ERIC_BIKE},
            };
-            m_BikeAssetData.Insert(1, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_ERIC_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_GIRL_BIKE},
            };
-            m_BikeAssetData.Insert(2, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_GIRL_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_NINJA},
            };
-            m_BikeAssetData.Insert(3, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_NINJA_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_CHEETAH_BIKE},
            };
-            m_BikeAssetData.Insert(4, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_CHEETAH_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_DAREDEVIL_BIKE},
            };
-            m_BikeAssetData.Insert(5, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_DAREDEVIL_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_HIPSTER_BIKE},
            };
-            m_BikeAssetData.Insert(6, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_HIPSTER_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_ROBOT_BIKE},
            };
-            m_BikeAssetData.Insert(7, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_ROBOT_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_KATNISS_BIKE},
            };
-            m_BikeAssetData.Insert(8, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BMX_SAM_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_MONKEY_BIKE},
            };
-            m_BikeAssetData.Insert(9, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.MONKEY_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_ERICA_BIKE},
            };
-            m_BikeAssetData.Insert(10, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.ERICA_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_COREY_BIKE},
            };
-            m_BikeAssetData.Insert(11, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.COREY_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_WRESTLER_BIKE},
            };
-            m_BikeAssetData.Insert(12, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.WRESTLER_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_BABYMETAL_BIKE},
            };
-            m_BikeAssetData.Insert(13, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.BABYMETAL_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_FOOTBALLER_BIKE},
            };
-            m_BikeAssetData.Insert(14, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.FOOTBALLER_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_SANTA_BIKE},
            };
-            m_BikeAssetData.Insert(15, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.SANTA_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_SKELETON_BIKE},
            };
-            m_BikeAssetData.Insert(16, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.SKELETON_BIKE, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_COWBOY_BIKE},
            };
-            m_BikeAssetData.Insert(17, item);
+            m_BikeAssetData.Insert(BMXCharacterBikeIds.COWBOY_BIKE, item);
         }
 
 
@@ -418,126 +418,126 @@ public class BMXCharaceBikeManager : MonoBehaviour
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_BOY_GLIDER},
            };
-            m_GliderAssetData.Insert(0, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_BOY_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
             {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_ERIC_GLIDER},
             };
-            m_GliderAssetData.Insert(1, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_ERIC_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_GIRL_GLIDER},
            };
-            m_GliderAssetData.Insert(2, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_GIRL_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_NINJA_GLIDER},
            };
-            m_GliderAssetData.Insert(3, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_NINJA_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_CHEETAH_GLIDER},
            };
-            m_GliderAssetData.Insert(4, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_CHEETAH_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_DAREDEVIL_GLIDER},
            };
-            m_GliderAssetData.Insert(5, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_DAREDEVIL_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_HIPSTER_GLIDER},
            };
-            m_GliderAssetData.Insert(6, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_HIPSTER_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_ROBOT_GLIDER},
            };
-            m_GliderAssetData.Insert(7, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BMX_ROBOT_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_KATNISS_GLIDER},
            };
-            m_GliderAssetData.Insert(8, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.SAM_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_MONKEY_GLIDER},
            };
-            m_GliderAssetData.Insert(9, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.MONKEY_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_ERICA_GLIDER},
            };
-            m_GliderAssetData.Insert(10, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.ERICA_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_COREY_GLIDER},
            };
-            m_GliderAssetData.Insert(11, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.COREY_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_WRESTLER_GLIDER},
            };
-            m_GliderAssetData.Insert(12, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.WRESTLER_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_BABYMETAL_GLIDER},
            };
-            m_GliderAssetData.Insert(13, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.BABYMETAL_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_FOOTBALLER_GLIDER},
            };
-            m_GliderAssetData.Insert(14, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.FOOTBALLER_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_SANTA_GLIDER},
            };
-            m_GliderAssetData.Insert(15, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.SANTA_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_SKELETON_GLIDER},
            };
-            m_GliderAssetData.Insert(16, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.SKELETON_GLIDER, item);
         }
         {
             BMXCharacterAssetData[] item = new BMXCharacterAssetData[]
            {
                 new BMXCharacterAssetData(){Path = BMXBikeCharacterPrefabPaths.BMX_COWBOY_GLIDER},
            };
-            m_GliderAssetData.Insert(17, item);
+            m_GliderAssetData.Insert(BMXCharacterBikeIds.COWBOY_GLIDER, item);
         }
 
     }
