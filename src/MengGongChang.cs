@@ -3,7 +3,7 @@ using UnityEngine;
 public class MengGongChang 
 {
 
-    #region Ersansan
+    #region MengGongChang
 
     /// <summary>
     /// Starts at 0, so no full video plays in the first 30 seconds of unscaled time.
@@ -16,8 +16,7 @@ public class MengGongChang
     {
         get
         {
-            int fullScreenLimitTime = 30;
-            return fullScreenLimitTime;
+            return 30;
         }
     }
 

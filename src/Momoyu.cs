@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Momoyu
 {
-    #region Ersansan
+    #region Momoyu
 
     /// <summary>
     /// Starts at -300, so the first interstitial is allowed at once.
