@@ -122,26 +122,26 @@ public static class GameScene
 		box.transform.localPosition = (start + end) * 0.5f - rotation * Vector3.up * 0.5f;
 	}
 
-	/// <summary>Scene settings that a job needs beyond the code's defaults.</summary>
+	/// <summary>Scene settings that play needs beyond the code's defaults.</summary>
 	static void Configure()
 	{
 		// The consent form's panel is hidden in the scene until the form is shown.
 		((GameObject)Program.Member(Get("NMenuManager"), "consentFormObj")).SetActive(false);
 		// So is the pause's banner, with its continue button, until a run pauses.
 		((GameObject)Program.Member(Get("NMenuManager"), "BigBannerObj")).SetActive(false);
-		// Job 14: the revive's white flash is a sprite that fades.
+		// The revive's white flash is a sprite that fades.
 		((GameObject)Program.Member(Get("NMenuManager"), "ResurrectionWhiteBack")).AddComponent<tk2dSprite>();
 		foreach (Component c in scene.Values)
 		{
 			Nest(c, 0);
 		}
-		// Job 21: the mystery card menu plays clips on its starburst and on each card.
+		// The mystery card menu plays clips on its starburst and on each card.
 		((GameObject)Program.Member(Get("MenuMysteryCard"), "Starburst")).AddComponent<Animation>();
 		foreach (object card in (Array)Program.Member(Get("MenuMysteryCard"), "Cards"))
 		{
 			((GameObject)Program.Member(card, "Card")).AddComponent<Animation>();
 		}
-		// Job 25: the template award panel that a caller hands to AwardManager.basePanel.
+		// The template award panel that a caller hands to AwardManager.basePanel.
 		Component awardPanel = new GameObject("AwardPanel").AddComponent(T("AwardPanel"));
 		Fill(awardPanel, awardPanel.gameObject, 1);
 		// The obstacle prefabs get a plain box on a child, where the crash code looks for it: a rider runs into the
@@ -160,14 +160,14 @@ public static class GameScene
 			box.tag = f.Name.StartsWith("Grind") ? "Grind" : f.Name == "SpringPlatform" ? "Spring" : f.Name.StartsWith("SceneryRamp") ? "Ramp" : "Untagged";
 			prefab.tag = f.Name.StartsWith("SceneryPipe") ? "Pipe" : "Untagged";
 		}
-		// Job 13: the super boost's helicopter plays its "Chopper" clips, the bonus blast's rocket its own.
+		// The super boost's helicopter plays its "Chopper" clips, the bonus blast's rocket its own.
 		((GameObject)Program.Member(Get("BoostHelicopter"), "HelicopterPrefab")).AddComponent<Animation>();
 		((GameObject)T("BaseGamePlayer").GetField("PlayerDeathRocketPrefab").GetValue(Get("GamePlayer"))).AddComponent<Animation>();
 		// The daily word's letter prefab carries the material that shows its letter.
 		Component letter = new GameObject("Letter").AddComponent(T("LetterMaterial"));
 		letter.GetType().GetField("letterMat").SetValue(letter, new Material(Shader.Find("Unlit/Texture")));
 		letter.transform.parent = ((GameObject)Program.Member(Get("DailyTaskManager"), "LetterPrefab")).transform;
-		// The shop's rows (jobs 17, 18): the four consumables, the four upgrades, and one store product per in-app row.
+		// The shop's rows: the four consumables, the four upgrades, and one store product per in-app row.
 		Component shop = Get("MenuShop");
 		string[] rows = { "SuperBoost", "Helmet", "BonusBlast", "MysteryCard", "Magnet", "Double_Jump", "Score_Doubler", "Glider" };
 		for (int i = 0; i < 8; i++)
@@ -180,7 +180,7 @@ public static class GameScene
 		{
 			inApps.GetValue(i).GetType().GetField("inAppArrayPos").SetValue(inApps.GetValue(i), i);
 		}
-		// The resource pack row is the daredevil pack (product 9, rider 5), as its popup sells it (job 18).
+		// The resource pack row is the daredevil pack (product 9, rider 5), as its popup sells it.
 		foreach (object pack in (Array)Program.Member(shop, "ResourceItems"))
 		{
 			pack.GetType().GetField("inAppArrayPos").SetValue(pack, 9);
@@ -195,8 +195,8 @@ public static class GameScene
 		}
 	}
 
-	// The objects that the code shows and hides with a button or label of another name: the revive's offers (job 14),
-	// the like buttons' reward panels (job 20), a house ad's holder, the pause's banner, the tutorial's prompt, the
+	// The objects that the code shows and hides with a button or label of another name: the revive's offers,
+	// the like buttons' reward panels, a house ad's holder, the pause's banner, the tutorial's prompt, the
 	// glider's bar and a power-up button's count.
 	static readonly Dictionary<string, string> Holders = new Dictionary<string, string>
 	{

@@ -123,7 +123,7 @@ public static class Program
 		Type type = GameScene.T(parts[0]);
 		UnityEngine.Object owner = type == null ? null : UnityEngine.Object.FindObjectsOfType(type).FirstOrDefault();
 		object value = owner == null || parts.Length < 2 ? null : Member(owner, parts[1]);
-		// A button inside a list of items (job 17, the shop's rows): e.g. MenuShop.ConsumableItems.1.BuyButton.
+		// A button inside a list of items (the shop's rows): e.g. MenuShop.ConsumableItems.1.BuyButton.
 		for (int i = 2; value != null && i < parts.Length; i++)
 		{
 			value = value is Array list && int.TryParse(parts[i], out int n) ? (n < list.Length ? list.GetValue(n) : null) : Member(value, parts[i]);

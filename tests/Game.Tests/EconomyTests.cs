@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17-20: the shop, in-app purchases, riders and bikes, free gems and coins.</summary>
+/// <summary>The shop, in-app purchases, riders and bikes, free gems and coins.</summary>
 public class EconomyTests
 {
 	/// <summary>A new player's first run, left through the pause menu: the second main menu, its what's-new popup closed.</summary>

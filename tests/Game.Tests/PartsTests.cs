@@ -9,7 +9,7 @@ public class PartsTests
 {
 	/// <summary>
 	/// A new player's first run, left through the pause menu: the main menu, with its what's-new popup on top. With
-	/// tutorialDone the tutorial counts as finished during that run (job 16 plays it), so the next road is the city's.
+	/// tutorialDone the tutorial counts as finished during that run, so the next road is the city's.
 	/// </summary>
 	static TestGame ReturningPlayer(bool tutorialDone = false)
 	{

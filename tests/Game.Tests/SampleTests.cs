@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The sample and helper parts nothing in the game opens, created as a caller would (job 30's kind).</summary>
+/// <summary>The sample and helper parts nothing in the game opens, created as a caller would.</summary>
 public class SampleTests
 {
 	[Fact]
