@@ -28,7 +28,7 @@ public static class GameScene
 
 	public static readonly Assembly Game = Assembly.Load("Assembly-CSharp");
 
-	public static Type T(string name)
+	public static Type FindType(string name)
 	{
 		return Game.GetType(name) ?? typeof(GameObject).Assembly.GetType(name);
 	}
@@ -44,10 +44,10 @@ public static class GameScene
 		var camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
-		scene[T("csSmoothFollow")] = camera.AddComponent(T("csSmoothFollow"));
+		scene[FindType("csSmoothFollow")] = camera.AddComponent(FindType("csSmoothFollow"));
 		foreach (string name in SceneComponents)
 		{
-			Type type = T(name);
+			Type type = FindType(name);
 			if (type == null || scene.ContainsKey(type))
 			{
 				continue;
@@ -79,8 +79,8 @@ public static class GameScene
 		}
 		if (path.StartsWith("Characters/"))
 		{
-			go.AddComponent(T("HelmetController"));
-			go.AddComponent(T("JetpackController"));
+			go.AddComponent(FindType("HelmetController"));
+			go.AddComponent(FindType("JetpackController"));
 		}
 		if (path.StartsWith("Bikes/"))
 		{
@@ -142,7 +142,7 @@ public static class GameScene
 			((GameObject)Program.Member(card, "Card")).AddComponent<Animation>();
 		}
 		// The template award panel that a caller hands to AwardManager.basePanel.
-		Component awardPanel = new GameObject("AwardPanel").AddComponent(T("AwardPanel"));
+		Component awardPanel = new GameObject("AwardPanel").AddComponent(FindType("AwardPanel"));
 		Fill(awardPanel, awardPanel.gameObject, 1);
 		// The obstacle prefabs get a plain box on a child, where the crash code looks for it: a rider runs into the
 		// solid ones, jumps the low ones, slides under the duck ones (layer 15), rides ramps (layer 9), springs and rails.
@@ -162,9 +162,9 @@ public static class GameScene
 		}
 		// The super boost's helicopter plays its "Chopper" clips, the bonus blast's rocket its own.
 		((GameObject)Program.Member(Get("BoostHelicopter"), "HelicopterPrefab")).AddComponent<Animation>();
-		((GameObject)T("BaseGamePlayer").GetField("PlayerDeathRocketPrefab").GetValue(Get("GamePlayer"))).AddComponent<Animation>();
+		((GameObject)FindType("BaseGamePlayer").GetField("PlayerDeathRocketPrefab").GetValue(Get("GamePlayer"))).AddComponent<Animation>();
 		// The daily word's letter prefab carries the material that shows its letter.
-		Component letter = new GameObject("Letter").AddComponent(T("LetterMaterial"));
+		Component letter = new GameObject("Letter").AddComponent(FindType("LetterMaterial"));
 		letter.GetType().GetField("letterMat").SetValue(letter, new Material(Shader.Find("Unlit/Texture")));
 		letter.transform.parent = ((GameObject)Program.Member(Get("DailyTaskManager"), "LetterPrefab")).transform;
 		// The shop's rows: the four consumables, the four upgrades, and one store product per in-app row.
@@ -173,7 +173,7 @@ public static class GameScene
 		for (int i = 0; i < 8; i++)
 		{
 			object row = ((Array)Program.Member(shop, i < 4 ? "ConsumableItems" : "PowerupItems")).GetValue(i % 4);
-			row.GetType().GetField("itemType").SetValue(row, Enum.Parse(T("MenuShop+ItemType"), rows[i]));
+			row.GetType().GetField("itemType").SetValue(row, Enum.Parse(FindType("MenuShop+ItemType"), rows[i]));
 		}
 		Array inApps = (Array)Program.Member(shop, "InAppItems");
 		for (int i = 0; i < inApps.Length; i++)
@@ -184,10 +184,10 @@ public static class GameScene
 		foreach (object pack in (Array)Program.Member(shop, "ResourceItems"))
 		{
 			pack.GetType().GetField("inAppArrayPos").SetValue(pack, 9);
-			pack.GetType().GetField("CharacterId").SetValue(pack, Enum.ToObject(T("BMXCharacterBikeIds+Characters"), 5));
+			pack.GetType().GetField("CharacterId").SetValue(pack, Enum.ToObject(FindType("BMXCharacterBikeIds+Characters"), 5));
 		}
 		// Music plays under every menu but the pause menu, whose low-pass filter marks the pause.
-		foreach (Component c in scene.Values.Where(c => T("IMenu").IsInstanceOfType(c)))
+		foreach (Component c in scene.Values.Where(c => FindType("IMenu").IsInstanceOfType(c)))
 		{
 			bool pause = c.GetType().Name == "MenuPause";
 			c.GetType().GetField("ShouldPlayMusic").SetValue(c, !pause);
@@ -231,7 +231,7 @@ public static class GameScene
 
 	public static Component Get(string typeName)
 	{
-		Type type = T(typeName);
+		Type type = FindType(typeName);
 		return type != null && scene.TryGetValue(type, out Component c) ? c : null;
 	}
 

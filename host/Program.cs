@@ -120,7 +120,7 @@ public static class Program
 	static void Tap(string target)
 	{
 		string[] parts = target.Split('.');
-		Type type = GameScene.T(parts[0]);
+		Type type = GameScene.FindType(parts[0]);
 		UnityEngine.Object owner = type == null ? null : UnityEngine.Object.FindObjectsOfType(type).FirstOrDefault();
 		object value = owner == null || parts.Length < 2 ? null : Member(owner, parts[1]);
 		// A button inside a list of items (the shop's rows): e.g. MenuShop.ConsumableItems.1.BuyButton.
@@ -156,7 +156,7 @@ public static class Program
 	{
 		for (; t != null; t = t.parent)
 		{
-			Component menu = t.GetComponent(GameScene.T("IMenu"));
+			Component menu = t.GetComponent(GameScene.FindType("IMenu"));
 			if (menu != null && !(bool)menu.GetType().GetMethod("IsPanelShowing").Invoke(menu, null))
 			{
 				return true;
@@ -172,7 +172,7 @@ public static class Program
 		Component manager = GameScene.Get("NMenuManager");
 		var stack = ((IEnumerable)Member(manager, "MenuStack")).Cast<Component>().ToList();
 		lines.AppendLine("menus: " + (stack.Count == 0 ? "(none)" : string.Join(" < ", stack.Select(m => m.GetType().Name))));
-		foreach (Component box in UnityEngine.Object.FindObjectsOfType(GameScene.T("AVMsgBoxDialog")).Cast<Component>())
+		foreach (Component box in UnityEngine.Object.FindObjectsOfType(GameScene.FindType("AVMsgBoxDialog")).Cast<Component>())
 		{
 			stack.Insert(0, box);
 		}
@@ -186,8 +186,8 @@ public static class Program
 				}
 			}
 		}
-		Type data = GameScene.T("GameData");
-		Type player = GameScene.T("PlayerData");
+		Type data = GameScene.FindType("GameData");
+		Type player = GameScene.FindType("PlayerData");
 		Component rider = GameScene.Get("GamePlayer");
 		lines.Append("run: state=" + Member(data, "GameState", true) + " rider=" + Member(rider, "currentPlayerState")
 			+ " score=" + Convert.ToInt32(Member(data, "ScoreThisRun", true)) + " distance=" + Member(data, "DistanceThisRun", true)
