@@ -189,14 +189,15 @@ public static class Program
 		Type data = GameScene.FindType("GameData");
 		Type player = GameScene.FindType("PlayerData");
 		Component rider = GameScene.Get("GamePlayer");
-		lines.Append("run: state=" + Member(data, "GameState", true) + " rider=" + Member(rider, "currentPlayerState")
-			+ " score=" + Convert.ToInt32(Member(data, "ScoreThisRun", true)) + " distance=" + Member(data, "DistanceThisRun", true)
-			+ " coins=" + Member(data, "CoinsCollectedOnRun", true) + " | bank coins=" + Member(player, "Coins", true) + " gems=" + Member(player, "Gems", true)
-			+ " best=" + Member(data, "BestScore", true));
+		lines.Append("run: state=" + StaticMember(data, "GameState") + " rider=" + Member(rider, "currentPlayerState")
+			+ " score=" + Convert.ToInt32(StaticMember(data, "ScoreThisRun")) + " distance=" + StaticMember(data, "DistanceThisRun")
+			+ " coins=" + StaticMember(data, "CoinsCollectedOnRun") + " | bank coins=" + StaticMember(player, "Coins") + " gems=" + StaticMember(player, "Gems")
+			+ " best=" + StaticMember(data, "BestScore"));
 		return lines.ToString();
 	}
 
-	static object Member(Type type, string name, bool isStatic)
+	/// <summary>A static field or property of the type.</summary>
+	static object StaticMember(Type type, string name)
 	{
 		const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		return type.GetField(name, flags)?.GetValue(null) ?? type.GetProperty(name, flags)?.GetValue(null);
