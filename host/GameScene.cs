@@ -170,7 +170,7 @@ public static class GameScene
 		// The shop's rows: the four consumables, the four upgrades, and one store product per in-app row.
 		Component shop = Get("MenuShop");
 		string[] rows = { "SuperBoost", "Helmet", "BonusBlast", "MysteryCard", "Magnet", "Double_Jump", "Score_Doubler", "Glider" };
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < rows.Length; i++)
 		{
 			object row = ((Array)Program.Member(shop, i < 4 ? "ConsumableItems" : "PowerupItems")).GetValue(i % 4);
 			row.GetType().GetField("itemType").SetValue(row, Enum.Parse(FindType("MenuShop+ItemType"), rows[i]));
@@ -180,11 +180,11 @@ public static class GameScene
 		{
 			inApps.GetValue(i).GetType().GetField("inAppArrayPos").SetValue(inApps.GetValue(i), i);
 		}
-		// The resource pack row is the daredevil pack (product 9, rider 5), as its popup sells it.
+		// The resource pack row is the daredevil pack (store product 9 and the daredevil rider), as its popup sells it.
 		foreach (object pack in (Array)Program.Member(shop, "ResourceItems"))
 		{
 			pack.GetType().GetField("inAppArrayPos").SetValue(pack, 9);
-			pack.GetType().GetField("CharacterId").SetValue(pack, Enum.ToObject(FindType("BMXCharacterBikeIds+Characters"), 5));
+			pack.GetType().GetField("CharacterId").SetValue(pack, Enum.Parse(FindType("BMXCharacterBikeIds+Characters"), "DAREDEVIL"));
 		}
 		// Music plays under every menu but the pause menu, whose low-pass filter marks the pause.
 		foreach (Component c in scene.Values.Where(c => FindType("IMenu").IsInstanceOfType(c)))
