@@ -463,7 +463,8 @@ namespace UnityEngine
 			t = Clamp01(t);
 			t = -2f * t * t * t + 3f * t * t;
 			return to * t + from * (1f - t);
-		}	}
+		}
+	}
 
 	public static class Random
 	{
