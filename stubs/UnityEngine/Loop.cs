@@ -665,9 +665,9 @@ namespace UnityEngine
 			{
 				srcRoot = g;
 			}
-			else if (original is Component c0)
+			else if (original is Component component)
 			{
-				srcRoot = c0.go;
+				srcRoot = component.go;
 			}
 			else if (original is Material mat)
 			{
@@ -769,9 +769,9 @@ namespace UnityEngine
 			}
 			foreach (Transform ch in src.transformRef.children)
 			{
-				GameObject cc = CloneTree(ch.go, map, pairs);
-				cc.transformRef.parentRef = go.transformRef;
-				go.transformRef.children.Add(cc.transformRef);
+				GameObject childCopy = CloneTree(ch.go, map, pairs);
+				childCopy.transformRef.parentRef = go.transformRef;
+				go.transformRef.children.Add(childCopy.transformRef);
 			}
 			return go;
 		}

@@ -84,25 +84,25 @@ namespace UnityEngine
 			Vector3 o = inv * (origin - b.WorldCenter);
 			Vector3 d = inv * dir;
 			Vector3 h = b.HalfExtents;
-			float[] oo = { o.x, o.y, o.z };
-			float[] dd = { d.x, d.y, d.z };
-			float[] hh = { h.x, h.y, h.z };
+			float[] originAxes = { o.x, o.y, o.z };
+			float[] dirAxes = { d.x, d.y, d.z };
+			float[] halfAxes = { h.x, h.y, h.z };
 			float tmin = float.NegativeInfinity;
 			float tmax = float.PositiveInfinity;
 			int axis = -1;
 			float sign = 0f;
 			for (int i = 0; i < 3; i++)
 			{
-				if (Math.Abs(dd[i]) < 1e-9f)
+				if (Math.Abs(dirAxes[i]) < 1e-9f)
 				{
-					if (Math.Abs(oo[i]) > hh[i])
+					if (Math.Abs(originAxes[i]) > halfAxes[i])
 					{
 						return false;
 					}
 					continue;
 				}
-				float t1 = (-hh[i] - oo[i]) / dd[i];
-				float t2 = (hh[i] - oo[i]) / dd[i];
+				float t1 = (-halfAxes[i] - originAxes[i]) / dirAxes[i];
+				float t2 = (halfAxes[i] - originAxes[i]) / dirAxes[i];
 				if (t1 > t2)
 				{
 					float tmp = t1;
@@ -113,7 +113,7 @@ namespace UnityEngine
 				{
 					tmin = t1;
 					axis = i;
-					sign = dd[i] > 0f ? -1f : 1f;
+					sign = dirAxes[i] > 0f ? -1f : 1f;
 				}
 				if (t2 < tmax)
 				{
