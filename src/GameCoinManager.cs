@@ -60,24 +60,24 @@ public class GameCoinManager : MonoBehaviour
 	/// </summary>
 	public void OnUpdate()
 	{
-		rot += 180f * Time.deltaTime;
-		Quaternion rot2 = Quaternion.Euler(0f, rot, 0f);
+		rot += RotationSpeed * Time.deltaTime;
+		Quaternion rotation = Quaternion.Euler(0f, rot, 0f);
 		// Previous can be null at the start of a run; NeighbourN is not checked and is expected to
 		// exist.
 		if (GameData.PlayerCurrentCell.Previous != null)
 		{
-			for (int num = GameData.PlayerCurrentCell.Previous.m_Coins.Count - 1; num >= 0; num--)
+			for (int i = GameData.PlayerCurrentCell.Previous.m_Coins.Count - 1; i >= 0; i--)
 			{
-				GameData.PlayerCurrentCell.Previous.m_Coins[num].UpdateCoin(Time.deltaTime, rot2, rot);
+				GameData.PlayerCurrentCell.Previous.m_Coins[i].UpdateCoin(Time.deltaTime, rotation, rot);
 			}
 		}
-		for (int num2 = GameData.PlayerCurrentCell.m_Coins.Count - 1; num2 >= 0; num2--)
+		for (int i = GameData.PlayerCurrentCell.m_Coins.Count - 1; i >= 0; i--)
 		{
-			GameData.PlayerCurrentCell.m_Coins[num2].UpdateCoin(Time.deltaTime, rot2, rot);
+			GameData.PlayerCurrentCell.m_Coins[i].UpdateCoin(Time.deltaTime, rotation, rot);
 		}
-        for (int num3 = GameData.PlayerCurrentCell.NeighbourN.m_Coins.Count - 1; num3 >= 0; num3--)
+        for (int i = GameData.PlayerCurrentCell.NeighbourN.m_Coins.Count - 1; i >= 0; i--)
         {
-            GameData.PlayerCurrentCell.NeighbourN.m_Coins[num3].UpdateCoin(Time.deltaTime, rot2, rot);
+            GameData.PlayerCurrentCell.NeighbourN.m_Coins[i].UpdateCoin(Time.deltaTime, rotation, rot);
         }
     }
 
