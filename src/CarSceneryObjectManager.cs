@@ -92,27 +92,27 @@ public class CarSceneryObjectManager : MonoBehaviour
 		Vector3 cellPosition = this.CurrentCell.CellPosition;
 		// Maps Timer 0..1 to -19.995..+19.995, centred on the cell. North and South cells move
 		// cars along x, and East and West cells along z.
-		float num = car.Timer * 39.99f - 19.995f;
+		float offset = car.Timer * 39.99f - 19.995f;
 		switch (this.CurrentCell.CellDirection)
 		{
 		case enCellDir.North:
 		{
-			cellPosition.x += num;
+			cellPosition.x += offset;
 			break;
 		}
 		case enCellDir.East:
 		{
-			cellPosition.z += num;
+			cellPosition.z += offset;
 			break;
 		}
 		case enCellDir.West:
 		{
-			cellPosition.z += num;
+			cellPosition.z += offset;
 			break;
 		}
 		case enCellDir.South:
 		{
-			cellPosition.x += num;
+			cellPosition.x += offset;
 			break;
 		}
 		}

@@ -19,29 +19,29 @@ public class CellCollisionManager : MonoBehaviour
 			{
 				// This is half the cell length: a Length of 0 maps to z +19.995 and a Length of 1
 				// to z -19.995.
-				float num = 19.995f;
+				float halfLength = 19.995f;
 				// Lean is negated, so a positive Lean sits on negative local x.
-				Vector3 vector = new Vector3(-cellCollisionArea.LeanStart, 0f, Mathf.Lerp(num, -num, cellCollisionArea.LengthStart)) + base.transform.position;
-				vector = this.RotateAroundPoint(vector, base.transform.position, base.transform.rotation);
+				Vector3 bottomCorner = new Vector3(-cellCollisionArea.LeanStart, 0f, Mathf.Lerp(halfLength, -halfLength, cellCollisionArea.LengthStart)) + base.transform.position;
+				bottomCorner = this.RotateAroundPoint(bottomCorner, base.transform.position, base.transform.rotation);
 				// The top corner sits 0.6 above the base.
-				Vector3 vector2 = new Vector3(-cellCollisionArea.LeanEnd, 0.6f, Mathf.Lerp(num, -num, cellCollisionArea.LengthEnd)) + base.transform.position;
-				vector2 = this.RotateAroundPoint(vector2, base.transform.position, base.transform.rotation);
+				Vector3 topCorner = new Vector3(-cellCollisionArea.LeanEnd, 0.6f, Mathf.Lerp(halfLength, -halfLength, cellCollisionArea.LengthEnd)) + base.transform.position;
+				topCorner = this.RotateAroundPoint(topCorner, base.transform.position, base.transform.rotation);
 				// Any colour set in the Inspector is replaced with yellow on every draw.
 				cellCollisionArea.color = new Color(1f, 1f, 0f);
 				Gizmos.color = cellCollisionArea.color;
 				// Edges run along the world axes between the two rotated corners.
-				Gizmos.DrawLine(new Vector3(vector.x, vector.y, vector.z), new Vector3(vector.x, vector.y, vector2.z));
-				Gizmos.DrawLine(new Vector3(vector.x, vector.y, vector2.z), new Vector3(vector2.x, vector.y, vector2.z));
-				Gizmos.DrawLine(new Vector3(vector2.x, vector.y, vector2.z), new Vector3(vector2.x, vector.y, vector.z));
-				Gizmos.DrawLine(new Vector3(vector2.x, vector.y, vector.z), new Vector3(vector.x, vector.y, vector.z));
-				Gizmos.DrawLine(new Vector3(vector.x, vector2.y, vector.z), new Vector3(vector.x, vector2.y, vector2.z));
-				Gizmos.DrawLine(new Vector3(vector.x, vector2.y, vector2.z), new Vector3(vector2.x, vector2.y, vector2.z));
-				Gizmos.DrawLine(new Vector3(vector2.x, vector2.y, vector2.z), new Vector3(vector2.x, vector2.y, vector.z));
-				Gizmos.DrawLine(new Vector3(vector2.x, vector2.y, vector.z), new Vector3(vector.x, vector2.y, vector.z));
-				Gizmos.DrawLine(new Vector3(vector.x, vector.y, vector.z), new Vector3(vector.x, vector2.y, vector.z));
-				Gizmos.DrawLine(new Vector3(vector2.x, vector.y, vector.z), new Vector3(vector2.x, vector2.y, vector.z));
-				Gizmos.DrawLine(new Vector3(vector.x, vector.y, vector2.z), new Vector3(vector.x, vector2.y, vector2.z));
-				Gizmos.DrawLine(new Vector3(vector2.x, vector.y, vector2.z), new Vector3(vector2.x, vector2.y, vector2.z));
+				Gizmos.DrawLine(new Vector3(bottomCorner.x, bottomCorner.y, bottomCorner.z), new Vector3(bottomCorner.x, bottomCorner.y, topCorner.z));
+				Gizmos.DrawLine(new Vector3(bottomCorner.x, bottomCorner.y, topCorner.z), new Vector3(topCorner.x, bottomCorner.y, topCorner.z));
+				Gizmos.DrawLine(new Vector3(topCorner.x, bottomCorner.y, topCorner.z), new Vector3(topCorner.x, bottomCorner.y, bottomCorner.z));
+				Gizmos.DrawLine(new Vector3(topCorner.x, bottomCorner.y, bottomCorner.z), new Vector3(bottomCorner.x, bottomCorner.y, bottomCorner.z));
+				Gizmos.DrawLine(new Vector3(bottomCorner.x, topCorner.y, bottomCorner.z), new Vector3(bottomCorner.x, topCorner.y, topCorner.z));
+				Gizmos.DrawLine(new Vector3(bottomCorner.x, topCorner.y, topCorner.z), new Vector3(topCorner.x, topCorner.y, topCorner.z));
+				Gizmos.DrawLine(new Vector3(topCorner.x, topCorner.y, topCorner.z), new Vector3(topCorner.x, topCorner.y, bottomCorner.z));
+				Gizmos.DrawLine(new Vector3(topCorner.x, topCorner.y, bottomCorner.z), new Vector3(bottomCorner.x, topCorner.y, bottomCorner.z));
+				Gizmos.DrawLine(new Vector3(bottomCorner.x, bottomCorner.y, bottomCorner.z), new Vector3(bottomCorner.x, topCorner.y, bottomCorner.z));
+				Gizmos.DrawLine(new Vector3(topCorner.x, bottomCorner.y, bottomCorner.z), new Vector3(topCorner.x, topCorner.y, bottomCorner.z));
+				Gizmos.DrawLine(new Vector3(bottomCorner.x, bottomCorner.y, topCorner.z), new Vector3(bottomCorner.x, topCorner.y, topCorner.z));
+				Gizmos.DrawLine(new Vector3(topCorner.x, bottomCorner.y, topCorner.z), new Vector3(topCorner.x, topCorner.y, topCorner.z));
 			}
 		}
 	}
