@@ -652,9 +652,9 @@ public class BaseGamePlayer : MonoBehaviour
 			else
 			{
 				// A dead rider sinks at 3 units per second onto the ground below and is snapped up
-				// if below it. The mask has the same value as m_BreakableLayerMask.
-				Vector3 origin = new Vector3(PlayerTransform.position.x, PlayerTransform.position.y + 0.55f, m_GamePlayer.Position.z - 1f);
-				int layerMask = -8193;
+				// if below it.
+				Vector3 origin = new Vector3(PlayerTransform.position.x, PlayerTransform.position.y + RAY_HEIGHT, m_GamePlayer.Position.z - 1f);
+				int layerMask = m_BreakableLayerMask;
 				RaycastHit hitInfo;
 				Physics.Raycast(origin, Vector3.down, out hitInfo, 1000f, layerMask);
 				if (m_PlayerObject.transform.position.y > hitInfo.point.y)
@@ -972,7 +972,7 @@ public class BaseGamePlayer : MonoBehaviour
 		// The front probe runs first; the rear one runs only if the front ray hits nothing at all.
 		// A wall within 0.2 undoes the swipe's tilt and causes a stumble. checkSides is cleared so
 		// this bounces only once per swipe.
-		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Left, out hitInfo, 100f, -262145))
+		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Left, out hitInfo, 100f, m_SideCheckCollisionMask))
 		{
 			if (hitInfo.distance < 0.2f)
 			{
@@ -984,7 +984,7 @@ public class BaseGamePlayer : MonoBehaviour
 				checkSides = false;
 			}
 		}
-		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Left, out hitInfo, 100f, -262145) && hitInfo.distance < 0.2f)
+		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Left, out hitInfo, 100f, m_SideCheckCollisionMask) && hitInfo.distance < 0.2f)
 		{
 			if (m_MovingLeft)
 			{
@@ -998,7 +998,7 @@ public class BaseGamePlayer : MonoBehaviour
 	public void CheckRight(Vector3 pos)
 	{
 		RaycastHit hitInfo;
-		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Right, out hitInfo, 100f, -262145))
+		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Right, out hitInfo, 100f, m_SideCheckCollisionMask))
 		{
 			if (hitInfo.distance < 0.2f)
 			{
@@ -1010,7 +1010,7 @@ public class BaseGamePlayer : MonoBehaviour
 				checkSides = false;
 			}
 		}
-		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Right, out hitInfo, 100f, -262145) && hitInfo.distance < 0.2f)
+		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Right, out hitInfo, 100f, m_SideCheckCollisionMask) && hitInfo.distance < 0.2f)
 		{
 			if (!m_MovingLeft)
 			{
@@ -1027,7 +1027,7 @@ public class BaseGamePlayer : MonoBehaviour
 		RaycastHit hitInfo;
 		// Two probes, 0.3 and 0.6 to the left, cast right against the grind-curve mask, and only
 		// while grounded.
-		if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, Vec3Right, out hitInfo, 100f, 524288))
+		if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, Vec3Right, out hitInfo, 100f, m_GrindCurveCheckCollisionMask))
 		{
 			Debug.DrawLine(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, hitInfo.point);
 			// Follows the rail. When the rail's x is more than half a lane (0.75) from the target,
@@ -1043,7 +1043,7 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 			playerMovement.grindMod = hitInfo.point.x + 0.01f - playerMovement.m_TargetTilt;
 		}
-		else if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND2, Vec3Right, out hitInfo, 100f, 524288))
+		else if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND2, Vec3Right, out hitInfo, 100f, m_GrindCurveCheckCollisionMask))
 		{
 			Debug.DrawLine(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, hitInfo.point);
 			if (hitInfo.point.x + 0.01f < playerMovement.m_TargetTilt - 0.75f)
@@ -1118,10 +1118,10 @@ public class BaseGamePlayer : MonoBehaviour
 			previousPlayerPos = playerPosition;
 			return;
 		}
-		int layerMask = -418305;
+		int layerMask = m_ForwardCollisionMask;
 		if (playerMovement.m_PlayerSlide > 0f)
 		{
-			layerMask = -516609;
+			layerMask = m_SlidingCollisionMask;
 		}
 		bool canHarm = true;
 		// A zero vector means "not yet set". The first sample then casts from its own position
@@ -1179,7 +1179,7 @@ public class BaseGamePlayer : MonoBehaviour
 		}
 		// While sliding, this second ray uses the non-slide mask only to detect entering a pipe.
 		// It never harms.
-		if (playerMovement.m_PlayerSlide > 0f && Physics.Raycast(previousPlayerPos + PLAYER_RAY_OFFSET, Vec3Forward, out m_FrontRayCast, 1000f, -418305))
+		if (playerMovement.m_PlayerSlide > 0f && Physics.Raycast(previousPlayerPos + PLAYER_RAY_OFFSET, Vec3Forward, out m_FrontRayCast, 1000f, m_ForwardCollisionMask))
 		{
 			Transform slideHit = m_FrontRayCast.transform;
 			if (m_FrontRayCast.distance < 0.1f || Mathf.Abs((m_FrontRayCast.point - (playerPosition + PLAYER_RAY_OFFSET)).magnitude) < Mathf.Abs((previousPlayerPos - (playerPosition + PLAYER_RAY_OFFSET)).magnitude))
@@ -1901,10 +1901,10 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 		}
 		RaycastHit hitInfo;
-		if (Physics.Raycast(PlayerTransform.position + new Vector3(0f, 0.55f, 0f), Vector3.down, out hitInfo, 100f, -262145))
+		if (Physics.Raycast(PlayerTransform.position + new Vector3(0f, RAY_HEIGHT, 0f), Vector3.down, out hitInfo, 100f, m_ShadowCollisionMask))
 		{
 			PlayerShadowTransform.position = hitInfo.point + new Vector3(0f, 0.01f, 0f);
-			PlayerShadowTransform.localScale = shadowScale * (1f + (hitInfo.distance - 0.55f));
+			PlayerShadowTransform.localScale = shadowScale * (1f + (hitInfo.distance - RAY_HEIGHT));
 			PlayerShadowTransform.rotation = Quaternion.FromToRotation(Vector3.up, hitInfo.normal);
 		}
 		else

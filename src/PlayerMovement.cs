@@ -255,8 +255,8 @@ public class PlayerMovement
 		// The ray starts 0.55 above the feet so it still hits ground slightly above the rider;
 		// every distance below subtracts 0.55 back.
 		playerPosAtJump = new Vector3(m_GamePlayer.Position.x, pTran.position.y, m_GamePlayer.Position.z) + new Vector3(0f, 0.55f, 0f);
-		// Layer 13 is excluded from all ground and ramp rays.
-		int layerMask = ~(1 << 13);
+		// The breakable layer (13) is excluded from all ground and ramp rays.
+		int layerMask = BaseGamePlayer.m_BreakableLayerMask;
 		float distanceToGround = 0;
 		if (Physics.Raycast(playerPosAtJump, Vector3.down, out m_GroundRayCast, 1000f, layerMask))
 		{
