@@ -1184,8 +1184,7 @@ public class BaseGamePlayer : MonoBehaviour
 			Transform slideHit = m_FrontRayCast.transform;
 			if (m_FrontRayCast.distance < 0.1f || Mathf.Abs((m_FrontRayCast.point - (playerPosition + PLAYER_RAY_OFFSET)).magnitude) < Mathf.Abs((previousPlayerPos - (playerPosition + PLAYER_RAY_OFFSET)).magnitude))
 			{
-				string text = slideHit.parent.tag;
-				if (text == "Pipe")
+				if (slideHit.parent.tag == "Pipe")
 				{
 					inPipe = true;
 					pipeCollider = slideHit.GetComponent<BoxCollider>();
@@ -1197,10 +1196,10 @@ public class BaseGamePlayer : MonoBehaviour
 
 	private void CheckFrontRayTran(Transform frontRayTran, bool canHarm, bool hitBoth)
 	{
-		string text = string.Empty;
+		string parentTag = string.Empty;
 		if (frontRayTran.parent != null)
 		{
-			text = frontRayTran.parent.tag;
+			parentTag = frontRayTran.parent.tag;
 		}
 		Transform obstacleTransform = null;
 		// A spring cancels harm and launches at twice the jump velocity (3.84 × 2 = 7.68, about 4
@@ -1217,7 +1216,7 @@ public class BaseGamePlayer : MonoBehaviour
 				StartCoroutine(ResetSpring());
 			}
 		}
-		else if (IsOnGround() && text == "Pipe")
+		else if (IsOnGround() && parentTag == "Pipe")
 		{
 			inPipe = true;
 			pipeCollider = frontRayTran.GetComponent<BoxCollider>();
@@ -1253,7 +1252,6 @@ public class BaseGamePlayer : MonoBehaviour
 		{
 			canHarm = false;
 		}
-		text = frontRayTran.tag;
 		if (canHarm && hitBoth)
 		{
 			// Neither invincibility nor the boost-tile phase lets an obstacle kill.
@@ -1293,7 +1291,7 @@ public class BaseGamePlayer : MonoBehaviour
 		// count is 2, the step is 0.5, so positions at lerp 0 and 0.5 are tested, and the current
 		// position becomes lerp 0 of the next frame. If the count rounds to 0, the float division
 		// gives infinity and only the lerp-0 sample runs.
-		float step = 1f / (float)AVUtility.RoundFloatToInt(Time.deltaTime / 0.016f);
+		float step = 1f / AVUtility.RoundFloatToInt(Time.deltaTime / 0.016f);
 		float lerpAmount = 0f;
 		while (lerpAmount < 1f)
 		{
@@ -1330,11 +1328,11 @@ public class BaseGamePlayer : MonoBehaviour
 			{
 				if (name.EndsWith("Jumping") || name.EndsWith("Jumping 2"))
 				{
-					if ((double)PlayerTimer > 0.42)
+					if (PlayerTimer > 0.42)
 					{
 						tutorialMult = 0f;
 					}
-					else if ((double)PlayerTimer > 0.35)
+					else if (PlayerTimer > 0.35)
 					{
 						tutorialMult = (0.42f - PlayerTimer) * 14f;
 					}
@@ -1342,21 +1340,21 @@ public class BaseGamePlayer : MonoBehaviour
 				else if (name.EndsWith("Sliding") || name.EndsWith("Sliding 2"))
 				{
 					// Sliding ramp: 1.0 at timer 0.3, 0.5 at 0.35, and 0 past 0.4.
-					if ((double)PlayerTimer > 0.4)
+					if (PlayerTimer > 0.4)
 					{
 						tutorialMult = 0f;
 					}
-					else if ((double)PlayerTimer > 0.3)
+					else if (PlayerTimer > 0.3)
 					{
 						tutorialMult = (0.4f - PlayerTimer) * 10f;
 					}
 				}
-				else if ((double)PlayerTimer > 0.4)
+				else if (PlayerTimer > 0.4)
 				{
 					// Other slow tiles: 1.0 at timer 0.2, 0.5 at 0.3, and 0 past 0.4.
 					tutorialMult = 0f;
 				}
-				else if ((double)PlayerTimer > 0.2)
+				else if (PlayerTimer > 0.2)
 				{
 					tutorialMult = (0.4f - PlayerTimer) * 5f;
 				}
@@ -1528,7 +1526,7 @@ public class BaseGamePlayer : MonoBehaviour
 				// Stumbling slows progress through the cell by a factor of 1.3.
 				PlayerTimer += dTime * PlayerUpdateTimeMultiplier * ((m_Stumble <= 0f) ? GameData.PlayerRunSpeed : (GameData.PlayerRunSpeed / 1.3f));
 				// At speed 0.4 and multiplier 1 this is 40 points per second.
-				float scoreToAdd = 100f * dTime * GameData.PlayerRunSpeed * (float)GameData.ScoreMultiplier;
+				float scoreToAdd = 100f * dTime * GameData.PlayerRunSpeed * GameData.ScoreMultiplier;
 				GameData.AddScoreToRun(scoreToAdd);
 			}
 		}
@@ -1777,8 +1775,7 @@ public class BaseGamePlayer : MonoBehaviour
 				{
 					KillPlayer(false, rayTran, true);
 				}
-				ParticleSystem[] splashParticles = SplashParticles;
-				foreach (ParticleSystem particleSystem in splashParticles)
+				foreach (ParticleSystem particleSystem in SplashParticles)
 				{
 					particleSystem.transform.position = m_RaycastHit.point;
 					particleSystem.Play();
@@ -1855,23 +1852,23 @@ public class BaseGamePlayer : MonoBehaviour
 		{
 			Position.z = -5.8f;
 		}
-		Quaternion quaternion = Quaternion.Euler(playerMovement.GetXRot(), yRotation, 0f);
+		Quaternion rotation = Quaternion.Euler(playerMovement.GetXRot(), yRotation, 0f);
 		// Height is cleared here and rebuilt by the movement update.
 		Position.y = 0f;
 		playerMovement.UpdatePlayerMovement(dTime, this, playerAnim, m_PlayerObject.GetComponent<Animation>());
 		PlayerTransform.position = Position;
-		PlayerTransform.rotation = quaternion;
+		PlayerTransform.rotation = rotation;
 		// Keeps y and z for the next step; x is recomputed from the cell each time.
 		Position = new Vector3(0f, Position.y, Position.z);
-		UpdateCameraPos(dTime, quaternion);
+		UpdateCameraPos(dTime, rotation);
 		UpdateLeanCamera(dTime);
 		CheckSides();
 		// Halfpipe and flying add a roll from the bike or glider after the camera has used the
 		// unrolled rotation.
 		if (currentPlayerState == PlayerState.Halfpipe || currentPlayerState == PlayerState.Flying)
 		{
-			quaternion = Quaternion.Euler(playerMovement.GetXRot(), yRotation, (currentPlayerState != PlayerState.Halfpipe) ? playerMovement.gliderRot : playerMovement.bikeRot);
-			PlayerTransform.rotation = quaternion;
+			rotation = Quaternion.Euler(playerMovement.GetXRot(), yRotation, (currentPlayerState != PlayerState.Halfpipe) ? playerMovement.gliderRot : playerMovement.bikeRot);
+			PlayerTransform.rotation = rotation;
 		}
 		if (GameData.IsSuperBoosting)
 		{
@@ -2338,7 +2335,7 @@ public class BaseGamePlayer : MonoBehaviour
 		PlayerData.SaveAll();
 		Mission.AddProgressToMissions(MissionType.PlayGame, 1f);
 		bool hasTokens = false;
-		if ((float)GameData.BestScoreWeekly < GameData.ScoreThisRun)
+		if (GameData.BestScoreWeekly < GameData.ScoreThisRun)
 		{
 			GameData.BestScoreWeekly = (int)GameData.ScoreThisRun;
 		}
