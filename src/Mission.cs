@@ -149,125 +149,125 @@ public class Mission
 
 	public static string GenerateDescriptionFromMission(Mission mission)
 	{
-		string text;
+		string format;
 		switch (mission.Type)
 		{
 		case MissionType.RunDistance:
-			text = "跑{0}米";
+			format = "跑{0}米";
 			break;
 		case MissionType.CollectCoins:
-			text = "收集{0}枚金币";
+			format = "收集{0}枚金币";
 			break;
 		case MissionType.GainPoints:
-			text = "获得{0}分";
+			format = "获得{0}分";
 			break;
 		case MissionType.PlayGame:
-			text = "玩{0}局";
+			format = "玩{0}局";
 			break;
 		case MissionType.Jumps:
-			text = "跳跃{0}次";
+			format = "跳跃{0}次";
 			break;
 		case MissionType.DoubleJump:
-			text = "二段跳{0}次";
+			format = "二段跳{0}次";
 			break;
 		case MissionType.Slide:
-			text = "滑行{0}次";
+			format = "滑行{0}次";
 			break;
 		case MissionType.ChangeLanes:
-			text = "变道{0}次";
+			format = "变道{0}次";
 			break;
 		case MissionType.Spring:
-			text = "踩弹簧{0}次";
+			format = "踩弹簧{0}次";
 			break;
 		case MissionType.GrindForSeconds:
-			text = "在栏杆上滑行{0}秒";
+			format = "在栏杆上滑行{0}秒";
 			break;
 		case MissionType.HitMegaRamp:
-			text = "冲上超级坡道{0}次";
+			format = "冲上超级坡道{0}次";
 			break;
 		case MissionType.SecondsInClouds:
-			text = "在云端滑翔{0}秒";
+			format = "在云端滑翔{0}秒";
 			break;
 		case MissionType.VisitPark:
-			text = "骑进公园{0}次";
+			format = "骑进公园{0}次";
 			break;
 		case MissionType.PickUpPowerup:
-			text = "拾取{0}个能力提升";
+			format = "拾取{0}个能力提升";
 			break;
 		case MissionType.PickupWithMagnet:
-			text = "用金币磁铁收集{0}枚金币";
+			format = "用金币磁铁收集{0}枚金币";
 			break;
 		case MissionType.PickupWithCoinMultiplier:
-			text = "奖励翻倍时收集{0}枚金币";
+			format = "奖励翻倍时收集{0}枚金币";
 			break;
 		case MissionType.PickupWithGlider:
-			text = "滑翔时拾取{0}枚金币";
+			format = "滑翔时拾取{0}枚金币";
 			break;
 		case MissionType.CollectCoinsWithGlider:
-			text = "滑翔时收集{0}枚金币";
+			format = "滑翔时收集{0}枚金币";
 			break;
 		case MissionType.GainPointsWithMultiplier:
-			text = "双倍分数时获得{0}分";
+			format = "双倍分数时获得{0}分";
 			break;
 		case MissionType.DistanceWithoutCoins:
-			text = "不收集金币跑{0}米";
+			format = "不收集金币跑{0}米";
 			break;
 		case MissionType.DistanceWithoutPowerup:
-			text = "不拾取能力提升跑{0}米";
+			format = "不拾取能力提升跑{0}米";
 			break;
 		case MissionType.DistanceWithBMX:
-			text = "骑陈红跑{0}米";
+			format = "骑陈红跑{0}米";
 			break;
 		case MissionType.DistanceWithChopper:
-			text = "骑超低档跑{0}米";
+			format = "骑超低档跑{0}米";
 			break;
 		case MissionType.UseHelmet:
-			text = "使用安全帽{0}次";
+			format = "使用安全帽{0}次";
 			break;
 		case MissionType.Revive:
-			text = "复活{0}次";
+			format = "复活{0}次";
 			break;
 		case MissionType.PurchaseAnItem:
-			text = "在商店购买{0}件物品";
+			format = "在商店购买{0}件物品";
 			break;
 		case MissionType.PurchaseAndUseSuperBoost:
-			text = "使用超级冲刺{0}次";
+			format = "使用超级冲刺{0}次";
 			break;
 		case MissionType.PurchaseAndUseDeathRocket:
-			text = "使用奖金爆炸{0}次";
+			format = "使用奖金爆炸{0}次";
 			break;
 		case MissionType.RideAsMax:
-			text = "以麦克斯骑行{0}次";
+			format = "以麦克斯骑行{0}次";
 			break;
 		case MissionType.RideAsLeon:
-			text = "以利昂骑行{0}次";
+			format = "以利昂骑行{0}次";
 			break;
 		case MissionType.RideAsJosh:
-			text = "以乔希骑行{0}次";
+			format = "以乔希骑行{0}次";
 			break;
 		case MissionType.RideAsAmy:
-			text = "以艾米骑行{0}次";
+			format = "以艾米骑行{0}次";
 			break;
 		case MissionType.RideAsNinja:
-			text = "以忍者骑行{0}次";
+			format = "以忍者骑行{0}次";
 			break;
 		case MissionType.RideAsJohnny:
-			text = "以约翰尼骑行{0}次";
+			format = "以约翰尼骑行{0}次";
 			break;
 		case MissionType.RideAsCharlie:
-			text = "以查理骑行{0}次";
+			format = "以查理骑行{0}次";
 			break;
 		case MissionType.RideAsRoboy:
-			text = "以机器人骑行{0}次";
+			format = "以机器人骑行{0}次";
 			break;
 		default:
 			return "更多任务即将推出!";
 		}
 		if (mission.OneRun)
 		{
-			text = "在一次骑行中" + text;
+			format = "在一次骑行中" + format;
 		}
-		return string.Format(text, mission.Goal.ToString("N0"));
+		return string.Format(format, mission.Goal.ToString("N0"));
 	}
 
 	private static bool AllComplete()
