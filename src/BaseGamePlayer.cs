@@ -1229,11 +1229,11 @@ public class BaseGamePlayer : MonoBehaviour
 			deathAnim = AGObstacleDefinition.AnimationType.DEFAULT;
 			obstacleTransform = frontRayTran.parent.transform;
 			bool smash = true;
-			if ((bool)obstacleTransform.GetComponent<SmashObstacle>())
+			if (obstacleTransform.GetComponent<SmashObstacle>())
 			{
 				obstacleTransform.GetComponent<SmashObstacle>().OnHit(smash);
 			}
-			if ((bool)obstacleTransform.GetComponent<ObstacleOverride>())
+			if (obstacleTransform.GetComponent<ObstacleOverride>())
 			{
 				deathAnim = obstacleTransform.GetComponent<ObstacleOverride>().animationToPlay;
 				obsHitSound = obstacleTransform.GetComponent<ObstacleOverride>().hitSoundToPlay;
@@ -1995,7 +1995,7 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 			// The pickup box is 1 unit on each axis with or without the magnet. A grounded rider
 			// above the coin does not collect it.
-			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 1f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 1f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 1f && (!IsOnGround() || !(playerPosition.y > coin.Position.y)))
+			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 1f * ((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 1f * ((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 1f && (!IsOnGround() || !(playerPosition.y > coin.Position.y)))
 			{
 				GameData.AddCoinsToRun(coin.MonetaryValue);
 				if (currentPlayerState == PlayerState.Flying)
@@ -2017,7 +2017,7 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 			// The pull radius is 10 units while magnet time remains and 0 otherwise. Pulled coins
 			// move 20 units per second toward the sample position.
-			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 10f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 10f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 10f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1))
+			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 10f * ((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 10f * ((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 10f * ((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1))
 			{
 				coin.transform.position = coin.transform.position + Vector3.Normalize(playerPosition - coin.Position) * 20f * Time.deltaTime;
 				coin.Position = coin.transform.position;

@@ -46,7 +46,7 @@ public class CarSceneryObjectManager : MonoBehaviour
 			}
 			}
 			// Spaces the start points evenly; for example, 4 cars start at 0, 0.25, 0.5 and 0.75.
-			this.m_CarMeshes[i].Timer = (float)i * (1f / (float)numCars);
+			this.m_CarMeshes[i].Timer = i * (1f / numCars);
 		}
 		// Places the cars at once instead of waiting for the next update.
 		this.OnUpdate();
