@@ -652,9 +652,9 @@ public class BaseGamePlayer : MonoBehaviour
 			else
 			{
 				// A dead rider sinks at 3 units per second onto the ground below and is snapped up
-				// if below it. The mask has the same value as m_BreakableLayerMask.
-				Vector3 origin = new Vector3(PlayerTransform.position.x, PlayerTransform.position.y + 0.55f, m_GamePlayer.Position.z - 1f);
-				int layerMask = -8193;
+				// if below it.
+				Vector3 origin = new Vector3(PlayerTransform.position.x, PlayerTransform.position.y + RAY_HEIGHT, m_GamePlayer.Position.z - 1f);
+				int layerMask = m_BreakableLayerMask;
 				RaycastHit hitInfo;
 				Physics.Raycast(origin, Vector3.down, out hitInfo, 1000f, layerMask);
 				if (m_PlayerObject.transform.position.y > hitInfo.point.y)
@@ -972,7 +972,7 @@ public class BaseGamePlayer : MonoBehaviour
 		// The front probe runs first; the rear one runs only if the front ray hits nothing at all.
 		// A wall within 0.2 undoes the swipe's tilt and causes a stumble. checkSides is cleared so
 		// this bounces only once per swipe.
-		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Left, out hitInfo, 100f, -262145))
+		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Left, out hitInfo, 100f, m_SideCheckCollisionMask))
 		{
 			if (hitInfo.distance < 0.2f)
 			{
@@ -984,7 +984,7 @@ public class BaseGamePlayer : MonoBehaviour
 				checkSides = false;
 			}
 		}
-		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Left, out hitInfo, 100f, -262145) && hitInfo.distance < 0.2f)
+		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Left, out hitInfo, 100f, m_SideCheckCollisionMask) && hitInfo.distance < 0.2f)
 		{
 			if (m_MovingLeft)
 			{
@@ -998,7 +998,7 @@ public class BaseGamePlayer : MonoBehaviour
 	public void CheckRight(Vector3 pos)
 	{
 		RaycastHit hitInfo;
-		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Right, out hitInfo, 100f, -262145))
+		if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE, Vec3Right, out hitInfo, 100f, m_SideCheckCollisionMask))
 		{
 			if (hitInfo.distance < 0.2f)
 			{
@@ -1010,7 +1010,7 @@ public class BaseGamePlayer : MonoBehaviour
 				checkSides = false;
 			}
 		}
-		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Right, out hitInfo, 100f, -262145) && hitInfo.distance < 0.2f)
+		else if (Physics.Raycast(pos + PLAYER_RAY_OFFSET_SIDE2, Vec3Right, out hitInfo, 100f, m_SideCheckCollisionMask) && hitInfo.distance < 0.2f)
 		{
 			if (!m_MovingLeft)
 			{
@@ -1027,7 +1027,7 @@ public class BaseGamePlayer : MonoBehaviour
 		RaycastHit hitInfo;
 		// Two probes, 0.3 and 0.6 to the left, cast right against the grind-curve mask, and only
 		// while grounded.
-		if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, Vec3Right, out hitInfo, 100f, 524288))
+		if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, Vec3Right, out hitInfo, 100f, m_GrindCurveCheckCollisionMask))
 		{
 			Debug.DrawLine(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, hitInfo.point);
 			// Follows the rail. When the rail's x is more than half a lane (0.75) from the target,
@@ -1043,7 +1043,7 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 			playerMovement.grindMod = hitInfo.point.x + 0.01f - playerMovement.m_TargetTilt;
 		}
-		else if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND2, Vec3Right, out hitInfo, 100f, 524288))
+		else if (IsOnGround() && Physics.Raycast(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND2, Vec3Right, out hitInfo, 100f, m_GrindCurveCheckCollisionMask))
 		{
 			Debug.DrawLine(m_PlayerObject.transform.position + PLAYER_RAY_OFFSET_GRIND, hitInfo.point);
 			if (hitInfo.point.x + 0.01f < playerMovement.m_TargetTilt - 0.75f)
@@ -1118,10 +1118,10 @@ public class BaseGamePlayer : MonoBehaviour
 			previousPlayerPos = playerPosition;
 			return;
 		}
-		int layerMask = -418305;
+		int layerMask = m_ForwardCollisionMask;
 		if (playerMovement.m_PlayerSlide > 0f)
 		{
-			layerMask = -516609;
+			layerMask = m_SlidingCollisionMask;
 		}
 		bool canHarm = true;
 		// A zero vector means "not yet set". The first sample then casts from its own position
@@ -1179,13 +1179,12 @@ public class BaseGamePlayer : MonoBehaviour
 		}
 		// While sliding, this second ray uses the non-slide mask only to detect entering a pipe.
 		// It never harms.
-		if (playerMovement.m_PlayerSlide > 0f && Physics.Raycast(previousPlayerPos + PLAYER_RAY_OFFSET, Vec3Forward, out m_FrontRayCast, 1000f, -418305))
+		if (playerMovement.m_PlayerSlide > 0f && Physics.Raycast(previousPlayerPos + PLAYER_RAY_OFFSET, Vec3Forward, out m_FrontRayCast, 1000f, m_ForwardCollisionMask))
 		{
 			Transform slideHit = m_FrontRayCast.transform;
 			if (m_FrontRayCast.distance < 0.1f || Mathf.Abs((m_FrontRayCast.point - (playerPosition + PLAYER_RAY_OFFSET)).magnitude) < Mathf.Abs((previousPlayerPos - (playerPosition + PLAYER_RAY_OFFSET)).magnitude))
 			{
-				string text = slideHit.parent.tag;
-				if (text == "Pipe")
+				if (slideHit.parent.tag == "Pipe")
 				{
 					inPipe = true;
 					pipeCollider = slideHit.GetComponent<BoxCollider>();
@@ -1197,10 +1196,10 @@ public class BaseGamePlayer : MonoBehaviour
 
 	private void CheckFrontRayTran(Transform frontRayTran, bool canHarm, bool hitBoth)
 	{
-		string text = string.Empty;
+		string parentTag = string.Empty;
 		if (frontRayTran.parent != null)
 		{
-			text = frontRayTran.parent.tag;
+			parentTag = frontRayTran.parent.tag;
 		}
 		Transform obstacleTransform = null;
 		// A spring cancels harm and launches at twice the jump velocity (3.84 × 2 = 7.68, about 4
@@ -1217,7 +1216,7 @@ public class BaseGamePlayer : MonoBehaviour
 				StartCoroutine(ResetSpring());
 			}
 		}
-		else if (IsOnGround() && text == "Pipe")
+		else if (IsOnGround() && parentTag == "Pipe")
 		{
 			inPipe = true;
 			pipeCollider = frontRayTran.GetComponent<BoxCollider>();
@@ -1230,11 +1229,11 @@ public class BaseGamePlayer : MonoBehaviour
 			deathAnim = AGObstacleDefinition.AnimationType.DEFAULT;
 			obstacleTransform = frontRayTran.parent.transform;
 			bool smash = true;
-			if ((bool)obstacleTransform.GetComponent<SmashObstacle>())
+			if (obstacleTransform.GetComponent<SmashObstacle>())
 			{
 				obstacleTransform.GetComponent<SmashObstacle>().OnHit(smash);
 			}
-			if ((bool)obstacleTransform.GetComponent<ObstacleOverride>())
+			if (obstacleTransform.GetComponent<ObstacleOverride>())
 			{
 				deathAnim = obstacleTransform.GetComponent<ObstacleOverride>().animationToPlay;
 				obsHitSound = obstacleTransform.GetComponent<ObstacleOverride>().hitSoundToPlay;
@@ -1253,7 +1252,6 @@ public class BaseGamePlayer : MonoBehaviour
 		{
 			canHarm = false;
 		}
-		text = frontRayTran.tag;
 		if (canHarm && hitBoth)
 		{
 			// Neither invincibility nor the boost-tile phase lets an obstacle kill.
@@ -1293,7 +1291,7 @@ public class BaseGamePlayer : MonoBehaviour
 		// count is 2, the step is 0.5, so positions at lerp 0 and 0.5 are tested, and the current
 		// position becomes lerp 0 of the next frame. If the count rounds to 0, the float division
 		// gives infinity and only the lerp-0 sample runs.
-		float step = 1f / (float)AVUtility.RoundFloatToInt(Time.deltaTime / 0.016f);
+		float step = 1f / AVUtility.RoundFloatToInt(Time.deltaTime / 0.016f);
 		float lerpAmount = 0f;
 		while (lerpAmount < 1f)
 		{
@@ -1330,11 +1328,11 @@ public class BaseGamePlayer : MonoBehaviour
 			{
 				if (name.EndsWith("Jumping") || name.EndsWith("Jumping 2"))
 				{
-					if ((double)PlayerTimer > 0.42)
+					if (PlayerTimer > 0.42)
 					{
 						tutorialMult = 0f;
 					}
-					else if ((double)PlayerTimer > 0.35)
+					else if (PlayerTimer > 0.35)
 					{
 						tutorialMult = (0.42f - PlayerTimer) * 14f;
 					}
@@ -1342,21 +1340,21 @@ public class BaseGamePlayer : MonoBehaviour
 				else if (name.EndsWith("Sliding") || name.EndsWith("Sliding 2"))
 				{
 					// Sliding ramp: 1.0 at timer 0.3, 0.5 at 0.35, and 0 past 0.4.
-					if ((double)PlayerTimer > 0.4)
+					if (PlayerTimer > 0.4)
 					{
 						tutorialMult = 0f;
 					}
-					else if ((double)PlayerTimer > 0.3)
+					else if (PlayerTimer > 0.3)
 					{
 						tutorialMult = (0.4f - PlayerTimer) * 10f;
 					}
 				}
-				else if ((double)PlayerTimer > 0.4)
+				else if (PlayerTimer > 0.4)
 				{
 					// Other slow tiles: 1.0 at timer 0.2, 0.5 at 0.3, and 0 past 0.4.
 					tutorialMult = 0f;
 				}
-				else if ((double)PlayerTimer > 0.2)
+				else if (PlayerTimer > 0.2)
 				{
 					tutorialMult = (0.4f - PlayerTimer) * 5f;
 				}
@@ -1528,7 +1526,7 @@ public class BaseGamePlayer : MonoBehaviour
 				// Stumbling slows progress through the cell by a factor of 1.3.
 				PlayerTimer += dTime * PlayerUpdateTimeMultiplier * ((m_Stumble <= 0f) ? GameData.PlayerRunSpeed : (GameData.PlayerRunSpeed / 1.3f));
 				// At speed 0.4 and multiplier 1 this is 40 points per second.
-				float scoreToAdd = 100f * dTime * GameData.PlayerRunSpeed * (float)GameData.ScoreMultiplier;
+				float scoreToAdd = 100f * dTime * GameData.PlayerRunSpeed * GameData.ScoreMultiplier;
 				GameData.AddScoreToRun(scoreToAdd);
 			}
 		}
@@ -1777,8 +1775,7 @@ public class BaseGamePlayer : MonoBehaviour
 				{
 					KillPlayer(false, rayTran, true);
 				}
-				ParticleSystem[] splashParticles = SplashParticles;
-				foreach (ParticleSystem particleSystem in splashParticles)
+				foreach (ParticleSystem particleSystem in SplashParticles)
 				{
 					particleSystem.transform.position = m_RaycastHit.point;
 					particleSystem.Play();
@@ -1855,23 +1852,23 @@ public class BaseGamePlayer : MonoBehaviour
 		{
 			Position.z = -5.8f;
 		}
-		Quaternion quaternion = Quaternion.Euler(playerMovement.GetXRot(), yRotation, 0f);
+		Quaternion rotation = Quaternion.Euler(playerMovement.GetXRot(), yRotation, 0f);
 		// Height is cleared here and rebuilt by the movement update.
 		Position.y = 0f;
 		playerMovement.UpdatePlayerMovement(dTime, this, playerAnim, m_PlayerObject.GetComponent<Animation>());
 		PlayerTransform.position = Position;
-		PlayerTransform.rotation = quaternion;
+		PlayerTransform.rotation = rotation;
 		// Keeps y and z for the next step; x is recomputed from the cell each time.
 		Position = new Vector3(0f, Position.y, Position.z);
-		UpdateCameraPos(dTime, quaternion);
+		UpdateCameraPos(dTime, rotation);
 		UpdateLeanCamera(dTime);
 		CheckSides();
 		// Halfpipe and flying add a roll from the bike or glider after the camera has used the
 		// unrolled rotation.
 		if (currentPlayerState == PlayerState.Halfpipe || currentPlayerState == PlayerState.Flying)
 		{
-			quaternion = Quaternion.Euler(playerMovement.GetXRot(), yRotation, (currentPlayerState != PlayerState.Halfpipe) ? playerMovement.gliderRot : playerMovement.bikeRot);
-			PlayerTransform.rotation = quaternion;
+			rotation = Quaternion.Euler(playerMovement.GetXRot(), yRotation, (currentPlayerState != PlayerState.Halfpipe) ? playerMovement.gliderRot : playerMovement.bikeRot);
+			PlayerTransform.rotation = rotation;
 		}
 		if (GameData.IsSuperBoosting)
 		{
@@ -1901,10 +1898,10 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 		}
 		RaycastHit hitInfo;
-		if (Physics.Raycast(PlayerTransform.position + new Vector3(0f, 0.55f, 0f), Vector3.down, out hitInfo, 100f, -262145))
+		if (Physics.Raycast(PlayerTransform.position + new Vector3(0f, RAY_HEIGHT, 0f), Vector3.down, out hitInfo, 100f, m_ShadowCollisionMask))
 		{
 			PlayerShadowTransform.position = hitInfo.point + new Vector3(0f, 0.01f, 0f);
-			PlayerShadowTransform.localScale = shadowScale * (1f + (hitInfo.distance - 0.55f));
+			PlayerShadowTransform.localScale = shadowScale * (1f + (hitInfo.distance - RAY_HEIGHT));
 			PlayerShadowTransform.rotation = Quaternion.FromToRotation(Vector3.up, hitInfo.normal);
 		}
 		else
@@ -1998,7 +1995,7 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 			// The pickup box is 1 unit on each axis with or without the magnet. A grounded rider
 			// above the coin does not collect it.
-			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 1f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 1f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 1f && (!IsOnGround() || !(playerPosition.y > coin.Position.y)))
+			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 1f * ((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 1f * ((GameData.MagnetTimeRemaining <= 0f) ? 1 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 1f && (!IsOnGround() || !(playerPosition.y > coin.Position.y)))
 			{
 				GameData.AddCoinsToRun(coin.MonetaryValue);
 				if (currentPlayerState == PlayerState.Flying)
@@ -2020,7 +2017,7 @@ public class BaseGamePlayer : MonoBehaviour
 			}
 			// The pull radius is 10 units while magnet time remains and 0 otherwise. Pulled coins
 			// move 20 units per second toward the sample position.
-			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 10f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 10f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 10f * (float)((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1))
+			if (Mathf.Abs(playerPosition.x - coin.Position.x) <= 10f * ((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.z - coin.Position.z) <= 10f * ((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1) && Mathf.Abs(playerPosition.y - coin.Position.y) <= 10f * ((GameData.MagnetTimeRemaining <= 0f) ? 0 : 1))
 			{
 				coin.transform.position = coin.transform.position + Vector3.Normalize(playerPosition - coin.Position) * 20f * Time.deltaTime;
 				coin.Position = coin.transform.position;
@@ -2338,7 +2335,7 @@ public class BaseGamePlayer : MonoBehaviour
 		PlayerData.SaveAll();
 		Mission.AddProgressToMissions(MissionType.PlayGame, 1f);
 		bool hasTokens = false;
-		if ((float)GameData.BestScoreWeekly < GameData.ScoreThisRun)
+		if (GameData.BestScoreWeekly < GameData.ScoreThisRun)
 		{
 			GameData.BestScoreWeekly = (int)GameData.ScoreThisRun;
 		}
