@@ -88,8 +88,8 @@ public class NMenuManager : MonoBehaviour
 		this.m_CowboyPopup = (UnityEngine.Object.FindObjectOfType(typeof(MenuCowboyPopup)) as MenuCowboyPopup);
 		// Every NGUI panel begins inactive. Only menus shown later through the stack become
 		// visible, so nothing left enabled in the scene appears at launch.
-		UIPanel[] array = UnityEngine.Object.FindObjectsOfType(typeof(UIPanel)) as UIPanel[];
-		foreach (UIPanel uipanel in array)
+		UIPanel[] panels = UnityEngine.Object.FindObjectsOfType(typeof(UIPanel)) as UIPanel[];
+		foreach (UIPanel uipanel in panels)
 		{
 			NGUITools.SetActive(uipanel.gameObject, false);
 		}
@@ -155,14 +155,14 @@ public class NMenuManager : MonoBehaviour
 			// Splat widths are scaled against a 5:3 reference height-to-width ratio. For example,
 			// on a 16:9 portrait screen the ratio is 1.777, so x is scaled by 1.6667 / 1.7778 ≈
 			// 0.94 and the splat narrows. A shorter screen widens it.
-			float num = 1.6666666f;
-			float num2 = (float)Screen.height / (float)Screen.width;
-			Vector3 scale = this.PaintSplatTop.scale;
-			scale.x = this.PaintSplatTop.scale.x * (num / num2);
-			Vector3 scale2 = this.PaintSplatBottom.scale;
-			scale2.x = this.PaintSplatBottom.scale.x * (num / num2);
-			this.PaintSplatBottom.scale = scale2;
-			this.PaintSplatTop.scale = scale;
+			float defaultReso = 1.6666666f;
+			float currReso = (float)Screen.height / (float)Screen.width;
+			Vector3 topScale = this.PaintSplatTop.scale;
+			topScale.x = this.PaintSplatTop.scale.x * (defaultReso / currReso);
+			Vector3 bottomScale = this.PaintSplatBottom.scale;
+			bottomScale.x = this.PaintSplatBottom.scale.x * (defaultReso / currReso);
+			this.PaintSplatBottom.scale = bottomScale;
+			this.PaintSplatTop.scale = topScale;
 		}
 	}
 
@@ -517,8 +517,8 @@ public class NMenuManager : MonoBehaviour
 		// stack duplicates. A menu deeper in the stack can still be pushed again.
 		if (this.MenuStack.Count > 0)
 		{
-			IMenu menu2 = this.MenuStack.Peek();
-			if (menu2 == menu)
+			IMenu top = this.MenuStack.Peek();
+			if (top == menu)
 			{
 				return;
 			}
@@ -531,16 +531,16 @@ public class NMenuManager : MonoBehaviour
 	{
 		if (this.MenuStack.Count > 0)
 		{
-			IMenu menu2 = this.MenuStack.Peek();
-			if (menu2 == menu)
+			IMenu top = this.MenuStack.Peek();
+			if (top == menu)
 			{
 				return;
 			}
 			// Only a plain push hides the previous top. PushMenuNoHide leaves it visible beneath
 			// the popup.
-			if (menu2 != null)
+			if (top != null)
 			{
-				menu2.Hide();
+				top.Hide();
 			}
 		}
 		this.MenuStack.Push(menu);
@@ -552,8 +552,8 @@ public class NMenuManager : MonoBehaviour
 	{
 		if (this.MenuStack.Count > 0)
 		{
-			IMenu menu2 = this.MenuStack.Peek();
-			if (menu2 == menu)
+			IMenu top = this.MenuStack.Peek();
+			if (top == menu)
 			{
 				return;
 			}
@@ -624,17 +624,17 @@ public class NMenuManager : MonoBehaviour
 		// unchanged.
 		if (this.MenuStack.Count > 1)
 		{
-			IMenu menu = this.MenuStack.Pop();
-			IMenu menu2 = this.MenuStack.Peek();
-			if (menu2 != null && menu2.GetType() == typeof(MenuShop))
+			IMenu top = this.MenuStack.Pop();
+			IMenu below = this.MenuStack.Peek();
+			if (below != null && below.GetType() == typeof(MenuShop))
 			{
 				this.m_MenuShop.Show();
 			}
-			if (menu2 != null && menu2.GetType() == typeof(MenuCharacterSelect))
+			if (below != null && below.GetType() == typeof(MenuCharacterSelect))
 			{
 				this.m_MenuCharacterSelect.Show();
 			}
-			this.MenuStack.Push(menu);
+			this.MenuStack.Push(top);
 		}
 	}
 
