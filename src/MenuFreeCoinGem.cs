@@ -202,9 +202,9 @@ public class MenuFreeCoinGem : IMenu
 			StartCoroutine(
 				AnimatedHide(() =>
              	{
-             	    // Opens the shop on tab 2 for coins and 1 for gems, with this menu's name
-             	    // passed as the source.
-             	    NMenuManager.Manager.DisplayShopMenu(2, "Free Coin Gem");
+             	    // Opens the shop on its coin or gem section, with this menu's name passed as the
+             	    // source.
+             	    NMenuManager.Manager.DisplayShopMenu(NMenuManager.coin, "Free Coin Gem");
              	}));
 		}
 	}
@@ -216,7 +216,7 @@ public class MenuFreeCoinGem : IMenu
 			StartCoroutine(
 				AnimatedHide(() =>
              	{
-             	    NMenuManager.Manager.DisplayShopMenu(1, "Free Coin Gem");
+             	    NMenuManager.Manager.DisplayShopMenu(NMenuManager.gem, "Free Coin Gem");
              	}));
 		}
 	}

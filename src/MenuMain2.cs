@@ -384,7 +384,7 @@ public class MenuMain2 : IMenu
 			PluginInterface.GoogleAnalyticsInstance.LogEvent("Shop Button", "Clicked Home", string.Empty, 0L);
 			StartCoroutine(AnimatedHide(() =>
 			{
-				NMenuManager.Manager.DisplayShopMenu(0, "MainMenu");
+				NMenuManager.Manager.DisplayShopMenu(NMenuManager.neither, "MainMenu");
 			}));
 		
 			GameAudioController.PlayMenuForward();

@@ -173,7 +173,7 @@ public class MenuMysteryCardPopup : IMenu
 			{
 				this.isShowing = (false);
 				NMenuManager.Manager.PopMenu();
-				NMenuManager.Manager.DisplayShopMenu(2, "MysteryCard");
+				NMenuManager.Manager.DisplayShopMenu(NMenuManager.coin, "MysteryCard");
 			}));
 		}
 	}

@@ -331,14 +331,13 @@ public class NMenuManager : MonoBehaviour
 	public void DisplayShopMenu(int coinOrGem, string screenFrom)
 	{
 		this.PushMenu(this.m_MenuShop);
-		// Values 1 and 2 match the gem and coin constants. Any other value opens the shop without
-		// picking a tab.
-		if (coinOrGem == 1)
+		// Any value other than gem and coin opens the shop without picking a tab.
+		if (coinOrGem == NMenuManager.gem)
 		{
 			this.m_MenuShop.GemsOnClick(screenFrom);
 			return;
 		}
-		if (coinOrGem == 2)
+		if (coinOrGem == NMenuManager.coin)
 		{
 			this.m_MenuShop.CoinsOnClick(screenFrom);
 			return;
