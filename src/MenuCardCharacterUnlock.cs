@@ -24,31 +24,31 @@ public class MenuCardCharacterUnlock : IMenu
 		switch (tokenType)
 		{
 			case Tokens.TokenType.ERICA:
-				NameText.text = CharacterData.GetDataForID(10).Name;
+				NameText.text = CharacterData.GetDataForID(BMXCharacterBikeIds.ERICA).Name;
 				break;
 			case Tokens.TokenType.BUBBLES:
-				NameText.text = CharacterData.GetDataForID(9).Name;
+				NameText.text = CharacterData.GetDataForID(BMXCharacterBikeIds.MONKEY).Name;
 				break;
 			case Tokens.TokenType.COREY:
-				NameText.text = CharacterData.GetDataForID(11).Name;
+				NameText.text = CharacterData.GetDataForID(BMXCharacterBikeIds.COREY).Name;
 				break;
 			case Tokens.TokenType.ERICA_BIKE:
-				NameText.text = BikeData.GetDataForID(10).Name;
+				NameText.text = BikeData.GetDataForID(BMXCharacterBikeIds.ERICA_BIKE).Name;
 				break;
 			case Tokens.TokenType.BUBBLES_BIKE:
-				NameText.text = BikeData.GetDataForID(9).Name;
+				NameText.text = BikeData.GetDataForID(BMXCharacterBikeIds.MONKEY_BIKE).Name;
 				break;
 			case Tokens.TokenType.COREY_BIKE:
-				NameText.text = BikeData.GetDataForID(11).Name;
+				NameText.text = BikeData.GetDataForID(BMXCharacterBikeIds.COREY_BIKE).Name;
 				break;
 			case Tokens.TokenType.SANTA:
-				NameText.text = CharacterData.GetDataForID(15).Name;
+				NameText.text = CharacterData.GetDataForID(BMXCharacterBikeIds.SANTA).Name;
 				break;
 			case Tokens.TokenType.SKELETON:
-				NameText.text = CharacterData.GetDataForID(16).Name;
+				NameText.text = CharacterData.GetDataForID(BMXCharacterBikeIds.SKELETON).Name;
 				break;
 			case Tokens.TokenType.COWBOY:
-				NameText.text = CharacterData.GetDataForID(19).Name;
+				NameText.text = CharacterData.GetDataForID(BMXCharacterBikeIds.COWBOY).Name;
 				break;
 		}
 	}

@@ -48,19 +48,19 @@ public class MenuHighScore : IMenu
 		}
 
 		CharacterBikeManager.ClearCharacters();
-		// Character 16 is displayed using the model of character 17.
-		if (GameData.CharacterUsedOnRun == 16)
+		// The skeleton is displayed using its menu model.
+		if (GameData.CharacterUsedOnRun == BMXCharacterBikeIds.SKELETON)
 		{
-			if (CharacterBikeManager.GetCharacter(17, GameData.CharacterCostumeUsedOnRun).IsLoaded())
+			if (CharacterBikeManager.GetCharacter(BMXCharacterBikeIds.SKELETON_MENU, GameData.CharacterCostumeUsedOnRun).IsLoaded())
 			{
-				m_PlayerObject = GameObject.Instantiate(CharacterBikeManager.GetCharacter(17, GameData.CharacterCostumeUsedOnRun).ObjectData);
+				m_PlayerObject = GameObject.Instantiate(CharacterBikeManager.GetCharacter(BMXCharacterBikeIds.SKELETON_MENU, GameData.CharacterCostumeUsedOnRun).ObjectData);
 			}
 			else
 			{
 				// Loads the model synchronously when needed so ObjectData is ready for Instantiate
 				// on the next line.
-				CharacterBikeManager.GetCharacter(17, GameData.CharacterCostumeUsedOnRun).Load();
-				m_PlayerObject = GameObject.Instantiate(CharacterBikeManager.GetCharacter(17, GameData.CharacterCostumeUsedOnRun).ObjectData);
+				CharacterBikeManager.GetCharacter(BMXCharacterBikeIds.SKELETON_MENU, GameData.CharacterCostumeUsedOnRun).Load();
+				m_PlayerObject = GameObject.Instantiate(CharacterBikeManager.GetCharacter(BMXCharacterBikeIds.SKELETON_MENU, GameData.CharacterCostumeUsedOnRun).ObjectData);
 			}
 		}
 		else

@@ -459,15 +459,15 @@ public class MenuPlay : IMenu
     void SuperBoostButtonOnClick()
     {
 
-        // The super boost is usable with stock, with character 6 on this run, or while free boosts
+        // The super boost is usable with stock, with the cheetah on this run, or while free boosts
         // are on. Only the stock case spends a unit.
-        if (GameData.SuperBoostQuantity > 0 || GameData.CharacterUsedOnRun == 6 || GameData.FreeSuperBoosts)
+        if (GameData.SuperBoostQuantity > 0 || GameData.CharacterUsedOnRun == BMXCharacterBikeIds.CHEETAH || GameData.FreeSuperBoosts)
         {
             // A press during an active boost does nothing and spends nothing.
             if (!GameData.IsSuperBoosting)
             {
                 Mission.AddProgressToMissions(MissionType.PurchaseAndUseSuperBoost, 1.0f);
-                if (GameData.CharacterUsedOnRun != 6 && GameData.FreeSuperBoosts == false)
+                if (GameData.CharacterUsedOnRun != BMXCharacterBikeIds.CHEETAH && GameData.FreeSuperBoosts == false)
                 {
                     GameData.SuperBoostQuantity--;
                 }
@@ -699,7 +699,7 @@ public class MenuPlay : IMenu
         if (GameData.DeathRocketQuantity > 0)
         {
             //Both Powerups
-            if (GameData.SuperBoostQuantity > 0 || GameData.CharacterUsedOnRun == 6 || GameData.FreeSuperBoosts)
+            if (GameData.SuperBoostQuantity > 0 || GameData.CharacterUsedOnRun == BMXCharacterBikeIds.CHEETAH || GameData.FreeSuperBoosts)
             {
                 SuperBoostAmount = Powerup1.PowerupAmount;
                 DeathRocketAmount = Powerup2.PowerupAmount;
@@ -721,7 +721,7 @@ public class MenuPlay : IMenu
                 Powerup1.PowerupButton.OnClick += SuperBoostButtonOnClick;
                 Powerup2.PowerupButton.OnClick += DeathRocketButtonOnClick;
 
-                if (GameData.CharacterUsedOnRun == 6 || GameData.FreeSuperBoosts)
+                if (GameData.CharacterUsedOnRun == BMXCharacterBikeIds.CHEETAH || GameData.FreeSuperBoosts)
                 {
                     Powerup1.PowerupAmount.text = "FREE";
                 }
@@ -765,7 +765,7 @@ public class MenuPlay : IMenu
             }
         }
         //Just super boost
-        else if (GameData.SuperBoostQuantity > 0 || GameData.CharacterUsedOnRun == 6 || GameData.FreeSuperBoosts)
+        else if (GameData.SuperBoostQuantity > 0 || GameData.CharacterUsedOnRun == BMXCharacterBikeIds.CHEETAH || GameData.FreeSuperBoosts)
         {
             Powerup1.PowerupButton.OnClick -= SuperBoostButtonOnClick;
             Powerup1.PowerupButton.OnClick -= DeathRocketButtonOnClick;
@@ -777,7 +777,7 @@ public class MenuPlay : IMenu
             Powerup1.DeathRocket.gameObject.SetActive(false);
             Powerup1.SuperBoost.gameObject.SetActive(true);
 
-            if (GameData.CharacterUsedOnRun == 6 || GameData.FreeSuperBoosts)
+            if (GameData.CharacterUsedOnRun == BMXCharacterBikeIds.CHEETAH || GameData.FreeSuperBoosts)
             {
                 Powerup1.PowerupAmount.text = "FREE";
             }
