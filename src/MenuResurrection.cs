@@ -94,7 +94,7 @@ public class MenuResurrection : IMenu
 	private void TapToSkipOnClick()
 	{
 		// Setting the counter to the full duration ends the countdown loop on its next check.
-		this.timeInCountdown = 3f;
+		this.timeInCountdown = MenuResurrection.TIME_ALLOWED;
 	}
 
 	private IEnumerator WaitOnGemsPurchased()
@@ -227,7 +227,7 @@ public class MenuResurrection : IMenu
 	private IEnumerator JustCountdownClock()
 	{
 		this.timeInCountdown = 0f;
-		while (this.timeInCountdown < 3f)
+		while (this.timeInCountdown < MenuResurrection.TIME_ALLOWED)
 		{
 			// Time stops while paused or while the not-enough-gems panel is up. This clock only
 			// runs the free-revive layout and never leaves the menu on its own.
@@ -237,7 +237,7 @@ public class MenuResurrection : IMenu
 				// Runs from 1.01 down to about 0.01 over three seconds. The extra 0.01 keeps the
 				// cutoff above zero at the start. At 1.5 s the value is 0.51, so the hand sits at
 				// about 93.6 degrees.
-				float value = 1.01f - this.timeInCountdown / 3f;
+				float value = 1.01f - this.timeInCountdown / MenuResurrection.TIME_ALLOWED;
 				this.CountdownTimerSpriteMat.SetFloat("_Cutoff", value);
 				this.CountdownHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, value * 360f - 90f));
 				this.ScaleParent.SetActive(true);
@@ -251,7 +251,7 @@ public class MenuResurrection : IMenu
 	{
 		this.timeInCountdown = 0f;
 		bool stoppedSound = false;
-		while (this.timeInCountdown < 3f)
+		while (this.timeInCountdown < MenuResurrection.TIME_ALLOWED)
 		{
 			if (!this.m_Paused && !NMenuManager.Manager.m_MenuNotEnoughGems.IsPanelShowing() && !AVMsgBox.IsShowingDialog())
 			{
@@ -263,7 +263,7 @@ public class MenuResurrection : IMenu
 					stoppedSound = false;
 				}
 				this.timeInCountdown += Time.deltaTime;
-				float value = 1.01f - this.timeInCountdown / 3f;
+				float value = 1.01f - this.timeInCountdown / MenuResurrection.TIME_ALLOWED;
 				this.CountdownTimerSpriteMat.SetFloat("_Cutoff", value);
 				this.CountdownHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, value * 360f - 90f));
 				this.ScaleParent.SetActive(true);
