@@ -155,8 +155,8 @@ public class MenuDailyTask : IMenu
 
 	private void InitTextByLanguage()
 	{	
-		int num = texts.Length;
-		for (int i = 0; i < num; i++)
+		int count = texts.Length;
+		for (int i = 0; i < count; i++)
 		{
 			// strs has 19 entries, so texts may hold at most 19 labels or this indexing goes out
 			// of range.
@@ -174,8 +174,8 @@ public class MenuDailyTask : IMenu
 		initialDailyTaskPosition = DailyTaskObject.transform.localPosition;
 		initialPanelPosition = PanelObject.transform.localPosition;
 		initialAchievementsPosition = AchievementsObject.transform.localPosition;
-		int num = TaskPanels.Length;
-		for (int i = 0; i < num; i++)
+		int count = TaskPanels.Length;
+		for (int i = 0; i < count; i++)
 		{
 			TaskPanels[i].UpdateInfo(i);
 		}

@@ -29,8 +29,8 @@ public class MenuMain : IMenu
 
 	private void InitTextByLanguage()
 	{
-		int num = texts.Length;
-		for (int i = 0; i < num; i++)
+		int count = texts.Length;
+		for (int i = 0; i < count; i++)
 		{
 			// strs must hold at least as many entries as texts, or indexing throws.
 			texts[i].text = strs[i];

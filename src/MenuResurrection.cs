@@ -43,8 +43,8 @@ public class MenuResurrection : IMenu
 
 	private void InitTextByLanguage()
 	{
-		int num = this.texts.Length;
-		for (int i = 0; i < num; i++)
+		int count = this.texts.Length;
+		for (int i = 0; i < count; i++)
 		{
 			// Assumes texts has no more entries than strs, which holds 8.
 			this.texts[i].text = this.strs[i];

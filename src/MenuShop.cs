@@ -364,7 +364,7 @@ public class MenuShop : IMenu
 	{
 		// Assigns labels by position, so texts must be no longer than strs and in the same order.
 		int i = 0;
-		for (int num = texts.Length; i < num; i++)
+		for (int count = texts.Length; i < count; i++)
 		{
 			texts[i].text = strs[i];
 		}

@@ -33,7 +33,7 @@ public class MenuTrophyScreen : IMenu
 	private void InitTextByLanguage()
 	{
 		int i = 0;
-		for (int num = texts.Length; i < num; i++)
+		for (int count = texts.Length; i < count; i++)
 		{
 			texts[i].text = strs[i];
 		}
