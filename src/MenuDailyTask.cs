@@ -19,13 +19,13 @@ public class MenuDailyTask : IMenu
 		{
 			// A DailyRewards entry's sign picks the currency: negative means gems, zero or
 			// positive means coins; the absolute value is the amount, so -20 shows as 20 gems.
-			int num = PlayerData.DailyRewards[pos];
-			string text = " 金币";
-			if (num < 0)
+			int reward = PlayerData.DailyRewards[pos];
+			string currency = " 金币";
+			if (reward < 0)
 			{
-				text = " 钻石";
+				currency = " 钻石";
 			}
-			Prize.text = Math.Abs(num) + text;
+			Prize.text = Math.Abs(reward) + currency;
 			// Ticks panel pos once more than pos days are done, so with 2 days done panels 0 and 1
 			// are ticked.
 			if (DailyTaskManager.Manager.GetDaysCompleted2() > pos)
@@ -193,10 +193,10 @@ public class MenuDailyTask : IMenu
 			m_PreviousSecond = timeSpan.Seconds;
 			// Pads single-digit parts with a leading zero, so 5 hours, 3 minutes, 9 seconds reads
 			// 05:03:09.
-			string text = ((timeSpan.Hours.ToString().Length != 1) ? string.Empty : "0") + timeSpan.Hours;
-			string text2 = ((timeSpan.Minutes.ToString().Length != 1) ? string.Empty : "0") + timeSpan.Minutes;
-			string text3 = ((timeSpan.Seconds.ToString().Length != 1) ? string.Empty : "0") + timeSpan.Seconds;
-			TimeRemainingLabel.text = text + ":" + text2 + ":" + text3;
+			string hours = ((timeSpan.Hours.ToString().Length != 1) ? string.Empty : "0") + timeSpan.Hours;
+			string minutes = ((timeSpan.Minutes.ToString().Length != 1) ? string.Empty : "0") + timeSpan.Minutes;
+			string seconds = ((timeSpan.Seconds.ToString().Length != 1) ? string.Empty : "0") + timeSpan.Seconds;
+			TimeRemainingLabel.text = hours + ":" + minutes + ":" + seconds;
 		}
 		// Sign-in finishes asynchronously, so a pending achievements request is polled each frame
 		// and opened once, as soon as the player is signed in.
@@ -218,9 +218,9 @@ public class MenuDailyTask : IMenu
 		}
 		// The prize shown is the next reward, indexed by the days completed; days past the
 		// prize list reuse the last entry.
-		int num = PlayerData.DailyRewards[Mathf.Min(DailyTaskManager.Manager.GetDaysCompleted(), PlayerData.DailyRewards.Length - 1)];
-		Prize.text = "赢得 " + Math.Abs(num);
-		if (num >= 0)
+		int nextReward = PlayerData.DailyRewards[Mathf.Min(DailyTaskManager.Manager.GetDaysCompleted(), PlayerData.DailyRewards.Length - 1)];
+		Prize.text = "赢得 " + Math.Abs(nextReward);
+		if (nextReward >= 0)
 		{
 			PrizeCoin.SetActive(true);
 			PrizeGem.SetActive(false);
