@@ -121,48 +121,48 @@ public class MenuShop : IMenu
 
 		public void SetPriceAndDescription()
 		{
-			int num = 0;
+			int price = 0;
 			// Power-up types fall through with price 0; this class is only meant for consumable
 			// item types.
 			switch (itemType)
 			{
 			case ItemType.SuperBoost:
-				num = PlayerData.SuperBoostPrice;
+				price = PlayerData.SuperBoostPrice;
 				break;
 			case ItemType.Helmet:
-				num = PlayerData.HelmetPrice;
+				price = PlayerData.HelmetPrice;
 				break;
 			case ItemType.BonusBlast:
-				num = PlayerData.DeathRockePrice;
+				price = PlayerData.DeathRockePrice;
 				break;
 			case ItemType.MysteryCard:
-				num = PlayerData.MysteryCardPrice;
+				price = PlayerData.MysteryCardPrice;
 				break;
 			}
 			// "N0" adds group separators and drops decimals, so 12500 displays as "12,500".
-			PriceTextBack.text = num.ToString("N0");
+			PriceTextBack.text = price.ToString("N0");
 			PriceTextFront.text = PriceTextBack.text;
 			SetAmount();
 		}
 
 		public void SetAmount()
 		{
-			int num = 0;
+			int amount = 0;
 			switch (itemType)
 			{
 			case ItemType.SuperBoost:
-				num = GameData.SuperBoostQuantity;
+				amount = GameData.SuperBoostQuantity;
 				break;
 			case ItemType.Helmet:
-				num = GameData.HelmetQuantity;
+				amount = GameData.HelmetQuantity;
 				break;
 			case ItemType.BonusBlast:
-				num = GameData.DeathRocketQuantity;
+				amount = GameData.DeathRocketQuantity;
 				break;
 			}
-			itemAmount.text = num.ToString("N0");
+			itemAmount.text = amount.ToString("N0");
 			// Three-digit counts are shrunk to 70% so they fit the badge.
-			if (num > 99)
+			if (amount > 99)
 			{
 				itemAmount.transform.localScale = Vector3.one * 0.7f;
 			}
@@ -201,9 +201,9 @@ public class MenuShop : IMenu
 
 		public void SetPriceAndDescription()
 		{
-			int num = 0;
+			int price = 0;
 			int gameDataLevelFromType = 0;
-			bool flag = false;
+			bool isMaxed = false;
 			switch (itemType)
 			{
 			case ItemType.Magnet:
@@ -211,58 +211,58 @@ public class MenuShop : IMenu
 				// shows the max label instead of a price.
 				if (GameData.MagnetLevel < PlayerData.MagnetPrices.Length)
 				{
-					num = PlayerData.MagnetPrices[GameData.MagnetLevel];
+					price = PlayerData.MagnetPrices[GameData.MagnetLevel];
 				}
 				else
 				{
-					flag = true;
+					isMaxed = true;
 				}
 				gameDataLevelFromType = GameData.MagnetLevel;
 				// Indexes the length table with the level before any cap check, so a level at or
 				// past the end of MagnetLengths throws even though the price branch already
 				// handled the maxed case.
-				float num2 = PlayerData.MagnetLengths[GameData.MagnetLevel];
+				float magnetLength = PlayerData.MagnetLengths[GameData.MagnetLevel];
 				break;
 			case ItemType.Double_Jump:
 				if (GameData.DoubleJumpLevel < PlayerData.DoubleJumpPrices.Length)
 				{
-					num = PlayerData.DoubleJumpPrices[GameData.DoubleJumpLevel];
+					price = PlayerData.DoubleJumpPrices[GameData.DoubleJumpLevel];
 				}
 				else
 				{
-					flag = true;
+					isMaxed = true;
 				}
 				gameDataLevelFromType = GameData.DoubleJumpLevel;
-				float num3 = PlayerData.DoubleJumpLengths[GameData.DoubleJumpLevel];
+				float doubleJumpLength = PlayerData.DoubleJumpLengths[GameData.DoubleJumpLevel];
 				break;
 			case ItemType.Score_Doubler:
 				if (GameData.ScoreDoublerLevel < PlayerData.ScoreDoublerPrices.Length)
 				{
-					num = PlayerData.ScoreDoublerPrices[GameData.ScoreDoublerLevel];
+					price = PlayerData.ScoreDoublerPrices[GameData.ScoreDoublerLevel];
 				}
 				else
 				{
-					flag = true;
+					isMaxed = true;
 				}
 				gameDataLevelFromType = GameData.ScoreDoublerLevel;
-				float num4 = PlayerData.ScoreDoublerLengths[GameData.ScoreDoublerLevel];
+				float scoreDoublerLength = PlayerData.ScoreDoublerLengths[GameData.ScoreDoublerLevel];
 				break;
 			case ItemType.Glider:
 				if (GameData.GliderLevel < PlayerData.GliderPrices.Length)
 				{
-					num = PlayerData.GliderPrices[GameData.GliderLevel];
+					price = PlayerData.GliderPrices[GameData.GliderLevel];
 				}
 				else
 				{
-					flag = true;
+					isMaxed = true;
 				}
 				gameDataLevelFromType = GameData.GliderLevel;
-				float num5 = PlayerData.GliderLengths[GameData.GliderLevel];
+				float gliderLength = PlayerData.GliderLengths[GameData.GliderLevel];
 				break;
 			}
-			if (!flag)
+			if (!isMaxed)
 			{
-				PriceTextBack.text = num.ToString("N0");
+				PriceTextBack.text = price.ToString("N0");
 				PriceTextFront.text = PriceTextBack.text;
 			}
 			else
