@@ -119,14 +119,14 @@ public class MenuMain : IMenu
 
 	private void SetPreloaderSize()
 	{
-		float num = 1.6666666f;
-		float num2 = (float)Screen.height / (float)Screen.width;
+		float defaultReso = 1.6666666f;
+		float currReso = (float)Screen.height / (float)Screen.width;
 		// 1.6666666 is a 5:3 height-to-width ratio. Only taller screens scale the preloader. For
 		// example, a 2.0 ratio gives a scale of 2.0 / 1.667 ≈ 1.2. Max keeps the factor at 1 or
 		// above.
-		if (num2 > 1.67f)
+		if (currReso > 1.67f)
 		{
-			Preloader.transform.localScale *= Mathf.Max(num / num2, num2 / num);
+			Preloader.transform.localScale *= Mathf.Max(defaultReso / currReso, currReso / defaultReso);
 		}
 	}
 
@@ -363,7 +363,7 @@ public class MenuMain : IMenu
 		int pluginAmount = 3;
 		// Spreads the three plugin starts over all but the last 2 seconds of the wait. With 10
 		// seconds that is (10 - 2) / 3 ≈ 2.67 s apart, so the last one starts at about 8 s.
-		float waitSecs = (waitTime - 2f) / (float)pluginAmount;
+		float waitSecs = (waitTime - 2f) / pluginAmount;
 		yield return new WaitForSeconds(waitSecs);
 		PluginInterface.BillingInstance.Create();
 		yield return new WaitForSeconds(waitSecs);
