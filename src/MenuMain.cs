@@ -135,10 +135,10 @@ public class MenuMain : IMenu
 		selectedChar = true;
 		if (!isGirl)
 		{
-			GirlTransform.GetComponent<global::UnityEngine.Animation>().Play("SelectNo");
-			m_GirlBikeObject.transform.GetComponent<global::UnityEngine.Animation>().Play("SelectNoGirl");
-			BoyTransform.GetComponent<global::UnityEngine.Animation>().Play("SelectYes");
-			m_BoyBikeObject.transform.GetComponent<global::UnityEngine.Animation>().Play("SelectYesBoy");
+			GirlTransform.GetComponent<Animation>().Play("SelectNo");
+			m_GirlBikeObject.transform.GetComponent<Animation>().Play("SelectNoGirl");
+			BoyTransform.GetComponent<Animation>().Play("SelectYes");
+			m_BoyBikeObject.transform.GetComponent<Animation>().Play("SelectYesBoy");
 			// The boy path sets character 0 and bike 0. The girl path sets character 3 and bike 2,
 			// and also sets the glider.
 			PlayerData.CharacterSelected = 0;
@@ -147,14 +147,14 @@ public class MenuMain : IMenu
 			GameData.CurrentBikeCostume = 0;
 			CharacterData.GetDataForID(0).UnlockAndSelect(0);
 			BikeData.GetDataForID(0).UnlockAndSelect();
-			StartCoroutine(PlayTap(BoyTransform.GetComponent<global::UnityEngine.Animation>()));
+			StartCoroutine(PlayTap(BoyTransform.GetComponent<Animation>()));
 		}
 		else
 		{
-			GirlTransform.GetComponent<global::UnityEngine.Animation>().Play("SelectYes");
-			m_GirlBikeObject.transform.GetComponent<global::UnityEngine.Animation>().Play("SelectYesGirl");
-			BoyTransform.GetComponent<global::UnityEngine.Animation>().Play("SelectNo");
-			m_BoyBikeObject.transform.GetComponent<global::UnityEngine.Animation>().Play("SelectNoBoy");
+			GirlTransform.GetComponent<Animation>().Play("SelectYes");
+			m_GirlBikeObject.transform.GetComponent<Animation>().Play("SelectYesGirl");
+			BoyTransform.GetComponent<Animation>().Play("SelectNo");
+			m_BoyBikeObject.transform.GetComponent<Animation>().Play("SelectNoBoy");
 			PlayerData.CharacterSelected = 3;
 			PlayerData.CharacterCostumeSelected = 0;
 			PlayerData.BikeSelected = 2;
@@ -162,13 +162,13 @@ public class MenuMain : IMenu
 			GameData.CurrentBikeCostume = 0;
 			CharacterData.GetDataForID(3).UnlockAndSelect(0);
 			BikeData.GetDataForID(2).UnlockAndSelect();
-			StartCoroutine(PlayTap(GirlTransform.GetComponent<global::UnityEngine.Animation>()));
+			StartCoroutine(PlayTap(GirlTransform.GetComponent<Animation>()));
 		}
 		// Once this is set, the next Show skips this screen and opens the main menu.
 		PlayerData.PlayedBefore = true;
 	}
 
-	private IEnumerator PlayTap(global::UnityEngine.Animation anim)
+	private IEnumerator PlayTap(Animation anim)
 	{
 		// Waits until the chosen rider's animation ends, or stops at once if play has already
 		// begun.
@@ -282,10 +282,10 @@ public class MenuMain : IMenu
 		BoyTransform = m_BoyObject.transform;
 		m_BoyBikeObject.transform.parent = BoyTransform;
 		m_BoyBikeObject.transform.localPosition = Vector3.zero;
-		GirlTransform.GetComponent<global::UnityEngine.Animation>().Play("SelectIdle");
-		m_GirlBikeObject.transform.GetComponent<global::UnityEngine.Animation>().Play("SelectIdleGirl");
-		BoyTransform.GetComponent<global::UnityEngine.Animation>().Play("SelectIdle");
-		m_BoyBikeObject.transform.GetComponent<global::UnityEngine.Animation>().Play("SelectIdleBoy");
+		GirlTransform.GetComponent<Animation>().Play("SelectIdle");
+		m_GirlBikeObject.transform.GetComponent<Animation>().Play("SelectIdleGirl");
+		BoyTransform.GetComponent<Animation>().Play("SelectIdle");
+		m_BoyBikeObject.transform.GetComponent<Animation>().Play("SelectIdleBoy");
 	}
 
 	public override void Show()
