@@ -107,9 +107,9 @@ public class MenuMysteryCard : IMenu
 	/// </summary>
 	void Start ()
 	{
-		this.CardButton0.OnClick += CardButton1OnClick;
-		this.CardButton1.OnClick += CardButton2OnClick;
-		this.CardButton2.OnClick += CardButton3OnClick;
+		this.CardButton0.OnClick += CardButton0OnClick;
+		this.CardButton1.OnClick += CardButton1OnClick;
+		this.CardButton2.OnClick += CardButton2OnClick;
 
 		this.TapToContinue.OnClick += TapToContinueOnClick;
 		this.DoubleReward.OnClick += DoubleRewardOnClick;
@@ -321,7 +321,7 @@ public class MenuMysteryCard : IMenu
 	/// Picks a random reward, grants it, then flips this card while the other two hide; canClick is
 	/// cleared so only one card can ever be taken per Show.
 	/// </summary>
-	private void CardButton1OnClick()
+	private void CardButton0OnClick()
 	{
 		if (this.canClick)
 		{
@@ -344,7 +344,7 @@ public class MenuMysteryCard : IMenu
 	/// <summary>
 	/// Unlike the other two handlers, the middle card is not tweened to CenterCardPosition.
 	/// </summary>
-	private void CardButton2OnClick()
+	private void CardButton1OnClick()
 	{
 		if (this.canClick)
 		{
@@ -362,7 +362,7 @@ public class MenuMysteryCard : IMenu
 		}
 	}
 
-	private void CardButton3OnClick()
+	private void CardButton2OnClick()
 	{
 		if (this.canClick)
 		{
