@@ -589,7 +589,7 @@ public class MenuMysteryCard : IMenu
 		{
 			StartCoroutine(this.AnimatedHide(delegate
 			{
-				this.isShowing = (false);
+				this.isShowing = false;
                 if (!MenuMysteryCard.UnlockedCharacter)
 				{
 					NMenuManager.Manager.PopMenu();

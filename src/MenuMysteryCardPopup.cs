@@ -171,7 +171,7 @@ public class MenuMysteryCardPopup : IMenu
 		{
 			StartCoroutine(this.AnimatedHide(delegate()
 			{
-				this.isShowing = (false);
+				this.isShowing = false;
 				NMenuManager.Manager.PopMenu();
 				NMenuManager.Manager.DisplayShopMenu(NMenuManager.coin, "MysteryCard");
 			}));
@@ -184,7 +184,7 @@ public class MenuMysteryCardPopup : IMenu
 		{
 			StartCoroutine(this.AnimatedHide(delegate()
 			{
-				this.isShowing = (false);
+				this.isShowing = false;
 				NMenuManager.Manager.PopMenu();
 			}));
 		}

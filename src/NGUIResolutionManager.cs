@@ -8,6 +8,6 @@ public class NGUIResolutionManager : MonoBehaviour
         var uiroot = GetComponent<UIRoot>();
         uiroot.gameObject.SetActive(true);
         // Set in Awake so the height is fixed before any Start runs.
-        uiroot.manualHeight = (int)1133f;
+        uiroot.manualHeight = 1133;
     }
 }
