@@ -357,7 +357,7 @@ public class MenuPlay : IMenu
 
     void Start()
     {
-        PauseButton.OnClick += PauseButtonOnClick2;
+        PauseButton.OnClick += PauseButtonWithAdOnClick;
         m_PlayerObject = FindObjectOfType(typeof(GamePlayer)) as GamePlayer;
         for (int i = 0; i < PowerupFills.Length; ++i)
         {
@@ -443,7 +443,7 @@ public class MenuPlay : IMenu
     /// This is the handler wired to the pause button. It requests an interstitial ad before
     /// pausing, and the request happens even when the pause itself is refused.
     /// </summary>
-    void PauseButtonOnClick2()
+    void PauseButtonWithAdOnClick()
     {
 
         SochoSdk.Instance.ShowInterstitial();
