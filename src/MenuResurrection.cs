@@ -58,8 +58,7 @@ public class MenuResurrection : IMenu
 		this.ButtonVideo.OnClick += this.ButtonVideoOnClick;
 		this.ButtonTutorial.OnClick += this.ButtonTutorialOnClick;
 		this.m_GamePlayer = (UnityEngine.Object.FindObjectOfType(typeof(GamePlayer)) as GamePlayer);
-		PluginInterface.UnityAdsManager unityAdsInstance = PluginInterface.UnityAdsInstance;
-		unityAdsInstance.OnVideoWatched = (Action<string>)Delegate.Combine(unityAdsInstance.OnVideoWatched, new Action<string>(this.VideoWatched));
+		PluginInterface.UnityAdsInstance.OnVideoWatched += this.VideoWatched;
 	}
 
 	private void ButtonSaveMeOnClick()
