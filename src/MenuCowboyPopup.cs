@@ -77,13 +77,13 @@ public class MenuCowboyPopup : IMenu
 		StartCoroutine(AnimatedShow());
 		// An empty store price leaves the price labels at their previous text, so the first
 		// showing keeps whatever the scene holds until the store reports a price.
-		string text = PluginInterface.products[13].price;
-		if (text != string.Empty)
+		string price = PluginInterface.products[13].price;
+		if (price != string.Empty)
 		{
-			PriceFront.text = text;
+			PriceFront.text = price;
 			PriceBack.text = PriceFront.text;
-			PriceBackAfterEvent.text = text;
-			PriceFrontAfterEvent.text = text;
+			PriceBackAfterEvent.text = price;
+			PriceFrontAfterEvent.text = price;
 		}
 		// Set only here and cleared only after the hide tween, so a purchase callback while the
 		// popup is closed does not try to hide it again.

@@ -56,11 +56,11 @@ public class MenuDaredevilPopup : IMenu
 		base.Show();
 		ResetForAnimation();
 		StartCoroutine(AnimatedShow());
-		string text = PluginInterface.products[9].price;
+		string price = PluginInterface.products[9].price;
 		// Keeps the current label text when the store has no price yet.
-		if (text != string.Empty)
+		if (price != string.Empty)
 		{
-			PriceFront.text = text;
+			PriceFront.text = price;
 			PriceBack.text = PriceFront.text;
 		}
 		isShowing = true;
