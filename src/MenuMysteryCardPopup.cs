@@ -171,9 +171,9 @@ public class MenuMysteryCardPopup : IMenu
 		{
 			StartCoroutine(this.AnimatedHide(delegate()
 			{
-				this.isShowing = (false);
+				this.isShowing = false;
 				NMenuManager.Manager.PopMenu();
-				NMenuManager.Manager.DisplayShopMenu(2, "MysteryCard");
+				NMenuManager.Manager.DisplayShopMenu(NMenuManager.coin, "MysteryCard");
 			}));
 		}
 	}
@@ -184,7 +184,7 @@ public class MenuMysteryCardPopup : IMenu
 		{
 			StartCoroutine(this.AnimatedHide(delegate()
 			{
-				this.isShowing = (false);
+				this.isShowing = false;
 				NMenuManager.Manager.PopMenu();
 			}));
 		}
