@@ -2641,7 +2641,7 @@ public class BaseGamePlayer : MonoBehaviour
 
 	private void CheckCheetah()
 	{
-		if (GameData.CharacterUsedOnRun == 6 && GameData.BikeUsedOnRun == 4)
+		if (GameData.CharacterUsedOnRun == BMXCharacterBikeIds.CHEETAH && GameData.BikeUsedOnRun == BMXCharacterBikeIds.BMX_CHEETAH_BIKE)
 		{
 			PluginInterface.GameServicesInstance.IncrementAchievement(AVAchievementID.AchievementType.RideAsCheetahOnCheetah, 1);
 		}
